@@ -1,0 +1,15 @@
+/*
+ * Calendar units from seconds to years, numbered 0 to 5 in declaration order.
+ */
+namespace Belsator.Enums
+{
+    public enum DateUnit
+    {
+        Seconds,
+        Minutes,
+        Hours,
+        Days,
+        Months,
+        Years
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Decimal depth from Int to Thousandth, numbered 0 to 3.
+ */
+namespace Belsator.Enums
+{
+    public enum NumericDepth
+    {
+        Int,
+        Tenth,
+        Hundredth,
+        Thousandth
+    }
+}

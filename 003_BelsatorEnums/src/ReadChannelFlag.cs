@@ -1,0 +1,20 @@
+/*
+ * Channel setting bits. All (0x3F) is the union of the six single flags, and None is 0.
+ */
+using System;
+
+namespace Belsator.Enums
+{
+    [Flags]
+    public enum ReadChannelFlag
+    {
+        None = 0x00,
+        IntTime = 0x01,
+        Offset = 0x02,
+        Average = 0x04,
+        Analog = 0x08,
+        Relay = 0x10,
+        Config = 0x20,
+        All = 0x3F
+    }
+}

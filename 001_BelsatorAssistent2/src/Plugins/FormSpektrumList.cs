@@ -104,7 +104,7 @@ namespace Belsator.Assistent2.Plugins
         private Button btnRead;
         private Label lblCycleRead;
         private NumericUpDown nudCycleRead;
-        private Belsator.Assistent2.Controls.CheckGroupBox cbDebugValues;
+        private Belsator.Controls.CheckGroupBox cbDebugValues;
         private ListView listView1;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
@@ -985,7 +985,7 @@ namespace Belsator.Assistent2.Plugins
             this.btnRead = new Button();
             this.lblCycleRead = new Label();
             this.nudCycleRead = new NumericUpDown();
-            this.cbDebugValues = new Belsator.Assistent2.Controls.CheckGroupBox();
+            this.cbDebugValues = new Belsator.Controls.CheckGroupBox();
             this.listView1 = new ListView();
             this.columnHeader1 = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();

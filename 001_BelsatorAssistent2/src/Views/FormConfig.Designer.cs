@@ -59,7 +59,7 @@ namespace Belsator.Assistent2.Views
             this.tabPage3 = new System.Windows.Forms.TabPage();
             this.label5 = new System.Windows.Forms.Label();
             this.nudMinModbusAddr = new System.Windows.Forms.NumericUpDown();
-            this.cgbAsciiBusEnable = new Belsator.Assistent2.Controls.CheckGroupBox();
+            this.cgbAsciiBusEnable = new Belsator.Controls.CheckGroupBox();
             this.lblBusAddrMin = new System.Windows.Forms.Label();
             this.nudMinAsciiAddr = new System.Windows.Forms.NumericUpDown();
             this.cbAutoSearch = new System.Windows.Forms.ComboBox();
@@ -475,7 +475,7 @@ namespace Belsator.Assistent2.Views
         private System.Windows.Forms.NumericUpDown nudMaxModbusAddr;
         private System.Windows.Forms.ComboBox cbAutoSearch;
         private System.Windows.Forms.Label lblAutoSearch;
-        private Belsator.Assistent2.Controls.CheckGroupBox cgbAsciiBusEnable;
+        private Belsator.Controls.CheckGroupBox cgbAsciiBusEnable;
         private System.Windows.Forms.Label lblBusAddrMin;
         private System.Windows.Forms.NumericUpDown nudMinAsciiAddr;
         private System.Windows.Forms.Label label5;

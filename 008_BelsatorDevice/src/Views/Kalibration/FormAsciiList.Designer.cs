@@ -14,7 +14,7 @@ namespace Belsator.Device.Views.Kalibration
         private System.Windows.Forms.NumericUpDown nudBusAddrMax;
         private System.Windows.Forms.Label lblBusAddrMax;
         private System.Windows.Forms.Button button1;
-        private Controls.ExtToolStripProgressBar toolStripProgressBar1;
+        private Belsator.Controls.ExtToolStripProgressBar toolStripProgressBar1;
         private System.Windows.Forms.ToolStripStatusLabel statusLabelFind;
         private System.Windows.Forms.ColumnHeader colHeadName;
         private System.Windows.Forms.ColumnHeader colHeadSerialNum;
@@ -51,7 +51,7 @@ namespace Belsator.Device.Views.Kalibration
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.statusStripFind = new System.Windows.Forms.StatusStrip();
-            this.toolStripProgressBar1 = new Controls.ExtToolStripProgressBar();
+            this.toolStripProgressBar1 = new Belsator.Controls.ExtToolStripProgressBar();
             this.statusLabelFind = new System.Windows.Forms.ToolStripStatusLabel();
             this.cbBusAddrEnable = new System.Windows.Forms.CheckBox();
             this.nudBusAddrMax = new System.Windows.Forms.NumericUpDown();

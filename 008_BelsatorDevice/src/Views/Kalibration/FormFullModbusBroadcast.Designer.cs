@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using OBJ2.Controls;
+using Belsator.Controls;
 
 namespace Belsator.Device.Views.Kalibration;
 
@@ -36,7 +36,7 @@ public partial class FormFullModbusBroadcast
         this.btnAddDevice = new System.Windows.Forms.Button();
         this.progressBar1 = new System.Windows.Forms.ProgressBar();
         this.tbResult = new System.Windows.Forms.TextBox();
-        this.checkGroupBox2 = new OBJ2.Controls.CheckGroupBox();
+        this.checkGroupBox2 = new CheckGroupBox();
         this.panel1 = new System.Windows.Forms.Panel();
         this.label3 = new System.Windows.Forms.Label();
         this.nudSlaveSerial = new System.Windows.Forms.NumericUpDown();

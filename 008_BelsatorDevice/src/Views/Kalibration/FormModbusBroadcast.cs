@@ -26,7 +26,7 @@ namespace Belsator.Device.Views.Kalibration
         private NumericUpDown nudMasterID;
         private Label label1;
         private NumericUpDown nudSlaveID;
-        private WELTEBEX.Controls.CheckGroupBox checkGroupBox2;
+        private Belsator.Controls.CheckGroupBox checkGroupBox2;
         private Button btnSetMasterSlave;
         private ComboBox cbPort;
         private Label label5;
@@ -208,7 +208,7 @@ namespace Belsator.Device.Views.Kalibration
             this.btnAddDevice = new System.Windows.Forms.Button();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.tbResult = new System.Windows.Forms.TextBox();
-            this.checkGroupBox2 = new WELTEBEX.Controls.CheckGroupBox();
+            this.checkGroupBox2 = new Belsator.Controls.CheckGroupBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label3 = new System.Windows.Forms.Label();
             this.nudSlaveSerial = new System.Windows.Forms.NumericUpDown();

@@ -93,7 +93,6 @@ namespace Belsator.Controls
             {
                 Maximum = maximum,
                 Width = 36,
-                TextAlign = HorizontalAlignment.Right,
             };
             box.Location = new Point(index * 50, 0);
             label.Location = new Point(index * 50 + 37, 3);

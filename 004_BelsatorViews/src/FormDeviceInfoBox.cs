@@ -56,7 +56,7 @@ namespace Belsator.Views
             // CCDName is not null.
             EnablePanel(plCCD, true, hardware.CCDName);
             EnablePanel(plAnalog, hardware.Analog != AnalogType.None);
-            EnablePanel(plRelay, hardware.Relay != RelayCount.None);
+            EnablePanel(plRelay, hardware.Relay != RelayType.None);
             EnablePanel(plLogging, hardware.Logging);
             EnablePanel(plRS232, hardware.RS232);
             // Only the two listed values enable the tile. Any other value disables it and keeps

@@ -1,9 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Belsator.Assistent2.Utilities
+namespace Belsator.Utilities
 {
-    internal class ToolStripStatusLabelRenderer : ToolStripProfessionalRenderer
+    public class ToolStripStatusLabelRenderer : ToolStripProfessionalRenderer
     {
         protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
         {

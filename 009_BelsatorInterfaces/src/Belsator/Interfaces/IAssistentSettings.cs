@@ -1,0 +1,9 @@
+/*
+ * The settings the calibration and spectrum plug-ins are given.
+ */
+namespace Belsator.Interfaces
+{
+    public interface IAssistentSettings : IExportSettings
+    {
+    }
+}

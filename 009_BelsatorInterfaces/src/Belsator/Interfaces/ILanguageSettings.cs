@@ -1,0 +1,10 @@
+/*
+ * The language setting ("de", "en").
+ */
+namespace Belsator.Interfaces
+{
+    public interface ILanguageSettings
+    {
+        string CultureInfo { get; }
+    }
+}

@@ -1,9 +1,9 @@
 /*
- * Binds a control property to a property of an object whose PropertyChanged may be raised by a
- * worker thread (a channel updated by the measurement). The binding itself never writes to the
- * control; each change of the bound property is read into the control on the control's own
- * thread, and the current value once when the binding is added to the control. A disposed control
- * stops listening.
+ * Binds a control property one way to a property of an object whose PropertyChanged may be raised
+ * by a worker thread (a channel updated by the measurement). The binding itself writes neither to
+ * the control nor back to the object; each change of the bound property is read into the control
+ * on the control's own thread, and the current value once when the binding is added to the
+ * control. A disposed control stops listening.
  */
 using System;
 using System.ComponentModel;
@@ -15,7 +15,7 @@ namespace Belsator.Utilities
     {
         public static Binding GetBinding(Control control, string propertyName, object dataSource, string dataMember)
         {
-            var binding = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.OnPropertyChanged)
+            var binding = new Binding(propertyName, dataSource, dataMember, true, DataSourceUpdateMode.Never)
             {
                 ControlUpdateMode = ControlUpdateMode.Never
             };

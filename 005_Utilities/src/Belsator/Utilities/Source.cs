@@ -1,6 +1,7 @@
 /*
- * Names the origin of log entries: the task a class works on (shown with each message) and, per
- * call, the class and method that writes it.
+ * Names the origin of log entries: the task a class works on, shown with each message, and the
+ * trace of the class and method that write it. new Source("AsciiCom", "COM3").Stack("Open") has
+ * the trace "AsciiCom.Open" and the task "COM3".
  */
 using Belsator.Interfaces;
 
@@ -8,22 +9,18 @@ namespace Belsator.Utilities
 {
     public class Source : ISource
     {
-        private readonly string className;
-
-        public Source(string className, string task)
+        public Source(string trace, string task)
         {
-            this.className = className;
+            Trace = trace;
             Task = task;
         }
 
         public string Task { get; }
+        public string Trace { get; }
 
-        /// <summary>
-        /// ("AsciiCom", "COM3") with "Open" gives "AsciiCom.Open".
-        /// </summary>
-        public string Stack(string method)
+        public ISource Stack(string method)
         {
-            return className + "." + method;
+            return new Source(Trace + "." + method, Task);
         }
     }
 }

@@ -3,8 +3,6 @@
  */
 namespace Belsator.Interfaces
 {
-    public interface IExportLogger { }
-
     public interface IReadGenericResult { }
 
     public interface IChartLine { }

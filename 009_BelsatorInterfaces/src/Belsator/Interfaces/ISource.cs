@@ -1,12 +1,14 @@
 /*
- * Where a log entry comes from: the task and the class.method that writes it.
+ * Where a log entry comes from: the task shown with each message and the trace (class.method)
+ * of the code that writes it. Stack gives the source one method deeper.
  */
 namespace Belsator.Interfaces
 {
     public interface ISource
     {
         string Task { get; }
+        string Trace { get; }
 
-        string Stack(string method);
+        ISource Stack(string method);
     }
 }

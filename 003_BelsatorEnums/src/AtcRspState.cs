@@ -13,6 +13,7 @@ namespace Belsator.Enums
         Timeout,
         InvOp,
         Nothing,
-        RecMemOverfl
+        RecMemOverfl,
+        RspOK
     }
 }

@@ -15,6 +15,7 @@ namespace Belsator.Enums
         Timeout,
         InvOp,
         Error,
-        Canceled
+        Canceled,
+        BroadcastCmd // only for modbus
     }
 }

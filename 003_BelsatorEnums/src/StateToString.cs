@@ -358,5 +358,45 @@ namespace Belsator.Enums
             }
         }
 
+        public static string RspStateToString(this EdgesRspState rsp)
+        {
+            switch (rsp)
+            {
+                case EdgesRspState.EdgeReadError:
+                    return "Fehler beim Lesen des Kantenwertes";
+                case EdgesRspState.TempReadError:
+                    return "Fehler beim Lesen des Temperaturwertes";
+                case EdgesRspState.OK:
+                    return "Kanten gelesen";
+                case EdgesRspState.ChannelError:
+                    return "Fehler beim Setzen des Kanals";
+                case EdgesRspState.IntReadError:
+                    return "Fehler beim Lesen der Integrationszeit";
+                default:
+                    return string.Empty;
+            }
+        }
+
+        public static string RspStateToString(this SpectrumRspState rsp)
+        {
+            switch (rsp)
+            {
+                case SpectrumRspState.ChannelReadError:
+                    return "Fehler beim Lesen der Kanalparameter";
+                case SpectrumRspState.OK:
+                    return "Spektrum gelesen";
+                case SpectrumRspState.DebugFlagReadError:
+                    return "Fehler beim Lesen des Debugmodus";
+                case SpectrumRspState.DebugFlagSetError:
+                    return "Fehler beim Setzen des Debugmodus";
+                case SpectrumRspState.SpectrumWaitError:
+                    return "Fehler beim Warten aufs Spektrum";
+                case SpectrumRspState.SpectrumReadError:
+                    return "Fehler beim Lesen des Spektrums";
+                default:
+                    return string.Empty;
+            }
+        }
+
     }
 }

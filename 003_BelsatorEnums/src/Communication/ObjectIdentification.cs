@@ -31,6 +31,10 @@ namespace Belsator.Enums.Communication
         [Description("130")]
         GET_EXTENDED_REG3 = 130,
         [Description("131")]
-        GET_EXTENDED_REG4 = 131
+        GET_EXTENDED_REG4 = 131,
+        [Description("128")]
+        GET_LIBRARY_RELEASE = GET_EXTENDED_REG1,
+        [Description("129")]
+        GET_HARDWARE_CONFIGURATION = GET_EXTENDED_REG2
     }
 }

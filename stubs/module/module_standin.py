@@ -230,15 +230,15 @@ def ascii_read(m, code, p):
         return ''.join('%03X' % v for v in m.spectrum(c, ints[0], ints[1], 56))
     if code == '72': return ' '.join(str(v) for v in [m.debugflags(), m.actual(), m.edge(0), m.temp(0), m.pixels()])
     if code == '74': return ' '.join('%04X %04X' % (e, t & 0xFFFF) for e, t in m.lut[chans(m, ch)[0]] if e > 0)
-    if code == '75': return hexs(m.offset[chans(m, ch)[0]]) if ch else ' '.join(hexs(v) for v in m.offset)
+    if code == '75': return '%d %s' % (ch, hexs(m.offset[chans(m, ch)[0]]) if ch else ' '.join(hexs(v) for v in m.offset))
     if code in ('81', '82'):
         lim = (m.alim if code == '81' else m.rlim)[chans(m, ch)[0]]
         return '%d %s %s' % (ch, hexs(int(lim[0] / 10)), hexs(int(lim[1] / 10)))
     if code == '83': return str(m.aform)
-    if code == '84': return '%02X' % m.rcfg[chans(m, ch)[0]]
+    if code == '84': return '%d %02X' % (ch, m.rcfg[chans(m, ch)[0]])
     if code == '85' and m.v2:
         if not p: return ' '.join('%02X %02X' % tuple(l) for l in m.rlogic)
-        return '%02X %02X' % tuple(m.rlogic[ch - 1])
+        return '%d %02X %02X' % (ch, m.rlogic[ch - 1][0], m.rlogic[ch - 1][1])
     if code == '85': return '%02X %02X' % tuple(m.rtarget)
     if code == '87': return '%02X' % m.rstate
     if code == '90':
@@ -354,14 +354,16 @@ def dinput(m, a):
 
 
 def ireg(m, a):
-    n = m.n
-    if a < 40 and a % 8 < n:
-        c = a % 8
-        return [m.edge(c), m.temp(c, False), m.temp(c), 0 if m.temp(c) != 9999 else 1,
-                m.signal(c) if m.v2 else m.temp(c, False)][a // 8]
-    extra = {0: n, 1: m.actual(), 2: int(30 + 2 * math.sin(time.monotonic() / 30)), 3: 1024}
-    if 40 <= a <= 43: return extra[a - 40]
-    if 96 <= a <= 99: return extra[a - 96]
+    n, c = m.n, a % 8
+    if a < 32 and c < n:
+        return [m.edge(c), m.temp(c, False), m.temp(c), 0 if m.temp(c) != 9999 else 1][a // 8]
+    if m.v2 and 32 <= a < 40 and c < n: return m.signal(c)
+    if not m.v2 and 32 <= a < 96:   # V1: 8 registers per channel, new-value flag and averaged temperature
+        c, k = (a - 32) // 8, (a - 32) % 8
+        return 0 if c >= n or k > 1 else m.new('avg', c) if k == 0 else m.temp(c)
+    extra = [n, m.actual(), int(30 + 2 * math.sin(time.monotonic() / 30)), 1024]
+    base = 40 if m.v2 else 96
+    if base <= a < base + 4: return extra[a - base]
     return None
 
 

@@ -185,12 +185,18 @@ namespace Belsator.Device.Models
 
             if ( this.BelsatorCom.GetSerialNumber( out var serialNumber ) == RspState.OKNoNewValue )
             { item.SerialNum = serialNumber; }
+            else
+            { item.SerialNum = ""; }
 
             if ( this.BelsatorCom.GetFirmwareRelease( out var fwRelease ) == RspState.OKNoNewValue )
             { item.Release.SetFirmwareRelease( fwRelease ); }
+            else
+            { item.Release.SetFirmwareRelease( "1.000" ); }
 
             if ( this.BelsatorCom.GetLibraryRelease( out var fwlRelease ) == RspState.OKNoNewValue )
             { item.Release.SetFirmwareLibraryRelease( fwlRelease ); }
+            else
+            { item.Release.SetFirmwareLibraryRelease( "1.000" ); }
 
             // Firmware 3 with library 1.202 or newer reports its options as one hardware
             // configuration. Older devices are asked about analog output, relay and logging one at
@@ -199,6 +205,8 @@ namespace Belsator.Device.Models
             {
               if ( this.BelsatorCom.GetHardwareConfiguration( out var hw ) == RspState.OKNoNewValue )
               { item.Hardware.SetHardwareConfiguration( hw, item.Release ); }
+              else
+              { item.Hardware.SetHardwareConfiguration( new BitArray( 0x10, false ), item.Release ); }
             }
             else
             {

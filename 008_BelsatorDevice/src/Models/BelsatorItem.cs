@@ -128,6 +128,12 @@ namespace Belsator.Device.Models
     public string PortName { get; set; }
 
     /// <summary>
+    ///   Port name without a device folder, for file names and channel strings: COM3 stays COM3,
+    ///   /dev/ttyUSB0 gives ttyUSB0.
+    /// </summary>
+    private string PortId => System.IO.Path.GetFileName( PortName );
+
+    /// <summary>
     ///   Gets the release information.
     /// </summary>
     public ReleaseInformation Release { get; set; }
@@ -148,16 +154,16 @@ namespace Belsator.Device.Models
       if ( BusAddress > 0 )
       {
         if ( ModuleNumber > 0 )
-        { return $"{ Name }_{ SerialNum }_M{ ModuleNumber }_Ch{ ChannelCnt }_{ PortName }_{ BusAddress }"; }
+        { return $"{ Name }_{ SerialNum }_M{ ModuleNumber }_Ch{ ChannelCnt }_{ PortId }_{ BusAddress }"; }
 
-        return string.Format( "{0}_{1}_Ch{2}_{3}_{4}", Name, SerialNum, ChannelCnt, PortName, BusAddress );
+        return string.Format( "{0}_{1}_Ch{2}_{3}_{4}", Name, SerialNum, ChannelCnt, PortId, BusAddress );
       }
       else
       {
         if ( ModuleNumber > 0 )
         { throw new NotImplementedException(); }
 
-        return string.Format( "{0}_{1}_Ch{2}_{3}", Name, SerialNum, ChannelCnt, PortName );
+        return string.Format( "{0}_{1}_Ch{2}_{3}", Name, SerialNum, ChannelCnt, PortId );
       }
     }
     /// <summary>
@@ -201,19 +207,19 @@ namespace Belsator.Device.Models
     {
       if ( BusAddress > 0 )
       {
-        // PortName.Substring(3) drops the first three characters, and the bus address is two-digit
+        // PortId.Substring(3) drops the first three characters, and the bus address is two-digit
         // hex. For example, COM12 at bus address 10, channel 3, gives C12A0A_Ch3.
         if ( ModuleNumber > 0 )
-        { return $"C{ PortName.Substring( 3 ) }A{ BusAddress:X2}M{ ModuleNumber }_Ch{ number:D1}"; }
+        { return $"C{ PortId.Substring( 3 ) }A{ BusAddress:X2}M{ ModuleNumber }_Ch{ number:D1}"; }
 
-        return $"C{ PortName.Substring( 3 ) }A{ BusAddress:X2}_Ch{ number:D1}";
+        return $"C{ PortId.Substring( 3 ) }A{ BusAddress:X2}_Ch{ number:D1}";
       }
       else
       {
         if ( ModuleNumber > 0 )
         { throw new NotImplementedException(); }
 
-        return $"C{ PortName.Substring( 3 ) }_Ch{ number:D1}";
+        return $"C{ PortId.Substring( 3 ) }_Ch{ number:D1}";
       }
     }
     #endregion

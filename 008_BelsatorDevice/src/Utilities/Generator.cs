@@ -92,6 +92,20 @@ namespace Belsator.Device.Utilities
             }
         }
 
+        public static SerialPort BelsaTorModbusPort(string portName)
+        {
+            // Short 250 ms read timeout at 19200 baud, even parity.
+            return serialPorts.GetOrAdd(portName, new SerialPort(portName)
+            {
+                ReadTimeout = 250,
+                NewLine = ((char)13).ToString(),
+                BaudRate = 19200,
+                Parity = Parity.Even,
+                DataBits = 8,
+                StopBits = StopBits.One,
+            });
+        }
+
         /// <summary>
         /// Uses XON/XOFF software flow control and a three-second read timeout.
         /// </summary>

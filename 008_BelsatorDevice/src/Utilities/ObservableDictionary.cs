@@ -135,13 +135,15 @@ namespace Belsator.Device.Utilities
             for (int i = 0; i < keys.Length; i++)
             {
                 var key = keys[i];// z.B. FTAD03
-                if (key.Length >= 7)//COMOX synthezied string FTAD03A3AF82
+                // A Unix device path such as /dev/ttyUSB0 is the port name as it stands.
+                bool devicePath = key.StartsWith("/");
+                if (key.Length >= 7 && !devicePath)//COMOX synthezied string FTAD03A3AF82
                 {
                     key = key.Remove(6);
                 }
                 // Example: "COM3" stays "COM3", while the nine-character "COM3-ABCD" is cut to
                 // "COM3-A" and then becomes "COM3A".
-                key = Regex.Replace(key, @"[^0-9A-Za-z]", "");
+                if (!devicePath) key = Regex.Replace(key, @"[^0-9A-Za-z]", "");
 
                 activeKeys.Add(key);
 

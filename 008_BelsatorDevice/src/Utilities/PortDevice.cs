@@ -65,11 +65,12 @@ namespace Belsator.Device.Utilities
         }
 
         /// <summary>
-        /// Ethernet maps to MultiEth, and every other ComType maps to MultiCom.
+        /// Ethernet maps to MultiEth, Modbus to Modbus, and every other ComType maps to MultiCom,
+        /// so the searches and the single-module dialog tell an ASCII bus from a Modbus bus.
         /// </summary>
         public PortDeviceBase(string portName, ComType comType)
         {
-            Type = (comType == ComType.Ethernet) ? PortUsingType.MultiEth : PortUsingType.MultiCom;
+            Type = (comType == ComType.Ethernet) ? PortUsingType.MultiEth : (comType == ComType.Modbus) ? PortUsingType.Modbus : PortUsingType.MultiCom;
             SerialPort = portName;
         }
 

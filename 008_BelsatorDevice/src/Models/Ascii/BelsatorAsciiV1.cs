@@ -238,7 +238,7 @@ namespace Belsator.Device.Models.Ascii
 
         public  RspState SetAnalogForm(AnalogOutputType value)
         {
-            return ProcessWrite(AsciiCommandV1.SetAnalogForm, (int)value);
+            return ProcessWrite(AsciiCommandV1.SetAnalogForm, value);
         }
 
         public  RspState SetAnalogOut(int channel, ILimits<short> value)

@@ -11,7 +11,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using Belsator.Device.Models.Modbus.Messages;
 using Belsator.Enums.Communication;
 using Belsator.Enums;
 using Belsator.Interfaces;

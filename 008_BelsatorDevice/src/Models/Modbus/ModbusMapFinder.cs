@@ -34,12 +34,12 @@ namespace Belsator.Device.Models.Modbus
                 { AnalogOutputRegisterBase.LogConfig , (ReadLogConfigValueDel)(rd.ReadLogConfigValue)}
             });
 
-            // Three identification entries read several strings, and Running reads a single
-            // string.
+            // Two identification entries read several strings; ProductCode, which ModbusFinder
+            // reads every text through, and Running read a single string.
             ModbusDeviceRegister = new ReadOnlyDictionary<Enum, Delegate>(new Dictionary<Enum, Delegate>
             {
                 { DeviceIdentification.FirmwareText, (ReadStringValuesDel)(rd.ReadStringValues) },
-                { DeviceIdentification.ProductCode, (ReadStringValuesDel)(rd.ReadStringValues) },
+                { DeviceIdentification.ProductCode, (ReadStringValueDel)(rd.ReadStringValue) },
                 { DeviceIdentification.MinorRevision, (ReadStringValuesDel)(rd.ReadStringValues) },
                 { DeviceIdentification.Running, (ReadStringValueDel)(rd.ReadStringValue) }
              });

@@ -28,7 +28,7 @@ using Belsator.Views.Controls;
 
 namespace Belsator.Device.Views.Assistant
 {
-    public partial class FormBindingChannelList : Belsator.Device.Views.Assistant.FormChannelListBase<IAssistentTarget>
+    public partial class FormBindingChannelList : FormChannelListBase<IAssistentTarget>
     {
         #region local
 

@@ -198,7 +198,7 @@ namespace Belsator.Device.Controls
         /// <summary>
         /// Unwraps the event args and raises the static event with only the mask as its payload.
         /// </summary>
-        protected virtual void OnChannelsChanged(Utilities.EventArgs<BitArray> e)
+        protected virtual void OnChannelsChanged(Belsator.Utilities.EventArgs<BitArray> e)
         {
             ChannelsChanged?.Invoke(null, e.Value);
         }
@@ -266,7 +266,7 @@ namespace Belsator.Device.Controls
                         // this also moves the toggle switch.
                         channel.Active = active[channelNumber - 1];
 
-                        OnChannelsChanged(new Utilities.EventArgs<BitArray>(active));
+                        OnChannelsChanged(new Belsator.Utilities.EventArgs<BitArray>(active));
                     }
                     else
                         throw new CommunicationException(ErrorDict.WriteActivChannel, response);

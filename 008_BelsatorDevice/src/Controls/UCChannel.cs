@@ -12,7 +12,7 @@ namespace Belsator.Device.Controls
         readonly UCChannelAnalog analog;
         readonly IHardwareConfiguration hardware;
         readonly int mChannelNum;
-        readonly IBelsaTorCom mBelsaTorCom;
+        readonly IBelsatorCom mBelsaTorCom;
         readonly NumericOptions numOpt;
         readonly UCChannelRelay relay;
 
@@ -21,7 +21,7 @@ namespace Belsator.Device.Controls
         /// analog and relay panels exist only when the hardware has them, so every later use checks
         /// for null.
         /// </summary>
-        public UCChannel(int channelNum, IBelsaTorCom belsaTorCom, IHardwareConfiguration hardware, NumericOptions numOpt)
+        public UCChannel(int channelNum, IBelsatorCom belsaTorCom, IHardwareConfiguration hardware, NumericOptions numOpt)
         {
             InitializeComponent();
 
@@ -395,7 +395,7 @@ namespace Belsator.Device.Controls
 
         void ReadTempOffs()
         {
-            var rsp = this.mBelsaTorCom.GetTempOffset(this.mChannelNum, out var offset);
+            var rsp = this.mBelsaTorCom.GetOffset(this.mChannelNum, out var offset);
 
             if(rsp == Enums.RspState.Read)
             {

@@ -14,13 +14,13 @@ namespace Belsator.Device.Models
     public class EdgesReaderModbus
     {
         #region Private fields
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsatorCom mBelsaTorCom;
         private readonly ICalibSettings settings;
         #endregion
 
         #region Constructors
 
-        public EdgesReaderModbus(IBelsaTorCom belsaTorCom, ICalibSettings settings)
+        public EdgesReaderModbus(IBelsatorCom belsaTorCom, ICalibSettings settings)
         {
             mBelsaTorCom = belsaTorCom;
             this.settings = settings;
@@ -42,7 +42,7 @@ namespace Belsator.Device.Models
                 // The temperature is discarded here; the wait only makes sure a new measurement
                 // exists before its edge is read.
                 if (WaitForValidTemp(channel, messTime, out _) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack ) return EdgesRspState.Faulty;
+                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack ) return EdgesRspState.Faulty;
                     edges.Add(edge.Value);
                     progress.Report(new ProgressReport(channel, edges.Count));
             }
@@ -58,7 +58,7 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out _) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                     return EdgesRspState.Faulty3;
                     edges.Add(edge.Value);
@@ -81,7 +81,7 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 temps.Add(temp.Value);
                 edges.Add(edge.Value);
                 progress.Report(new ProgressReport(channel, edges.Count));
@@ -100,7 +100,7 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                     return EdgesRspState.Faulty3;
                 temps.Add(temp.Value);

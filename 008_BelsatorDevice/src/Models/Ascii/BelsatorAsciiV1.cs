@@ -336,5 +336,42 @@ namespace Belsator.Device.Models.Ascii
         {
             return ProcessWrite(AsciiCommandV1.SetTempOffset, channel, value);
         }
+
+        // Operations this protocol class does not offer: they answer UnSupportedCommand without
+        // sending anything, so the callers take their own error path.
+
+        public RspState GetRelayLogic(int relay, out IRelayLogic value)
+        {
+            value = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetRelayState(out BitArray value)
+        {
+            value = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrength(int channel, out byte value)
+        {
+            value = 0;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrengths(out List<short?> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayLogic(int relay, IRelayLogic value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayState(int relay, bool value)
+        {
+            return RspState.UnSupportedCommand;
+        }
     }
 }

@@ -12,6 +12,7 @@ using Belsator.Device.Records;
 using Belsator.Enums;
 using Belsator.Enums.Communication;
 using Belsator.Interfaces;
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -428,6 +429,25 @@ namespace Belsator.Device.Models.Ascii
         public RspState SetTempOffset(int channel, short value)
         {
             return ProcessWrite(AsciiCommandV2.Offset, channel, value);
+        }
+
+        // Operations this protocol class does not offer: they answer UnSupportedCommand without
+        // sending anything, so the callers take their own error path.
+
+        public RspState GetRelayTarget(out Tuple<BitArray, BitArray> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelay3Target(BitArray value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelay4Target(BitArray value)
+        {
+            return RspState.UnSupportedCommand;
         }
     }
 }

@@ -9,6 +9,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using Belsator.Device.Utilities;
 using Belsator.Enums;
@@ -550,6 +551,76 @@ namespace Belsator.Device.Models.Modbus
             }
 
             return rsp;
+        }
+
+        // Operations this protocol class does not offer: they answer UnSupportedCommand without
+        // sending anything, so the callers take their own error path.
+
+        public RspState GetDebugVariables(out List<short?> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetModbusID(out byte value)
+        {
+            value = 0;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetRelayLogic(int relay, out IRelayLogic value)
+        {
+            value = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetRelayState(out BitArray value)
+        {
+            value = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrength(int channel, out byte value)
+        {
+            value = 0;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrengths(out List<short?> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSpectrum(int derivation, int startIndex, out List<Point> spectrumPart)
+        {
+            spectrumPart = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetAnalogForm(AnalogOutputType value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetModbusID(byte value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayLogic(int relay, IRelayLogic value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayState(int relay, bool value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetSerialNumber(string value)
+        {
+            return RspState.UnSupportedCommand;
         }
     }
 }

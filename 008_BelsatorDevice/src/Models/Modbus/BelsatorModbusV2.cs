@@ -11,6 +11,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using Belsator.Device.Models.Modbus;
 using Belsator.Enums;
@@ -559,6 +560,86 @@ namespace Belsator.Device.Models.Modbus
                 value = default(T);
             }
             return status;
+        }
+
+        // Operations this protocol class does not offer: they answer UnSupportedCommand without
+        // sending anything, so the callers take their own error path.
+
+        public RspState GetDebugVariables(out List<short?> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetModbusID(out byte value)
+        {
+            value = 0;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetRelayState(out BitArray value)
+        {
+            value = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetRelayTarget(out Tuple<BitArray, BitArray> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrength(int channel, out byte value)
+        {
+            value = 0;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSignalStrengths(out List<short?> values)
+        {
+            values = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState GetSpectrum(int derivation, int startIndex, out List<Point> spectrumPart)
+        {
+            spectrumPart = null;
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetAnalogForm(AnalogOutputType value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetModbusID(byte value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelay3Target(BitArray value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelay4Target(BitArray value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayLogic(int relay, IRelayLogic value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetRelayState(int relay, bool value)
+        {
+            return RspState.UnSupportedCommand;
+        }
+
+        public RspState SetSerialNumber(string value)
+        {
+            return RspState.UnSupportedCommand;
         }
     }
 }

@@ -5,67 +5,51 @@ namespace Belsator.Logging
     using Belsator.Logging.Database;
     using Belsator.Logging.Files;
     using Belsator.Utilities;
-    using Belsator.Views;
+    using Belsator.Logging.Views;
     using System.Windows.Forms;
 
     /// <summary>
     /// Static front end for logging. Initialization must run before any Write call, because il is
     /// null until then.
     /// </summary>
-    public static class Logger
+    public static partial class Logger
     {
         #region Fields
-
-        private static ILogger il;
-
-        private static IComSettings logSettings;
 
         private static LoggingType logType;
         #endregion Fields
 
         #region Public Methods
 
-        public static ITeleLogger GetTeleLogger(TeleType type, string port, string serial)
-        {
-            // Any type other than Database falls back to file logging.
-            switch (logType)
-            {
-                case LoggingType.Database:
-                    return new DatabaseTeleLogger(type, port, serial);
-                case LoggingType.File:
-                    return new FileTeleLogger(type, port, serial, logSettings);
-                default:
-                    return new FileTeleLogger(type, port, serial, logSettings);
-            }
-        }
-
         public static void Initialization(LoggingType type, string name, IComSettings settings)
         {
             logType = type;
-            logSettings = settings;
+            logSettings = (Interfaces.ILogSettings)settings;
+            // GetTeleLogger (Logger.cs) follows the same backend.
+            logTarget = type == LoggingType.Database ? Enums.LogTarget.Database : Enums.LogTarget.File;
             // A LoggingType not matched here leaves il unset, and later Write calls then throw
             // NullReferenceException.
             switch (logType)
             {
                 case LoggingType.Database:
-                    // Database logging uses InternalDataBase2, while database tele loggers write
-                    // through InternalDataBase.Instance.
-                    InternalDataBase2.Initialization(name);
+                    // The same database as Init opens, so the tele loggers and every Write of both
+                    // APIs find their tables.
+                    InternalDataBase2.Initialization(LongSessionId, logSettings.AppLogPath);
                     il = new DatabaseLogger2();
                     break;
 
                 case LoggingType.File:
-                    il = new FileLogger(settings);
+                    il = new FileLogger(logSettings);
                     break;
             }
         }
 
         public static void ShowError(ISource source, string errorLabel, string errorMessage)
         {
-            // The error is logged before the dialog, which shows only the label and not the
-            // message.
+            // The error is logged before the dialog, which shows the label and keeps the message
+            // in its details.
             il.WriteError(source, errorMessage);
-            MessageCheckBox.ShowError(errorLabel, Application.ProductName);
+            ErrorBox.ShowError(errorLabel, Application.ProductName, errorMessage);
 
         }
 

@@ -20,7 +20,7 @@ using System.Windows.Forms;
 
 namespace Belsator.Logging
 {
-    public static class Logger
+    public static partial class Logger
     {
         /// <summary>
         /// Backend chosen by Init; every Write and ShowError call goes through it.

@@ -2,6 +2,7 @@
  * Sends application log lines to the shared InternalDataBase2 as inserts into the logs table, and
  * hands the message to ErrorServer if that fails.
  */
+using Belsator.Interfaces;
 using Belsator.Logging.Enums;
 using Belsator.Logging.Interfaces;
 using Belsator.Logging.Utilities;
@@ -39,5 +40,25 @@ namespace Belsator.Logging.Database
                 ErrorServer.LogMessage(msg);
             }
         }
+
+        // The task-based writes of Logger.2.cs go into the same rows as "task:msg", the text the
+        // file logger writes for them.
+        public void WriteAddIn(string addIn, string msg, string parameter) => Write(LogLevel.AddIn, addIn + ":" + msg + " " + parameter);
+
+        public void WriteDebug(string task, string msg) => Write(LogLevel.Debug, task + ":" + msg);
+
+        public void WriteDebug(string task, string msg, string parameter) => Write(LogLevel.Debug, task + ":" + msg + " " + parameter);
+
+        public void WriteError(ISource source, string msg) => Write(LogLevel.Error, source.Task + ":" + msg);
+
+        public void WriteError(ISource source, string msg, string parameter) => Write(LogLevel.Error, source.Task + ":" + msg + " " + parameter);
+
+        public void WriteMessage(string task, string msg) => Write(LogLevel.Info, task + ":" + msg);
+
+        public void WriteMessage(string task, string msg, string parameter) => Write(LogLevel.Info, task + ":" + msg + " " + parameter);
+
+        public void WriteWarning(string task, string msg) => Write(LogLevel.Warning, task + ":" + msg);
+
+        public void WriteWarning(string task, string msg, string parameter) => Write(LogLevel.Warning, task + ":" + msg + " " + parameter);
     }
 }

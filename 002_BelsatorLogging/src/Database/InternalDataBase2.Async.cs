@@ -15,28 +15,10 @@ namespace Belsator.Logging.Database
     /// Singleton that writes log and serial-device messages to a SQLite file from one background
     /// task. Viewers read and delete through short-lived connections.
     /// </summary>
-    public class InternalDataBase2 : IDisposable
+    public partial class InternalDataBase2 : IDisposable
     {
-        private const string db = "data2.db";
-        private static readonly long session;
-        private readonly string connString;
-        private readonly CancellationTokenSource CTS;
-        private readonly Task LogTask;
         private readonly string path;
-        private readonly ReaderWriterLockSlim sqlLock = new ReaderWriterLockSlim();
         private readonly Source source;
-        private BlockingCollection<IMessage> Logs;
-        private bool disposedValue;
-
-        static InternalDataBase2()
-        {
-            var time = DateTime.Now;
-            // Session id is yyMMddHHmm as a number. For example, 14:07 on day 5 of month 3 in year
-            // 2031 gives 3103051407. It is fixed once per process, so two starts within the same
-            // minute share one session.
-            session = long.Parse(
-                $"{time.Year - 2000:D2}{time.Month:D2}{time.Day:D2}{time.Hour:D2}{time.Minute:D2}");
-        }
 
         /// <summary>
         /// The directory must exist before CreateDB, since SQLiteConnection.CreateFile does not
@@ -44,6 +26,9 @@ namespace Belsator.Logging.Database
         /// </summary>
         private InternalDataBase2(string appName)
         {
+            // Session id is yyMMddHHmm. For example, 14:07 on day 5 of month 3 in year 2031 gives
+            // 3103051407, which the INTEGER column of these tables stores as a number.
+            session = DateTime.Now.ToString("yyMMddHHmm");
             source = new Source(nameof(InternalDataBase2), "SQLite-Datenbank:");
 
             var appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
@@ -57,12 +42,11 @@ namespace Belsator.Logging.Database
             if (!System.IO.File.Exists(System.IO.Path.Combine(path, db)))
                 CreateDB();
 
-            Logs = new BlockingCollection<IMessage>();
+            Logs = new BlockingCollection<SqlLogEntry>();
             CTS = new CancellationTokenSource();
             // The writer runs for the life of the instance and stops only through Dispose.
             LogTask = Task.Run(() => LogMessages());
         }
-        public static InternalDataBase2 Instance { get; private set; }
 
         /// <summary>
         /// Only the first call creates the instance. Later calls are ignored, even with another
@@ -78,7 +62,8 @@ namespace Belsator.Logging.Database
         /// </summary>
         public bool Add(IMessage msg)
         {
-            return Logs.TryAdd(msg);
+            // The message brings its own SQL; the writer binds @session to it.
+            return Logs.TryAdd(new SqlLogEntry { CommandText = msg.GetMessage() });
         }
 
         public void DeleteLogEntries(string logsession)
@@ -434,82 +419,6 @@ namespace Belsator.Logging.Database
             catch (Exception ex)
             {
                 ErrorServer.Input(new ExtendedException(ex));
-            }
-        }
-        private void LogMessages()
-        {
-            try
-            {
-                // GetConsumingEnumerable throws OperationCanceledException once CTS is cancelled.
-                // Messages still queued at that point are never written.
-                foreach (var item in Logs.GetConsumingEnumerable(CTS.Token))
-                {
-                    // The write lock is taken only here. It keeps every reader and delete out
-                    // while one insert runs.
-                    sqlLock.EnterWriteLock();
-                    try
-                    {
-                        using (var conn = new SQLiteConnection(connString))
-                        using (var cmd = new SQLiteCommand(conn))
-                        {
-                            // Each message supplies its own SQL. Only @session is bound here, so
-                            // its statement must use that name to receive the process session.
-                            cmd.CommandText = item.GetMessage();
-                            cmd.Parameters.AddWithValue("@session", session);
-
-                            conn.Open();
-
-                            cmd.ExecuteNonQuery();
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        // Errors are reported per message, so one failing insert does not stop the
-                        // loop.
-                        ErrorServer.Input(new ExtendedException(ex));
-                    }
-                    finally
-                    {
-                        sqlLock.ExitWriteLock();
-                    }
-                }
-            }
-            catch (OperationCanceledException)
-            {
-                // Reached only by cancellation, which is how Dispose ends the loop.
-                Logger.WriteMessage(source.Task, DeviceDict.FinishDatabaseLog);
-            }
-        }
-
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
-            if (!disposedValue)
-            {
-                if (disposing)
-                {
-                    // Cancelling first makes the consuming loop leave on its next wait.
-                    CTS.Cancel();
-                    try
-                    {
-                        // This waits at most one second. If the writer is still busy with an
-                        // insert, Dispose goes on without it.
-                        LogTask.Wait(1000);
-                    }
-                    catch (Exception ex)
-                    {
-                        Logger.WriteWarning("Close Database", ErrorDict.WaitTask, ex.Message);
-                    }
-                }
-
-                // After this, Add can no longer reach the queue.
-                Logs = null;
-                disposedValue = true;
             }
         }
     }

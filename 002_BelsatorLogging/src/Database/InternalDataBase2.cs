@@ -23,7 +23,7 @@ namespace Belsator.Logging.Database;
 /// <summary>
 /// database logs
 /// </summary>
-public class InternalDataBase2 : IDisposable
+public partial class InternalDataBase2 : IDisposable
 {
     /// <summary>
     /// dbName

@@ -1,6 +1,7 @@
 namespace Belsator.Logging.Files
 {
     using Belsator.Interfaces;
+    using Belsator.Logging.Utilities;
     using Belsator.Utilities;
     using System;
 
@@ -8,13 +9,11 @@ namespace Belsator.Logging.Files
     /// Appends tagged lines such as "[Info]:task:msg" to one log file per day, stored under the
     /// configured path.
     /// </summary>
-    public class FileLogger : ILogger
+    public partial class FileLogger
     {
-        private readonly InternalFile file;
-
-        public FileLogger(ILogSettings settings)
+        public FileLogger(Interfaces.ILogSettings settings)
         {
-            this.file = new InternalFile(settings);
+            this.file = new InternalFile(settings.AppLogPath);
         }
 
         public void WriteAddIn(string addIn, string msg, string parameter)
@@ -146,10 +145,14 @@ namespace Belsator.Logging.Files
 
         /// <summary>
         /// Produces a date-based file name; for example, 5 March 2024 gives "20240305.log", with
-        /// month and day padded to two digits.
+        /// month and day padded to two digits. A logger made by Logger.Init writes these lines
+        /// into its session file instead.
         /// </summary>
         private string GetFileName()
         {
+            if (this.fileName != null)
+                return this.fileName;
+
             // The date is taken again on every write, so entries after midnight go into the next
             // day's file.
             DateTime d = DateTime.Today;

@@ -8,7 +8,7 @@ using Belsator.Logging.Utilities;
 
 namespace Belsator.Logging.Files
 {
-    public class FileLogger : ILogger
+    public partial class FileLogger : ILogger
     {
         private readonly InternalFile file;
         private readonly string fileName;

@@ -33,7 +33,7 @@ namespace Belsator.Logging.Obsolet
             {
                 // A failed insert is reported as an error but never propagates, so callers cannot
                 // tell that the entry was lost.
-                Belsator.Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
+                Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
             }
         }
 
@@ -50,7 +50,7 @@ namespace Belsator.Logging.Obsolet
             }
             catch (Exception e)
             {
-                Belsator.Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
+                Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
             }
         }
 
@@ -68,7 +68,7 @@ namespace Belsator.Logging.Obsolet
             }
             catch (Exception e)
             {
-                Belsator.Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
+                Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
             }
         }
 
@@ -87,7 +87,7 @@ namespace Belsator.Logging.Obsolet
             }
             catch (Exception e)
             {
-                Belsator.Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
+                Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
             }
         }
 
@@ -105,7 +105,7 @@ namespace Belsator.Logging.Obsolet
             }
             catch (Exception e)
             {
-                Belsator.Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
+                Utilities.ErrorServer.Input(new Belsator.Utilities.ExtendedException(e));
             }
         }
 
@@ -132,7 +132,7 @@ namespace Belsator.Logging.Obsolet
             finally
             {
                 // Runs whether or not the insert succeeded, so every error reaches ErrorServer.
-                Belsator.Utilities.ErrorServer.Input(eE);
+                Utilities.ErrorServer.Input(eE);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Belsator.Logging.Obsolet
             }
             finally
             {
-                Belsator.Utilities.ErrorServer.Input(eE);
+                Utilities.ErrorServer.Input(eE);
             }
         }
         #endregion Methods

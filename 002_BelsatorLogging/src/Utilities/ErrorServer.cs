@@ -2,6 +2,7 @@
  * A process-wide list of messages whose normal logging failed, plus warning and failure counters.
  * Loggers add to these, and the events tell observers when the counters change.
  */
+using Belsator.Utilities;
 using System;
 using System.Collections.ObjectModel;
 using System.Security;
@@ -41,6 +42,18 @@ namespace Belsator.Logging.Utilities
             {
                 ;
             }
+        }
+
+        /// <summary>
+        /// Keeps an error report of the other API generation as one message: its source and text,
+        /// then the exception that was caught while reporting it, if any.
+        /// </summary>
+        public static void Input(ExtendedException exception)
+        {
+            string msg = exception.Source + ": " + exception.Message;
+            if (exception.Exception != null)
+                msg += "\n  " + exception.Exception;
+            LogMessage(msg);
         }
 
         public static void AddWarning()

@@ -117,7 +117,7 @@ namespace Belsator.IO.Calib
 			{
 				using (var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.Calibration).Description()),
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.CalFile).Description()),
 						   true
 					   ))
 				{
@@ -149,7 +149,7 @@ namespace Belsator.IO.Calib
 				// Without the append flag the file is truncated, so its earlier points are lost.
 				using (var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.Calibration).Description())
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.CalFile).Description())
 					   ))
 				{
 					foreach (var calibPoint in calibPoints)
@@ -175,7 +175,7 @@ namespace Belsator.IO.Calib
 			{
 				using (var streamWriter =
 					new StreamWriter(
-						Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.Cert.Description()),
+						Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.CertFile.Description()),
 						true
 					))
 				{
@@ -202,7 +202,7 @@ namespace Belsator.IO.Calib
 				// values. An empty list leaves just the temperature on the line.
 				using var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.Edges.Description()),
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.EdgeFile.Description()),
 						   true
 					   );
 				streamWriter.Write("{0:F3}", temp);
@@ -232,7 +232,7 @@ namespace Belsator.IO.Calib
 					   new StreamWriter(
 						   Path.Combine(
 							   settings.GetOrUpdateCalibrationDataPath(),
-							   mCalibFileNames[channel - 1] + CalibFileType.Spectrum.Description()
+							   mCalibFileNames[channel - 1] + CalibFileType.SpecFile.Description()
 						   ),
 						   true
 					   ))
@@ -265,7 +265,7 @@ namespace Belsator.IO.Calib
 			try
 			{
 				using var streamWriter = new StreamWriter(
-							Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.Spectrum.Description()),
+							Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.SpecFile.Description()),
 							true
 						);
 				// Writes dashes in the leading columns plus an error text, so a failed read still
@@ -289,7 +289,7 @@ namespace Belsator.IO.Calib
 			{
 				using (var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.Temps.Description()),
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.TempFile.Description()),
 						   true
 					   ))
 				{
@@ -325,7 +325,7 @@ namespace Belsator.IO.Calib
 					   new StreamWriter(
 						   Path.Combine(
 							   settings.GetOrUpdateCalibrationDataPath(),
-							   mCalibFileNames[channel - 1] + CalibFileType.Times.Description()
+							   mCalibFileNames[channel - 1] + CalibFileType.TimesFile.Description()
 						   ),
 						   true
 					   ))

@@ -62,7 +62,7 @@ namespace Belsator.IO.Export
         /// <returns>true for success</returns>
         public bool CreateLogFile(string fileName, List<string> channelNames)
         {
-            FilePath = Path.Combine(settings.DataPath, fileName + LoggingFileType.excel.Description());
+            FilePath = Path.Combine(settings.DataPath, fileName + LoggingFileType.Xlsx.Description());
 
             locker.EnterWriteLock();
             try {

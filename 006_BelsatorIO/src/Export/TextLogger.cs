@@ -53,7 +53,7 @@ namespace Belsator.IO.Export
         /// <returns>true for success</returns>
         public bool CreateLogFile(string fileName, List<string> channelNames)
         {
-            FilePath = Path.Combine(settings.DataPath, fileName + LoggingFileType.text.Description());
+            FilePath = Path.Combine(settings.DataPath, fileName + LoggingFileType.Csv.Description());
 
             locker.EnterWriteLock();
             try {

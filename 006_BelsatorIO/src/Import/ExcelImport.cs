@@ -1,5 +1,5 @@
 using Belsator.Dictionaries;
-using Belsator.Interface;
+using Belsator.Interfaces.Data;
 using Belsator.Interfaces;
 using Belsator.Logging;
 using Belsator.Utilities;

@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Threading;
 
 using Belsator.Utilities;
-using Belsator.Interface;
+using Belsator.Interfaces.Data;
 using Belsator.Interfaces;
 using Belsator.Logging;
 using Belsator.Dictionaries;

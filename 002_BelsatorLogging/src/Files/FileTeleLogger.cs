@@ -24,6 +24,8 @@ namespace Belsator.Logging.Files
         public FileTeleLogger(TeleType type, string port,string serial,string sessionID,string appLogPath)
         {
             this.file = new InternalFile(appLogPath);
+            // Only the port's own name goes into the file name ("/dev/ttyUSB0" -> "ttyUSB0").
+            port = System.IO.Path.GetFileName(port);
             // Example: session S, port COM3, type ATC and no serial give
             // "log_S_COM3_ATC_unknown.txt".
             switch (type)

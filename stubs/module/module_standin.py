@@ -63,7 +63,7 @@ class Module:
         self.logmode, self.loginterval = 0, 10
         self.master, self.mserial, self.sserial, self.intercom = 0, 0, 0, 0
         # 16-point calibration table per channel: edge (1/100 pixel), temperature (tenths)
-        self.lut = [[[4000 + 3500 * k, -500 + 200 * k] for k in range(16)] for _ in range(n)]
+        self.lut = [[[2000 + 1800 * k, -500 + 200 * k] for k in range(16)] for _ in range(n)]
         self.lastread = {}
 
     # --- measured values, computed from the time -------------------------------------------
@@ -72,7 +72,7 @@ class Module:
 
     def edge(self, ch, avg=True):
         t = self.t(ch)
-        e = 16000 + 9000 * ch + 1500 * math.sin(t / 20.0 + ch)
+        e = 9000 + 2500 * ch + 1000 * math.sin(t / 20.0 + ch)   # below 32768: read as shorts
         if not avg:
             e += 60 * math.sin(t * 7.3 + ch * 3)
         return int(e)

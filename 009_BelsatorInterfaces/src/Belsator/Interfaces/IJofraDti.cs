@@ -9,7 +9,6 @@ namespace Belsator.Interfaces
     {
         string Model { get; }
         string PortName { get; }
-        string Vendor { get; }
 
         event EventHandler<ISerialPortState> PortUpdated;
     }

@@ -48,14 +48,14 @@ namespace Belsator.Views
         {
             return no.Places == 0
                 ? (ushort)nudValue.Value
-                : (ushort)(nudValue.Value * (no.Places * 10));
+                : (ushort)(nudValue.Value / no.GetDecimal(1));
         }
 
         public short GetShort()
         {
             return no.Places == 0
                 ? (short)nudValue.Value
-                : (short)(nudValue.Value * (no.Places * 10));
+                : (short)(nudValue.Value / no.GetDecimal(1));
         }
 
         public float GetFloat()
@@ -68,7 +68,7 @@ namespace Belsator.Views
         {
             return no.Places == 0
                 ? (byte)nudValue.Value
-                : (byte)(nudValue.Value * (no.Places * 10));
+                : (byte)(nudValue.Value / no.GetDecimal(1));
         }
 
         public string GetString()

@@ -137,7 +137,7 @@ public class AlgebraicChannel: IDisposable, ICloneable
     /// </summary>
     public void AddAverageSubtrahend(IChannel channel, int capacity)
     {
-        AverageSubtrahends.Add(new AverageChannel(channel, capacity, Sign));
+        AverageSubtrahends.Add(new AverageChannel(channel, capacity, (sbyte)Sign));
     }
 
     /// <summary>

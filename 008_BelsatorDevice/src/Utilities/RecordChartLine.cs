@@ -22,7 +22,7 @@ namespace Belsator.Device.Utilities
         /// Both overloads skip readings without a value, so a missing sample adds no point rather
         /// than a zero.
         /// </summary>
-        public void Push(DataPoint dataPoint)
+        public void Push(Belsator.Utilities.DataPoint dataPoint)
         {
             if (dataPoint.Value.HasValue)
             {

@@ -32,7 +32,7 @@ namespace Belsator.Device.Models.Assistant
           break;
 
         case PortUsingType.AsciiSplitter:
-          var alreadyAddressed = ((PortMultiDevice)pDev).Devices.Select(x => x.Adress);
+          var alreadyAddressed = ((PortMultiDevice)pDev).Devices.Select(x => (int)x.Adress);
           // For example, with MaxAsciiAdr = 3 and a device at address 2, this gives {1, 3} and a
           // path of [true, false, true, false]. Index 0 always stays set.
           var remainsToaddresses = Enumerable.Range(1, settings.MaxAsciiAdr).Except(alreadyAddressed);

@@ -26,7 +26,7 @@ namespace Belsator.Device.Models.Assistant
                     TotalPaths.TryAdd(pDev.SerialPort, k);
                     break;
                 case PortUsingType.Multineric:
-                    var devices = ((PortMultiDevice)pDev).Devices.Select(x => x.Adress);
+                    var devices = ((PortMultiDevice)pDev).Devices.Select(x => (int)x.Adress);
                     var missingDev = Enumerable.Range(1, settings.MaxModbusAdr).Except(devices);
                     // Starts with every address set, then clears those with no known device. For
                     // example, Max 4 with devices at 2 and 3 leaves bits 0, 2 and 3 set.

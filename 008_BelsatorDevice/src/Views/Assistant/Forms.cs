@@ -142,7 +142,7 @@ namespace Belsator.Device.Views.Assistant
                     }
                     else
                     {
-                        var usedAddresses = ((PortMultiDevice)portDevices[cbPort.SelectedIndex]).Devices.Select(x => x.Adress);
+                        var usedAddresses = ((PortMultiDevice)portDevices[cbPort.SelectedIndex]).Devices.Select(x => (int)x.Adress);
                         addresses = Enumerable.Range(1, 20).Except(usedAddresses);
                         cbAddr.Items.AddRange(addresses.Cast<object>().ToArray());
                     }
@@ -158,7 +158,7 @@ namespace Belsator.Device.Views.Assistant
                     }
                     else
                     {
-                        var usedAddresses = ((PortMultiDevice)portDevices[cbPort.SelectedIndex]).Devices.Select(x => x.Adress);
+                        var usedAddresses = ((PortMultiDevice)portDevices[cbPort.SelectedIndex]).Devices.Select(x => (int)x.Adress);
                         // Except keeps the order of the range and drops the used ones; for
                         // example, with used addresses {5, 12}, 245 entries remain: 1–4, 6–11 and
                         // 13–247.

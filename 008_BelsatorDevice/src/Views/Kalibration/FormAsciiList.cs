@@ -17,7 +17,7 @@ namespace Belsator.Device.Views.Kalibration
     public partial class FormAsciiList : Form
     {
         private readonly List<PortDeviceBase> mPortDevs;
-        private readonly List<BelsaTorItem> mSelFoTemps;
+        private readonly List<BelsatorItem> mSelFoTemps;
         private readonly ConcurrentDictionary<string, BackgroundFinderBase> listScanPorts = new ConcurrentDictionary<string, BackgroundFinderBase>();
         private readonly IComSettings settings;
         private readonly Source source;
@@ -29,14 +29,14 @@ namespace Belsator.Device.Views.Kalibration
             this.source = new Source("BelsatorList", "Geräteauswahl:");
             this.settings = settings;
             this.mPortDevs = portDevices;
-            this.mSelFoTemps = new List<BelsaTorItem>();
+            this.mSelFoTemps = new List<BelsatorItem>();
             this.toolStripProgressBar1.Maximum = this.mPortDevs.Count;
             // The handler is on a static event, so it must be removed when the form closes;
             // otherwise the static event keeps calling this form after it is gone.
             BackgroundFinderBase.PathsChanged += BackgroundFinderBase_PathsChanged;
         }
 
-        public List<BelsaTorItem> SelectedFoTemps
+        public List<BelsatorItem> SelectedFoTemps
         {
             get
             {
@@ -52,7 +52,7 @@ namespace Belsator.Device.Views.Kalibration
                     {
                         // The item is built from the row's sub-items, so it depends on the column
                         // order the rows were created with.
-                        this.mSelFoTemps.Add(new BelsaTorItem(item.SubItems));
+                        this.mSelFoTemps.Add(new BelsatorItem(item.SubItems));
                     }
                 }
                 return this.mSelFoTemps;
@@ -132,11 +132,11 @@ namespace Belsator.Device.Views.Kalibration
             }
         }
 
-        private void DeviceFound(object sender, BelsaTorItem item)
+        private void DeviceFound(object sender, BelsatorItem item)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler<BelsaTorItem>(this.DeviceFound), sender, item);
+                this.Invoke(new EventHandler<BelsatorItem>(this.DeviceFound), sender, item);
             }
             else
             {

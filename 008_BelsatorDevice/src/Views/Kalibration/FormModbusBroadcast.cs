@@ -1,4 +1,6 @@
 using Belsator.Device.Models;
+using Belsator.Device.Models.Modbus;
+using Belsator.Enums.Communication;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -24,7 +24,7 @@ namespace Belsator.Device.Views.Kalibration
         private readonly Source source;
         private readonly ConcurrentDictionary<string, BackgroundFinderBase> listScanPorts = new ConcurrentDictionary<string, BackgroundFinderBase>();
         private readonly List<PortDeviceBase> mPortDevs;
-        private readonly List<BelsaTorItem> mSelFoTemps;
+        private readonly List<BelsatorItem> mSelFoTemps;
         private readonly IComSettings settings;
 
         private IContainer components;
@@ -54,7 +54,7 @@ namespace Belsator.Device.Views.Kalibration
             this.source = new Source("BelsatorList", "Geräteauswahl:");
             this.settings = settings;
             this.mPortDevs = portDevices;
-            this.mSelFoTemps = new List<BelsaTorItem>();
+            this.mSelFoTemps = new List<BelsatorItem>();
             toolStripProgressBar1.Maximum = this.mPortDevs.Count;
             BackgroundFinderBase.PathsChanged += new EventHandler(BackgroundFinderBase_PathsChanged);
         }
@@ -63,7 +63,7 @@ namespace Belsator.Device.Views.Kalibration
         /// Rebuilt from the checked rows on every read, into the same list instance, so an earlier
         /// returned reference changes too.
         /// </summary>
-        public List<BelsaTorItem> SelectedFoTemps
+        public List<BelsatorItem> SelectedFoTemps
         {
             get
             {
@@ -73,7 +73,7 @@ namespace Belsator.Device.Views.Kalibration
                 foreach (ListViewItem listViewItem in this.listViewDevs.Items)
                 {
                     if (listViewItem.Checked)
-                        this.mSelFoTemps.Add(new BelsaTorItem(listViewItem.SubItems));
+                        this.mSelFoTemps.Add(new BelsatorItem(listViewItem.SubItems));
                 }
                 return this.mSelFoTemps;
             }
@@ -123,7 +123,7 @@ namespace Belsator.Device.Views.Kalibration
                         // Recomputed after each finder is created, so Maximum covers every path in
                         // TotalPaths at that point, for example 254 plus 254 gives 508.
                         this.toolStripProgressBar1.Maximum = BackgroundFinderBase.TotalPaths.Sum<KeyValuePair<string, System.Collections.BitArray>>(x => x.Value.Count);
-                        port.DeviceFound += new EventHandler<BelsaTorItem>(this.DeviceFound);
+                        port.DeviceFound += new EventHandler<BelsatorItem>(this.DeviceFound);
                         port.PortScanReady += new EventHandler<string>(this.PortDeviceIsReady);
                         // Keyed by port name; PortDeviceIsReady removes the entry by the same
                         // name.
@@ -150,11 +150,11 @@ namespace Belsator.Device.Views.Kalibration
                 listViewItem.Checked = true;
         }
 
-        private void DeviceFound(object sender, BelsaTorItem item)
+        private void DeviceFound(object sender, BelsatorItem item)
         {
             if (this.InvokeRequired)
             {
-                Invoke(new EventHandler<BelsaTorItem>(this.DeviceFound), sender, item);
+                Invoke(new EventHandler<BelsatorItem>(this.DeviceFound), sender, item);
             }
             else
             {

@@ -13,7 +13,7 @@ namespace Belsator.Interfaces
         int MaxModbusAdr { get; }
         int MinAsciiAdr { get; }
         int MinModbusAdr { get; }
-        ModbusType ModbusSettings { get; }
+        ModbusType ModbusSettings { get; set; }
         int RepeatCounter { get; }
         int RepeatDelay { get; }
         int TimeOut { get; }

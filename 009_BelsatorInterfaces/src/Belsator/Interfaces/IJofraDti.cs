@@ -9,6 +9,7 @@ namespace Belsator.Interfaces
     {
         string Model { get; }
         string PortName { get; }
+        string Vendor { get; }
 
         event EventHandler<ISerialPortState> PortUpdated;
     }

@@ -14,6 +14,11 @@ namespace Belsator.Enums
         Static,
 
         [Description("Wählbar")]
-        Selectable
+        Selectable,
+
+        // HardwareConfiguration sets Current/CurrentExtended, the forms test the other names
+        [Description("None")] NONE = None, [Description("None")] Disabled = None,
+        [Description("Statisch")] Current = Static,
+        [Description("Wählbar")] CurrentExtended = Selectable, [Description("Wählbar")] ECD2 = Selectable, [Description("Wählbar")] Mixed = Selectable
     }
 }

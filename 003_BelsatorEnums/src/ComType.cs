@@ -11,6 +11,12 @@ namespace Belsator.Enums
         None = 2,
         Ascii = 0,
         Modbus = 1,
-        DNP3 = 3
+        DNP3 = 3,
+        Ethernet = 4,
+
+        // The finders set Ascii or Modbus; the callers test the protocol under these names.
+        // The Modbus classes cannot read or set the Modbus ID (an ASCII command), hence UART.
+        ModbusASCII = Ascii, RS232 = Ascii, Serial = Ascii, USB = Ascii, VersionAscii = Ascii,
+        ModbusRTU = Modbus, ModbusTCP = Modbus, UART = Modbus
     }
 }

@@ -10,6 +10,8 @@ namespace Belsator.Enums
         Hours,
         Days,
         Months,
-        Years
+        Years,
+
+        Sekunden = Seconds, Minuten = Minutes, Stunden = Hours, Tage = Days, Monate = Months, Jahre = Years
     }
 }

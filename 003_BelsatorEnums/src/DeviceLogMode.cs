@@ -14,6 +14,16 @@ namespace Belsator.Enums
         [Display(Description = "Continious", ResourceType = typeof(Resources))]
         Continious,
         [Display(Description = "Timed", ResourceType = typeof(Resources))]
-        Timed
+        Timed,
+
+        // The same modes under the names of the settings forms and the protocol classes
+        [Display(Description = "None", ResourceType = typeof(Resources))] Off = None,
+        [Display(Description = "None", ResourceType = typeof(Resources))] NoLogging = None,
+        [Display(Description = "Continious", ResourceType = typeof(Resources))] Bootup = Continious,
+        [Display(Description = "Continious", ResourceType = typeof(Resources))] StoreNext = Continious,
+        [Display(Description = "Timed", ResourceType = typeof(Resources))] Timer = Timed,
+        [Display(Description = "Timed", ResourceType = typeof(Resources))] Interval = Timed,
+        [Display(Description = "Timed", ResourceType = typeof(Resources))] Tro2Timer = Timed,
+        [Display(Description = "Timed", ResourceType = typeof(Resources))] DeviceLogCyclic = Timed,
     }
 }

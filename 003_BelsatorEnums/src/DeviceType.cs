@@ -14,6 +14,8 @@ namespace Belsator.Enums
         TRAFO,
         TRAFO2,
         DINRAIL,
-        MINI
+        MINI,
+
+        FOTACC
     }
 }

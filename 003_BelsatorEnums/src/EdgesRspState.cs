@@ -11,6 +11,9 @@ namespace Belsator.Enums
         IntReadError,
         ChannelError,
         Cancellation,
-        Timeout
+        Timeout,
+
+        // the same results under the names of EdgesReaderModbus
+        Ok = OK, Faulty = EdgeReadError, Faulty2 = TempReadError, Faulty3 = IntReadError
     }
 }

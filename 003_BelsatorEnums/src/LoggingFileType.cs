@@ -29,6 +29,12 @@ namespace Belsator.Enums
         /// devices after the call within a single measuring mode.
         /// </summary>
         [Description(".profile")]
-        Profile
+        Profile,
+
+        [Description(".lmf")]
+        lmf,
+
+        [Description(".profile")]
+        ProfileFile = Profile
     }
 }

@@ -13,6 +13,11 @@ namespace Belsator.Enums
         Multi = 2,
         Watchdog = 4,
         Sensor = 8,
-        External = 16
+        External = 16,
+
+        Currents = 32,
+
+        // The relay logic dialog and the relay info use these names for the same logic codes
+        ColorAlarm = Single, Logic = Multi, All = Watchdog, Free = Sensor, Off = External, Manual = External
     }
 }

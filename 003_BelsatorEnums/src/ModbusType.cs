@@ -10,6 +10,9 @@ namespace Belsator.Enums
         [Description("8E1 19200")]
         Belsator,
         [Description("8N1 115200")]
-        Ralvono
+        Ralvono,
+
+        [Description("8E1 19200")]
+        Rtu = Belsator
     }
 }

@@ -8,6 +8,10 @@ namespace Belsator.Enums
         Int,
         Tenth,
         Hundredth,
-        Thousandth
+        Thousandth,
+
+        Float1,
+
+        NONE = Int, Integer = Int, ONE = Tenth
     }
 }

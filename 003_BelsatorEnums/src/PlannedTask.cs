@@ -19,6 +19,11 @@ namespace Belsator.Enums
         [Description("Kalibrationstest")]
         CalibTest,
         [Description("Manuelle Kalibration")]
-        Malib
+        Malib,
+
+        [Description("Kalibration")]
+        Kalibrierung = Calib,
+        [Description("Zertifizierung")]
+        Zertifizierung = Cert
     }
 }

@@ -15,6 +15,13 @@ namespace Belsator.Enums
         Analog = 0x08,
         Relay = 0x10,
         Config = 0x20,
-        All = 0x3F
+        All = 0x3F,
+
+        TempGet = 0x40,
+
+        // The same flags under the names of the channel controls
+        Inttime = IntTime, TempOffset = Offset, TempAvgCnt = Average, Temp_Avg_Count = Average,
+        AnalogOut = Analog, Analog_Temp = Analog, RelayOut = Relay, Relay_Temp = Relay,
+        RelayConfig = Config, Relay_Config = Config, AllFlags = All
     }
 }

@@ -21,6 +21,18 @@ namespace Belsator.Enums
         [Description("Edge")]
         Edge = 0x04,
         [Description("SignalStrength")]
-        SignalStrength = 0x08
+        SignalStrength = 0x08,
+
+        // The same read types under the names of the module, diagram and channel views
+        [Description("AverageTemp")] AverageTemperature = AverageTemp, [Description("AverageTemp")] Average = AverageTemp,
+        [Description("AverageTemp")] Averaged = AverageTemp,
+        [Description("ActualTemp")] ActTemperature = ActualTemp, [Description("ActualTemp")] Actual = ActualTemp,
+        [Description("ActualTemp")] Live = ActualTemp,
+        Temperatures = Temperature,
+        [Description("Edge")] Gradient = Edge, [Description("Edge")] LightBarrier = Edge, [Description("Edge")] Digital = Edge,
+        [Description("Edge")] Signed16 = Edge,
+        [Description("SignalStrength")] Quality = SignalStrength, [Description("SignalStrength")] Signal = SignalStrength,
+        [Description("SignalStrength")] Process = SignalStrength, [Description("SignalStrength")] SignalSparkassen = SignalStrength,
+        [Description("SignalStrength")] Parcentages = SignalStrength
     }
 }

@@ -16,6 +16,17 @@ namespace Belsator.Enums
         [Description("Extern")]
         Extern,
         [Description("Logic")]
-        Logic
+        Logic,
+
+        // HardwareConfiguration decodes the relay bits 1 to 4 under the second names, the forms test the others
+        [Description("None")] NONE = None,
+        [Description("Normal")] High = Normal, [Description("Normal")] Low = Normal, [Description("Normal")] HighAndLow = Normal,
+        [Description("Normal")] Standard = Normal, [Description("Normal")] RelayHL = Normal, [Description("Normal")] Relay = Normal,
+        [Description("Extended")] WindowComparator = Extended, [Description("Extended")] MA_RELAY = Extended,
+        [Description("Extern")] StepRelay = Extern,
+        [Description("Logic")] Safety = Logic, [Description("Logic")] LogicRelay = Logic,
+        Cooling,
+        Unidirect,
+        RelaySingle
     }
 }

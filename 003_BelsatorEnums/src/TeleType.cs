@@ -7,6 +7,9 @@ namespace Belsator.Enums
     {
         ATC,
         REF,
-        Device
+        Device,
+
+        // the module traffic under the names of the protocol classes and FileTeleLogger
+        Belsator = Device, Modbus = Device, Com = Device
     }
 }

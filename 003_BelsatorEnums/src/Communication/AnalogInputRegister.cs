@@ -69,7 +69,14 @@ namespace Belsator.Enums.Communication
         /// Read SD-Card Size (2 Registers)
         /// </summary>
         [Description("43")]
-        GET_SD_SIZE = 43
+        GET_SD_SIZE = 43,
+
+        // Names ModbusMapV2 and BelsatorModbusV2 use for the same registers
+        [Description("00")] ADDR_SIG0_CHINF = GET_EDGE, [Description("00")] ActualEdges = GET_EDGE,
+        [Description("08")] ADDR_SIG1_CHINF = GET_TEMP, [Description("08")] ActualTemps = GET_TEMP,
+        [Description("16")] ADDR_WHMUX_CHINF = GET_AVGTEMP, [Description("16")] AverageTemps = GET_AVGTEMP,
+        [Description("32")] ADDR_POSITION_CHINF = GET_SIGNAL_STRENGTH,
+        [Description("41")] ADDR_SLOPE_STATUS = GET_ACTUAL_CH, [Description("41")] ActualChannel = GET_ACTUAL_CH,
     }
 
     /// <summary>
@@ -138,6 +145,13 @@ namespace Belsator.Enums.Communication
         /// </summary>
         [Description("99")]
         GET_SD_SIZE = 99,
+
+        // Names ModbusMapV1 and BelsatorModbusV1 use for the same registers
+        [Description("00")] ADDR_SIG0_CHINF = GET_LAST_EDGE, [Description("00")] Edge = GET_LAST_EDGE,
+        [Description("08")] ADDR_SIG1_CHINF = GET_TEMP, [Description("08")] ActualTemp = GET_TEMP,
+        [Description("16")] ADDR_WHMUX_CHINF = GET_AVGTEMP, [Description("16")] AverageTemp = GET_AVGTEMP,
+        [Description("32")] ADDR_SIG0_ENDST = GET_EXTENDED_TEMP, [Description("32")] AverageTempBlock = GET_EXTENDED_TEMP,
+        [Description("97")] ADDR_DIO_MISC_IR = GET_ACTUAL_CH, [Description("97")] ActualMux = GET_ACTUAL_CH,
     }
 
     /// <summary>
@@ -160,6 +174,10 @@ namespace Belsator.Enums.Communication
         /// Ascii: "r?CH96" / Modbus: 0x60
         /// </summary>
         [Description("96")]
-        GET_AVAIL_CH_OLD = 96
+        GET_AVAIL_CH_OLD = 96,
+
+        // Names ModbusMapFinder and ModbusFinder use for the same registers
+        [Description("96")] BusAddress = GET_AVAIL_CH_OLD, [Description("96")] NumOfChannelEnabled = GET_AVAIL_CH_OLD,
+        [Description("40")] Temperature = GET_AVAIL_CH, [Description("40")] NumOfChannel = GET_AVAIL_CH,
     }
 }

@@ -113,7 +113,24 @@ namespace Belsator.Enums.Communication
         /// Ascii: "w!CH324nnnnnn" / Modbus: 0x0144
         /// </summary>
         [Description("324")]
-        LOG_INTERVAL = 324
+        LOG_INTERVAL = 324,
+
+        // Names ModbusMapV1 and BelsatorModbusV1 use for the same registers
+        [Description("00")] ADDR_REQUEST = TEMPERATURE_OFFSET, [Description("00")] TempOffset = TEMPERATURE_OFFSET,
+        [Description("08")] ADDR_ACTIVE_CHANNELS = TEMPERATURE_AVERAGE, [Description("08")] TempAvg = TEMPERATURE_AVERAGE,
+        [Description("16")] ADDR_INT_TIME0 = ANALOG_LOW_TEMP, [Description("16")] AnalogEdgeMin = ANALOG_LOW_TEMP,
+        [Description("24")] ADDR_INT_TIME1 = ANALOG_HIGH_TEMP, [Description("24")] AnalogEdgeMax = ANALOG_HIGH_TEMP,
+        [Description("32")] ADDR_CYCLE_COUNT = RELAY_LOW_TEMP, [Description("32")] AlarmEdgeMin = RELAY_LOW_TEMP,
+        [Description("40")] ADDR_PAUSE = RELAY_HIGH_TEMP, [Description("40")] AlarmEdgeMax = RELAY_HIGH_TEMP,
+        [Description("48")] ADDR_SPEED = INTEGRATION_TIME, [Description("48")] IntegrationTime = INTEGRATION_TIME,
+        [Description("56")] ADDR_CALIBRATION_EDGE_A = CHANNEL_EDGE, [Description("56")] CalibEdge = CHANNEL_EDGE,
+        [Description("72")] ADDR_CALIBRATION_TEMP_A = CHANNEL_TEMP, [Description("72")] CalibTemp = CHANNEL_TEMP,
+        [Description("312")] ADDR_DIO_MISC_MUX0 = SPECTRUM_AVERAGE, [Description("312")] SpecAvg = SPECTRUM_AVERAGE,
+        [Description("313")] ADDR_DIO_MISC_MUX1 = SPECTRUM_SMOOTH, [Description("313")] SpecSmooth = SPECTRUM_SMOOTH,
+        [Description("314")] ADDR_DIO_DAC = CHANNEL_CHANGE, [Description("314")] ChannelSwitchTime = CHANNEL_CHANGE,
+        [Description("315")] ADDR_DATETIME = RTC_TIME, [Description("315")] CalendarStartWord = RTC_TIME,
+        [Description("323")] ADDR_LOG_CONFIG = LOG_MODE, [Description("323")] LogFlags = LOG_MODE,
+        [Description("324")] ADDR_LOG_INTERVAL = LOG_INTERVAL, [Description("324")] LogInterval = LOG_INTERVAL,
     }
 
     /// <summary>
@@ -224,7 +241,24 @@ namespace Belsator.Enums.Communication
         /// Ascii: "w!CH324nnnnnn" / Modbus: 0x0144
         /// </summary>
         [Description("324")]
-        LOG_INTERVAL = 324
+        LOG_INTERVAL = 324,
+
+        // Names ModbusMapV2 and BelsatorModbusV2 use for the same registers
+        [Description("00")] ADDR_REQUEST = TEMPERATURE_OFFSET, [Description("00")] TempOffsets = TEMPERATURE_OFFSET,
+        [Description("08")] ADDR_ACTIVE_CHANNELS = TEMPERATURE_AVERAGE, [Description("08")] TempAveraging = TEMPERATURE_AVERAGE,
+        [Description("16")] ADDR_INT_TIME0 = ANALOG_LOW_TEMP, [Description("16")] SwitchOnAnalog = ANALOG_LOW_TEMP,
+        [Description("24")] ADDR_INT_TIME1 = ANALOG_HIGH_TEMP, [Description("24")] SwitchOffAnalog = ANALOG_HIGH_TEMP,
+        [Description("32")] ADDR_CYCLE_COUNT = RELAY_LOW_TEMP, [Description("32")] SwitchOnRelay = RELAY_LOW_TEMP,
+        [Description("40")] ADDR_PAUSE = RELAY_HIGH_TEMP, [Description("40")] SwitchOffRelay = RELAY_HIGH_TEMP,
+        [Description("48")] ADDR_SPEED = INTEGRATION_TIME, [Description("48")] IntegrationTimes = INTEGRATION_TIME,
+        [Description("56")] ADDR_CALIBRATION_EDGE_A = CHANNEL_EDGE, [Description("56")] ShortCalibEdges = CHANNEL_EDGE,
+        [Description("72")] ADDR_CALIBRATION_TEMP_A = CHANNEL_TEMP, [Description("72")] ShortCalibTemps = CHANNEL_TEMP,
+        [Description("312")] ADDR_DIO_MISC_MUX0 = SPECTRUM_AVERAGE, [Description("312")] SpecAveraging = SPECTRUM_AVERAGE,
+        [Description("313")] ADDR_DIO_MISC_MUX1 = SPECTRUM_SMOOTH, [Description("313")] SpecSmooth = SPECTRUM_SMOOTH,
+        [Description("314")] ADDR_DIO_DAC = LAMP_WAIT, [Description("314")] ChannelSwitchTime = LAMP_WAIT,
+        [Description("315")] ADDR_DATETIME = RTC_TIME, [Description("315")] SystemTime = RTC_TIME,
+        [Description("323")] ADDR_LOG_CONFIG = LOG_MODE, [Description("323")] LogConfig = LOG_MODE,
+        [Description("324")] ADDR_LOG_INTERVAL = LOG_INTERVAL, [Description("324")] LogInterval = LOG_INTERVAL,
     }
 
     /// <summary>
@@ -253,6 +287,11 @@ namespace Belsator.Enums.Communication
         /// Ascii: "w!CH323nnn" / Modbus: 0x0143
         /// </summary>
         [Description("323")]
-        LOG_MODE = 0x143
+        LOG_MODE = 0x143,
+
+        // Names ModbusMapFinder and ModbusFinder use for the same registers
+        [Description("16")] SwitchOnAnalog = ANALOG_LOW_TEMP, [Description("16")] BrightnessLevel = ANALOG_LOW_TEMP,
+        [Description("32")] SwitchOnRelay = RELAY_LOW_TEMP, [Description("32")] FlameMode = RELAY_LOW_TEMP,
+        [Description("323")] LogConfig = LOG_MODE, [Description("323")] LoggerMode = LOG_MODE,
     }
 }

@@ -68,6 +68,17 @@ namespace Belsator.Enums.Communication
         /// Ascii: "r?CH97" / Modbus: 0x97
         /// </summary>
         [Description("97")]
-        CMD_SD_CONFIG = 0x97
+        CMD_SD_CONFIG = 0x97,
+
+        // Names CommandSetFinder and AsciiFinder use for the same codes
+        [Description("0F")] ComAdrInd = CMD_AVAIL_CH, [Description("0F")] ChannelNumber = CMD_AVAIL_CH,
+        [Description("40")] ReadComType = CMD_MODEL_NAME, [Description("40")] ModelName = CMD_MODEL_NAME,
+        [Description("41")] ReadSerial = CMD_SERIAL_NB, [Description("41")] SerialNumber = CMD_SERIAL_NB,
+        [Description("42")] ReadComVersion = CMD_FW_VERSION, [Description("42")] FirmwareRelease = CMD_FW_VERSION,
+        [Description("43")] ReadRegDate = CMD_FWLIB_VERSION, [Description("43")] LibraryRelease = CMD_FWLIB_VERSION,
+        [Description("46")] ReadErrorInfo = CMD_HW_CONFIG, [Description("46")] HardwareConfiguration = CMD_HW_CONFIG,
+        [Description("81")] WriteOperation = CMD_ANALOG_OUT, [Description("81")] AnalogOut = CMD_ANALOG_OUT,
+        [Description("82")] WriteCalibration = CMD_RELAIS_OUT, [Description("82")] RelayOut = CMD_RELAIS_OUT,
+        [Description("97")] WriteReset = CMD_SD_CONFIG, [Description("97")] LogConfig = CMD_SD_CONFIG,
     }
 }

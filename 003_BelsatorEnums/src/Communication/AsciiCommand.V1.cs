@@ -86,5 +86,43 @@ namespace Belsator.Enums.Communication
         [Description("D0")] CMD_MODBUS_ADR= 208,  // Adresse Modbus
         [Description("D1")] CMD_INTER_COM = 209,  // Timeout intercom
         [Description("D2")] CMD_BUS_NBR   = 210,  // Nombre de capteurs sur le bus
+
+        // Names CommandSetV1 and BelsatorAsciiV1 use for the same codes
+        [Description("01")] ReadNewValueTop = CMD_CH_AVGTMP, [Description("01")] GetAverageTemps = CMD_CH_AVGTMP,
+        [Description("02")] ReadNewValue = CMD_AVGTMP, [Description("02")] GetAverageTemp = CMD_AVGTMP,
+        [Description("03")] ReadNewValueBottom = CMD_CH_TMP, [Description("03")] GetActualTemps = CMD_CH_TMP,
+        [Description("04")] ReadProcessTemp = CMD_TMP, [Description("04")] GetActualTemp = CMD_TMP,
+        [Description("10")] DeviceAndRelayErrorIndication = CMD_ACTIV_CH, [Description("10")] GetActiveChannel = CMD_ACTIV_CH, [Description("10")] SetActiveChannel = CMD_ACTIV_CH,
+        [Description("11")] ErrorAlert = CMD_ERROR_CH,
+        [Description("12")] ChannelErrorLastIndication = CMD_ACTUAL_CH, [Description("12")] GetActualChannel = CMD_ACTUAL_CH,
+        [Description("23")] MeasTimeIndications = CMD_CH_INT_TIME, [Description("23")] GetIntegrationTimes = CMD_CH_INT_TIME, [Description("23")] SetIntegrationTime = CMD_CH_INT_TIME,
+        [Description("26")] ReadDisableIndication = CMD_AUTO_IT, [Description("26")] AutomaticIntegration = CMD_AUTO_IT,
+        [Description("27")] ReadRegTime = CMD_LAMP_WAIT, [Description("27")] ChannelSwitchTime = CMD_LAMP_WAIT,
+        [Description("41")] ChannelMultCorrectControl = CMD_SERIAL_NB, [Description("41")] SetSerialNumber = CMD_SERIAL_NB,
+        [Description("50")] PowerOutputStage = CMD_SPC_SMO, [Description("50")] SpecSmooth = CMD_SPC_SMO,
+        [Description("52")] ErrorHistoryCount = CMD_SPC_AVG, [Description("52")] SpecAveraging = CMD_SPC_AVG,
+        [Description("53")] SpecialFeaturesV1 = CMD_TMP_AVG, [Description("53")] MeasureAverage = CMD_TMP_AVG,
+        [Description("70")] WorkTimeIndication = CMD_DEB_FLG, [Description("70")] GetDebugFlag = CMD_DEB_FLG, [Description("70")] SetDebugFlag = CMD_DEB_FLG,
+        [Description("71")] ReadSpectrum = CMD_SPC, [Description("71")] GetSpecPart = CMD_SPC,
+        [Description("72")] ErrorControl = CMD_DEBUG_VARS, [Description("72")] GetDebugVariables = CMD_DEBUG_VARS,
+        [Description("73")] ReadLowPower = CMD_CH_EDGE, [Description("73")] GetEdge = CMD_CH_EDGE,
+        [Description("74")] CalibrValue = CMD_CALIB_LUT, [Description("74")] GetCalibrationLUT = CMD_CALIB_LUT, [Description("74")] SetCalibrationLUT = CMD_CALIB_LUT,
+        [Description("75")] ReadChannel = CMD_CH_OFFSET, [Description("75")] GetTempOffset = CMD_CH_OFFSET, [Description("75")] SetTempOffset = CMD_CH_OFFSET,
+        [Description("76")] ExtWorkTimeConfiguration = CMD_EDGE, [Description("76")] GetEdges = CMD_EDGE,
+        [Description("81")] WorkTimeControl = CMD_ANALOG_OUT, [Description("81")] GetAnalogOut = CMD_ANALOG_OUT, [Description("81")] SetAnalogOut = CMD_ANALOG_OUT,
+        [Description("82")] ErrorCheckControl = CMD_RELAIS_OUT, [Description("82")] GetRelayOut = CMD_RELAIS_OUT, [Description("82")] SetRelayOut = CMD_RELAIS_OUT,
+        [Description("83")] AnalogSignalTypeIndication = CMD_ANALOG_FORM, [Description("83")] GetAnalogForm = CMD_ANALOG_FORM, [Description("83")] SetAnalogForm = CMD_ANALOG_FORM,
+        [Description("84")] CompleteInversionIndication = CMD_RELAIS_CON, [Description("84")] GetRelayConfig = CMD_RELAIS_CON, [Description("84")] SetRelayConfig = CMD_RELAIS_CON,
+        [Description("85")] InvertIndication = CMD_RELAIS_TAR, [Description("85")] GetRelayTarget = CMD_RELAIS_TAR, [Description("85")] SetRelayTarget = CMD_RELAIS_TAR,
+        [Description("87")] FiltrationIndication = CMD_RELAIS_STATE,
+        [Description("88")] EnableDcBcIndication = CMD_WTD_STATE,
+        [Description("90")] ReadDateTime = CMD_RTC_TIME, [Description("90")] WriteDateTime = CMD_RTC_TIME, [Description("90")] SetRTC = CMD_RTC_TIME,
+        [Description("94")] ErrorHistoryConfiguration = CMD_RTC_TMP,
+        [Description("97")] ReadLogConfig = CMD_SD_CONFIG, [Description("97")] WriteLogConfig = CMD_SD_CONFIG, [Description("97")] GetLogConfig = CMD_SD_CONFIG, [Description("97")] SetLogConfig = CMD_SD_CONFIG,
+        [Description("98")] MultCorrectIndication = CMD_CCD_TEMP, [Description("98")] GetCCDTemp = CMD_CCD_TEMP,
+        [Description("99")] RduExists = CMD_REF_TEMP,
+        [Description("D0")] StatusOutputStage = CMD_MODBUS_ADR, [Description("D0")] ModbusID = CMD_MODBUS_ADR,
+        [Description("D1")] ErrorHistoryRecord = CMD_INTER_COM,
+        [Description("D2")] ErrorHistorySize = CMD_BUS_NBR,
     }
 }

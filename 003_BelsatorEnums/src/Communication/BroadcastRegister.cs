@@ -16,6 +16,13 @@ namespace Belsator.Enums.Communication
         [Description("2")] MASTER_SERIAL = 2,
         [Description("3")] SLAVE_ADDRESS = 3,
         [Description("4")] SLAVE_SERIAL = 4,
-        [Description("5")] INTERCOM = 5
+        [Description("5")] INTERCOM = 5,
+
+        // Names the broadcast dialogs and FormMain use for the same registers
+        [Description("1")] MasterID = MASTER_ADDRESS, [Description("1")] MasterId = MASTER_ADDRESS, [Description("1")] Set_MasterID = MASTER_ADDRESS,
+        [Description("2")] MasterSerial = MASTER_SERIAL,
+        [Description("3")] SlaveID = SLAVE_ADDRESS, [Description("3")] SlaveId = SLAVE_ADDRESS, [Description("3")] Set_SlaveID = SLAVE_ADDRESS,
+        [Description("4")] SlaveSerial = SLAVE_SERIAL,
+        [Description("5")] Intercom = INTERCOM, [Description("5")] Broadcast_No = INTERCOM,
     }
 }

@@ -26,6 +26,12 @@ namespace Belsator.Enums.Communication
         /// Specific : accès à un objet individuel
         /// </summary>
         [Description("4")]
-        GET_SPECIFIC = 4
+        GET_SPECIFIC = 4,
+
+        // Names ModbusMapFinder and ModbusFinder use for the read device id codes
+        [Description("4")] ProductCode = GET_SPECIFIC,
+        [Description("1")] FirmwareText = GET_BASIC,
+        [Description("2")] MinorRevision = GET_REGULAR,
+        [Description("3")] Running = GET_EXTENDED,
     }
 }

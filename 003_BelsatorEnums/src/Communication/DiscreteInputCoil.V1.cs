@@ -18,6 +18,10 @@ namespace Belsator.Enums.Communication
         GET_RELAY_STATE = 8,    // Etat des relais → JK4(Inverted) & JK3(Error)
 
         [Description("24")]
-        GET_ANALOG_FORM = 24    // forme de la sortie analogique, uniquement sur V1
+        GET_ANALOG_FORM = 24,    // forme de la sortie analogique, uniquement sur V1
+
+        // Names ModbusMapV1 and BelsatorModbusV1 use for the same inputs
+        [Description("00")] ADDR_PWR = GET_NEW_FLAG, [Description("00")] EdgeValid = GET_NEW_FLAG,
+        [Description("24")] ADDR_STATUS = GET_ANALOG_FORM, [Description("24")] AnalogOut = GET_ANALOG_FORM,
     }
 }

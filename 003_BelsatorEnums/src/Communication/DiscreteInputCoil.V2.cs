@@ -15,6 +15,10 @@ namespace Belsator.Enums.Communication
         GET_NEW_FLAG = 0,       // New Value Flag
 
         [Description("08")]
-        GET_RELAY_STATE = 8     // Etat des relais → JK4(Inverted) & JK3(Error)
+        GET_RELAY_STATE = 8,     // Etat des relais → JK4(Inverted) & JK3(Error)
+
+        // Names ModbusMapV2 and BelsatorModbusV2 use for the same inputs
+        [Description("00")] ADDR_STATUS = GET_NEW_FLAG, [Description("00")] Valid = GET_NEW_FLAG,
+        [Description("08")] ADDR_DIO_MISC_IR = GET_RELAY_STATE,
     }
 }

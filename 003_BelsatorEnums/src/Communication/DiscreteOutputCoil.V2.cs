@@ -38,6 +38,16 @@ namespace Belsator.Enums.Communication
         /// 0x69 is the same number written in hex.
         /// </summary>
         [Description("105")] 
-        ANALOG_FORM = 105             // 0x69
+        ANALOG_FORM = 105,             // 0x69
+
+        // Names ModbusMapV2 and BelsatorModbusV2 use for the same coils
+        [Description("00")] ADDR_CALIBRATION_SELECT = ENABLE_CHANNEL, [Description("00")] ActiveChannel = ENABLE_CHANNEL,
+        [Description("08")] ADDR_LOG0 = CHANNEL_RELAY_UPPER_LIMIT, [Description("08")] Relay3Active = CHANNEL_RELAY_UPPER_LIMIT,
+        [Description("16")] ADDR_LOG1 = CHANNEL_RELAY_LOWER_LIMIT, [Description("16")] Relay4Active = CHANNEL_RELAY_LOWER_LIMIT,
+        [Description("24")] ADDR_RUN_CONTINUOUS = CHANNEL_RELAY_INVERTED, [Description("24")] AnalogInput = CHANNEL_RELAY_INVERTED,
+        [Description("32")] ADDR_ALARM = RELAY_LOGIC, [Description("32")] LogicOr = RELAY_LOGIC,
+        [Description("96")] ADDR_CH_GEN = DEBUGFLAG, [Description("96")] DebugMode = DEBUGFLAG,
+        [Description("104")] ADDR_LOCK = AUTO_INTEGRATION, [Description("104")] AutoIntegration = AUTO_INTEGRATION,
+        [Description("105")] ADDR_DAC_PROP = ANALOG_FORM, [Description("105")] AnalogForm = ANALOG_FORM,
     }
 }

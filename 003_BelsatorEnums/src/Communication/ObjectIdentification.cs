@@ -35,6 +35,13 @@ namespace Belsator.Enums.Communication
         [Description("128")]
         GET_LIBRARY_RELEASE = GET_EXTENDED_REG1,
         [Description("129")]
-        GET_HARDWARE_CONFIGURATION = GET_EXTENDED_REG2
+        GET_HARDWARE_CONFIGURATION = GET_EXTENDED_REG2,
+
+        // Names ModbusFinder uses for the same objects
+        [Description("1")] ProductCode = GET_PRODUCT_CODE,
+        [Description("2")] FirmwareRelease = GET_FIRMWARE_RELEASE,
+        [Description("4")] ProductName = GET_PRODUCT_NAME,
+        [Description("128")] LibraryRelease = GET_EXTENDED_REG1,
+        [Description("129")] HardwareConfiguration = GET_EXTENDED_REG2,
     }
 }

@@ -375,14 +375,15 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState SetLogConfig(ILogConfig value)
         {
-            // Interval mode writes only the interval register; every other mode writes the mode
-            // itself to the log-flags register.
-            if (value.Modus == DeviceLogMode.Interval)
+            // The mode goes to the log-flags register; interval mode also writes the interval
+            // register once the mode is accepted.
+            var rsp = this.ProcessCommand(AnalogOutputRegisterV1.LogFlags, 0, value.Modus);
+            if (value.Modus == DeviceLogMode.Interval && rsp == RspState.Ok)
             {
                 return this.ProcessCommand(AnalogOutputRegisterV1.LogInterval, 0, value.Interval);
             }
 
-            return this.ProcessCommand(AnalogOutputRegisterV1.LogFlags, 0, value.Modus);
+            return rsp;
         }
 
         public RspState SetRelay3Target(BitArray value)

@@ -363,15 +363,16 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState SetLogConfig(ILogConfig value)
         {
-            // Cyclic mode writes only the interval to LogInterval, and every other mode writes
-            // only the mode to LogConfig. A single call therefore never updates both.
-            if (value.Modus == DeviceLogMode.DeviceLogCyclic)
+            // The mode goes to LogConfig; cyclic mode also writes the interval to LogInterval once
+            // the mode is accepted.
+            var status = ProcessCommand(AnalogOutputRegisterV2.LogConfig, 0, value.Modus);
+            if (value.Modus == DeviceLogMode.DeviceLogCyclic && status == RspState.RspWriteOK)
             {
                 return ProcessCommand(AnalogOutputRegisterV2.LogInterval, 0, value.Interval);
             }
             else
             {
-                return ProcessCommand(AnalogOutputRegisterV2.LogConfig, 0, value.Modus);
+                return status;
             }
         }
 

@@ -53,8 +53,9 @@ class Module:
         self.rlim = [[500, 2500] for _ in range(n)]  # relay limits, tenths
         self.rcfg = [1] * n                   # relay config bits: 0 high, 1 low, 2 invert
         self.rtarget = [0x01, 0x02]           # V1 relay 3 / relay 4 channel masks
-        self.rlogic = [[0x01, 1 << (r % n)] for r in range(4)]   # V2 logic byte, channel mask
-        self.rstate = 0                       # relay output bits
+        # V2 logical relays: logic byte (bit 7 inverted, bit 6 AND, bits 0-5 type), channel mask
+        self.rlogic = [[0x01, 0x01], [0x02, 0x03 & ((1 << n) - 1)], [0x10, 0x00], [0x20, (1 << n) - 1]]
+        self.manual = 0                       # relays switched by hand (type 16 Manual)
         self.itime = [100] * n
         self.autoit, self.switch, self.smooth, self.savg = 1, 10, 2, 4
         self.debug, self.measure_end = 0, 0.0
@@ -110,6 +111,23 @@ class Module:
                 self.frozen[c] = now
         self.active = mask & ((1 << self.n) - 1)
 
+    def relays(self):
+        """Relay output bits: a manual relay as switched, the others from their channels' limits."""
+        def alarm(c):
+            t, cfg, (lo, hi) = self.temp(c), self.rcfg[c], self.rlim[c]
+            a = bool(cfg & 1 and t > hi or cfg & 2 and t < lo)
+            return a != bool(cfg & 4)
+        bits = 0
+        for r, (ll, cc) in enumerate(self.rlogic):
+            if ll & 0x3F == 0x10:
+                on = self.manual >> r & 1
+            else:
+                hits = [alarm(c) for c in range(self.n) if cc >> c & 1]
+                on = bool(hits) and (all(hits) if ll & 0x40 else any(hits))
+                on = on != bool(ll & 0x80)
+            bits |= int(on) << r
+        return bits
+
     def debugflags(self):
         if self.debug & 0x02 and time.monotonic() >= self.measure_end:
             self.debug &= ~0x06
@@ -149,10 +167,11 @@ class Module:
 
     def dump(self):
         keys = ['name', 'serial', 'mbid', 'active', 'offset', 'tavg', 'alim', 'rlim', 'rcfg', 'rtarget', 'rlogic',
-                'rstate', 'itime', 'autoit', 'switch', 'smooth', 'savg', 'debug', 'aform', 'logmode', 'loginterval',
+                'manual', 'itime', 'autoit', 'switch', 'smooth', 'savg', 'debug', 'aform', 'logmode', 'loginterval',
                 'master', 'mserial', 'sserial', 'intercom', 'lut']
         flat = lambda v: ','.join(flat(x) for x in v) if isinstance(v, list) else str(v)
         lines = ['%s %d %s %s' % (self.port, self.addr, k, flat(getattr(self, k))) for k in keys]
+        lines.append('%s %d relays %d' % (self.port, self.addr, self.relays()))
         lines.append('%s %d clock %s' % (self.port, self.addr, time.strftime('%Y-%m-%d %H:%M:%S', self.clock_now())))
         return lines
 
@@ -240,7 +259,7 @@ def ascii_read(m, code, p):
         if not p: return ' '.join('%02X %02X' % tuple(l) for l in m.rlogic)
         return '%d %02X %02X' % (ch, m.rlogic[ch - 1][0], m.rlogic[ch - 1][1])
     if code == '85': return '%02X %02X' % tuple(m.rtarget)
-    if code == '87': return '%02X' % m.rstate
+    if code == '87': return '%02X' % m.relays()
     if code == '90':
         t = m.clock_now()
         return '%02d %02d %02d %02d %02d %02d %02d' % (t.tm_year - 2000, t.tm_mon, (t.tm_wday + 1) % 7,
@@ -280,7 +299,7 @@ def ascii_write(m, code, p):
     elif code == '85' and int(p[0]) in (3, 4): m.rtarget[int(p[0]) - 3] = int(p[1], 16)
     elif code == '87':
         bit = 1 << (int(p[0]) - 1)
-        m.rstate = m.rstate | bit if int(p[1]) else m.rstate & ~bit
+        m.manual = m.manual | bit if int(p[1]) else m.manual & ~bit
     elif code == '90':
         v = [int(x) for x in p]
         m.set_clock(v[0], v[1], v[3], v[4], v[5], v[6])
@@ -348,7 +367,7 @@ def coil(m, a, value=None):
 
 def dinput(m, a):
     if a < 8: return m.new('avg', a) if a < m.n else 0
-    if 8 <= a < 16: return m.rstate >> (a - 8) & 1
+    if 8 <= a < 16: return m.relays() >> (a - 8) & 1
     if a == 24 and not m.v2: return m.aform
     return None
 

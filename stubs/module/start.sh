@@ -3,6 +3,8 @@
 # module_standin.py in the background and prints the line to export before starting the program:
 #   eval "$(stubs/module/start.sh)"          # default: ASCII module on /dev/ttyUSB0, Modbus module on /dev/ttyUSB1
 #   stubs/module/start.sh --module ttyUSB0:ascii:1 --module ttyUSB0:ascii:2:lib=1.500 --module ttyUSB1:modbus:1
+#     (module keys: name, serial, fw, lib (>= 1.600: V2), ch, mbid, hw = HW word: 42304 relays per channel (default),
+#      43328 relay targets K3/K4, 45376 logical relays 1-4; see module_standin.py)
 #   stubs/module/start.sh --lib              # only build the library and print the export line
 #   stubs/module/start.sh --stop
 # Needs root (the links in /dev), python3 and gcc. Files in $BELSATOR_MODULE_DIR (default /tmp/belsator-module):

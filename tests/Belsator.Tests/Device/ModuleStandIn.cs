@@ -22,18 +22,22 @@ namespace Belsator.Tests.Device
     {
         public const string Collection = "Module stand-in";
 
-        /// <summary>ASCII V2 module FTM2, bus address 1 (also answers unprefixed requests), 4 channels.</summary>
+        /// <summary>ASCII V2 module FTM2, bus address 1 (also answers unprefixed requests), 4 channels, relays per channel
+        /// (HW word 42304: RS485 Modbus, analog current, relay type Normal, logging, CCD HighRes).</summary>
         public const string AsciiPort = "/dev/ttyUSB50";
         /// <summary>Modbus V2 module FTM2, slave 1, 4 channels.</summary>
         public const string ModbusPort = "/dev/ttyUSB51";
-        /// <summary>ASCII V1 module (library 1.500), bus address 1.</summary>
+        /// <summary>ASCII V1 module (library 1.500), bus address 1, relay targets K3/K4 (HW word 43328).</summary>
         public const string AsciiV1Port = "/dev/ttyUSB52";
         /// <summary>Modbus V1 module (library 1.500), slave 1.</summary>
         public const string ModbusV1Port = "/dev/ttyUSB53";
+        /// <summary>ASCII V2 module, bus address 1, logical relays 1-4 (HW word 45376): 1 Single, 2 Multi, 3 Manual, 4 Currents.</summary>
+        public const string AsciiLogicPort = "/dev/ttyUSB54";
 
         private static readonly string[] DefaultModules =
         {
-            "ttyUSB50:ascii:1", "ttyUSB51:modbus:1", "ttyUSB52:ascii:1:lib=1.500", "ttyUSB53:modbus:1:lib=1.500",
+            "ttyUSB50:ascii:1", "ttyUSB51:modbus:1", "ttyUSB52:ascii:1:lib=1.500,hw=43328", "ttyUSB53:modbus:1:lib=1.500",
+            "ttyUSB54:ascii:1:hw=45376",
         };
 
         private readonly string[] modules;

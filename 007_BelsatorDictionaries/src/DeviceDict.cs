@@ -203,5 +203,12 @@ namespace Belsator.Dictionaries
         /// caller appends the rest.
         /// </summary>
         public static readonly string WriteIntTimes = "Schreibe Integrationszeit:";
+
+        public static readonly string SetIntercom = "Setze Intercom:";
+        public static readonly string SetMasterID = "Setze Master Modbus ID:";
+        public static readonly string SetMasterSerial = "Setze Master Serial:";
+        public static readonly string SetSlaveID = "Setze Slave Modbus ID:";
+        public static readonly string SetSlaveSerial = "Setze Slave Serial:";
+        public static readonly string StartScan = "Starte Suche nach Geräten";
     }
 }

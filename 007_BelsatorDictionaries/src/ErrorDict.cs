@@ -143,5 +143,6 @@ namespace Belsator.Dictionaries
         public static readonly string WriteSpecSmooth = "Fehler beim Schreiben der Spektrumglättung";
         public static readonly string WriteTempAvg = "Fehler beim Schreiben des Average";
         public static readonly string WriteTemps = "Fehler beim Schreiben der Temperaturwerte";
+        public static readonly string ReadTempAvg = "Fehler beim Lesen des Average";
     }
 }

@@ -3,7 +3,7 @@
  * channel. Each method only inserts the channel number as given, so callers decide whether
  * channels count from zero or one.
  */
-using Enums;
+using Belsator.Enums;
 
 namespace Belsator.Dictionaries
 {

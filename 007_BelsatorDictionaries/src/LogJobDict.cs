@@ -2,7 +2,7 @@
  * Formats German log-job status lines that always begin with LogJob= and the job name; Stop also
  * appends the given stop condition in parentheses.
  */
-using Enums;
+using Belsator.Enums;
 
 namespace Belsator.Dictionaries
 {

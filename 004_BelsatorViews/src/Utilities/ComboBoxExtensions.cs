@@ -22,6 +22,7 @@ namespace Belsator.Views.Utilities
             // Members arrive in Enum.GetValues order, which sorts them by underlying value.
             var enums = Enum.GetValues(typeof(TEnum))
                             .Cast<TEnum>()
+                            .Distinct()
                             .ToList();
 
             // Prüfen, ob mindestens ein Wert einen "Description"-Text hat

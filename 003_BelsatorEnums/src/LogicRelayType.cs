@@ -1,5 +1,5 @@
 /*
- * Single-bit values 1 to 16, with None as 0.
+ * Single-bit values 1 to 32, with None as 0.
  */
 namespace Belsator.Enums
 {

@@ -1,5 +1,5 @@
 /*
- * Decimal depth from Int to Thousandth, numbered 0 to 3.
+ * Decimal depth from Int to Thousandth, numbered 0 to 3; Float1 is 4 places.
  */
 namespace Belsator.Enums
 {

@@ -1,5 +1,6 @@
 /*
- * Relay kinds numbered 0 to 4 from None, each with a description that equals its member name.
+ * Relay kinds numbered 0 to 4 from None, each with a description that equals its member name;
+ * the second names carry the description of the kind they stand for.
  */
 using System.ComponentModel;
 

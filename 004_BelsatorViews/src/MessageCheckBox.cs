@@ -89,7 +89,8 @@ namespace Belsator.Views
             }
 
             // Höhe nach Text und Kontrollkästchen
-            var message = lblMessage.GetPreferredSize(new Size(360, 0));
+            var message = TextRenderer.MeasureText(text ?? string.Empty, lblMessage.Font, new Size(360, 0), TextFormatFlags.WordBreak);
+            lblMessage.Size = message;
             var top = System.Math.Max(60, 12 + message.Height + 12);
             cbCheck.Location = new Point(72, top);
             if (cbCheck.Visible)
@@ -171,9 +172,7 @@ namespace Belsator.Views
             // 
             // lblMessage
             // 
-            this.lblMessage.AutoSize = true;
             this.lblMessage.Location = new System.Drawing.Point(72, 12);
-            this.lblMessage.MaximumSize = new System.Drawing.Size(360, 0);
             this.lblMessage.Name = "lblMessage";
             // 
             // cbCheck

@@ -9,6 +9,7 @@
 using Belsator.Utilities;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Belsator.Controls
@@ -173,6 +174,17 @@ namespace Belsator.Controls
                     e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
                 }
             }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+
+            // Mono legt das Textfeld unter die Pfeiltasten, rechtsbündige Zahlen wären verdeckt
+            var box = Controls.OfType<TextBox>().FirstOrDefault();
+            var spin = Controls.Cast<Control>().FirstOrDefault(c => !(c is TextBox));
+            if (box != null && spin != null && spin.Left > box.Left && box.Right > spin.Left)
+                box.Width = spin.Left - box.Left;
         }
 
         private void React()

@@ -267,13 +267,23 @@ namespace Belsator.Tests.Device
         [Fact]
         public void BroadcastsReachTheModule()
         {
-            // J23/J24: intercom and slave id by Modbus broadcast, no reply read.
+            // J23 intercom on/off from the menu; J24 master and slave id as FormSingleModbusBroadcast
+            // sends them. Broadcasts go to slave 0 and get no reply.
             ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Intercom, 1);
             Thread.Sleep(300);
             Assert.Equal("1", standIn.State(ModuleStandIn.ModbusPort, 1, "intercom"));
             ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Intercom, 0);
             Thread.Sleep(300);
             Assert.Equal("0", standIn.State(ModuleStandIn.ModbusPort, 1, "intercom"));
+
+            ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Set_MasterID, 2);
+            ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Set_SlaveID, 5);
+            Thread.Sleep(300);
+            Assert.Equal("2", standIn.State(ModuleStandIn.ModbusPort, 1, "master"));
+            Assert.Equal("5", standIn.State(ModuleStandIn.ModbusPort, 1, "mbid"));
+            ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Set_SlaveID, 1);
+            Thread.Sleep(300);
+            Assert.Equal("1", standIn.State(ModuleStandIn.ModbusPort, 1, "mbid"));
         }
 
         [Fact]

@@ -3,6 +3,7 @@
  * series, diagrams and log jobs; raw device values shown with their decimal places; undo/redo of
  * the series formula; channel masks in their wire and log forms.
  */
+using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Utilities;
 using System;
@@ -60,43 +61,38 @@ namespace Belsator.Tests.Utilities
             Assert.Equal(options.GetDecimal(1), options.Increment);
         }
 
-        private class Formula : ICloneable
-        {
-            public List<string> Terms = new List<string>();
-            public object Clone() => new Formula { Terms = new List<string>(Terms) };
-        }
-
         [Fact]
-        public void Memento_UndoRedoKeepsStatesApartFromFurtherEdits()
+        public void Memento_UndoRedoOfSeriesFormulaKeepsStatesApartFromFurtherEdits()
         {
-            var memento = new Memento<Formula>();
+            // As NewSeries uses it: the state is recorded after each edit of the channel.
+            var memento = new Memento<AlgebraicChannel>();
             var changed = new List<string>();
             memento.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            var formula = new Formula();
-            memento.SetState(formula);
+            var channel = new AlgebraicChannel();
+            memento.SetState(channel);
             Assert.False(memento.IsAncestor);
 
-            formula.Terms.Add("K1");
-            memento.SetState(formula);
-            formula.Terms.Add("K2");
-            memento.SetState(formula);
+            channel.AddConstant(20);
+            memento.SetState(channel);
+            channel.AddConstant(-35);
+            memento.SetState(channel);
             Assert.Contains(nameof(memento.IsAncestor), changed);
 
-            formula = memento.GetAncestor();
-            Assert.Equal(new[] { "K1" }, formula.Terms);
-            formula.Terms.Add("edited");
-            Assert.Equal(new[] { "K1", "K2" }, memento.GetSuccessor().Terms);
+            channel = memento.GetAncestor();
+            Assert.Equal((short?)20, channel.Temperatur);
+            channel.AddConstant(100);
+            Assert.Equal((short?)-15, memento.GetSuccessor().Temperatur);
             Assert.False(memento.IsSuccessor);
 
             memento.GetAncestor();
-            formula = memento.GetAncestor();
-            Assert.Empty(formula.Terms);
+            channel = memento.GetAncestor();
+            Assert.Null(channel.Temperatur);
             Assert.Throws<ArgumentOutOfRangeException>(() => memento.GetAncestor());
 
-            formula.Terms.Add("-5");
-            memento.SetState(formula);
+            channel.AddConstant(7);
+            memento.SetState(channel);
             Assert.False(memento.IsSuccessor);
-            Assert.Equal(new string[0], memento.GetAncestor().Terms);
+            Assert.Null(memento.GetAncestor().Temperatur);
         }
 
         [Theory]

@@ -125,6 +125,30 @@ namespace Belsator.Tests.Device
             ascii.Reassign();
         }
 
+        [Theory]
+        [InlineData("ascii")]
+        [InlineData("modbus")]
+        public void OlderFirmwareIsAskedForAnalogRelayAndLogging(string protocol)
+        {
+            // J3/J4 below release 3.1.202: the hardware word is not read; the finder probes the
+            // analog limits, relay limits and logger instead.
+            IBelsatorComFinder finder = protocol == "ascii"
+                ? (IBelsatorComFinder)new AsciiFinder(ModuleStandIn.AsciiPort, settings, 1)
+                : new ModbusFinder(ModuleStandIn.ModbusPort, settings, 1);
+            finder.Open();
+            try
+            {
+                Assert.True(finder.GetAnalogAck());
+                Assert.True(finder.GetRelayAck());
+                Assert.True(finder.GetLoggingAck());
+            }
+            finally
+            {
+                finder.Close(true);
+                finder.Reassign();
+            }
+        }
+
         private BelsatorItem Item(string port, ComType type, string lib = "1.600")
         {
             var item = new BelsatorItem(type) { Name = "FTM2", PortName = port, BusAddress = 1, ChannelCnt = 4, SerialNum = "123401" };

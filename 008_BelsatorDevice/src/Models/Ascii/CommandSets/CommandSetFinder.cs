@@ -15,9 +15,10 @@ namespace Belsator.Device.Models.Ascii.CommandSets
     {
         public CommandSetFinder()
         {
-            // Values are typed object, so this one table holds both typed read handlers and the
-            // write handlers for WriteOperation, WriteCalibration and WriteReset; only ComAdrInd
-            // and ReadErrorInfo name a format, both Decimal.
+            // Values are typed object, so each entry is the typed read handler the finder's query
+            // asks for; WriteOperation, WriteCalibration and WriteReset serve the analog, relay and
+            // logging probes of older firmware. Only ComAdrInd and ReadErrorInfo name a format,
+            // both Decimal.
             this.AsciiReadCommands = new Dictionary<Enum, object>
             {
                 { AsciiBaseReadCommand.ComAdrInd, new TypeMatchingReadHandler<byte>(ValueFormat.Decimal) },
@@ -26,9 +27,9 @@ namespace Belsator.Device.Models.Ascii.CommandSets
                 { AsciiBaseReadCommand.ReadRegDate, new TypeMatchingReadHandler<string>() },
                 { AsciiBaseReadCommand.ReadSerial, new TypeMatchingReadHandler<string>() },
                 { AsciiBaseReadCommand.ReadErrorInfo, new TypeMatchingReadHandler<BitArray>(ValueFormat.Decimal) },
-                { AsciiBaseReadCommand.WriteOperation, new TypeMatchingWithChannelWriteHandler() },
-                { AsciiBaseReadCommand.WriteCalibration, new TypeMatchingWithChannelWriteHandler() },
-                { AsciiBaseReadCommand.WriteReset, new TypeMatchingWriteHandler() },
+                { AsciiBaseReadCommand.WriteOperation, new TypeMatchingReadHandlerWithParam<ILimits<short>>() },
+                { AsciiBaseReadCommand.WriteCalibration, new TypeMatchingReadHandlerWithParam<ILimits<short>>() },
+                { AsciiBaseReadCommand.WriteReset, new TypeMatchingReadHandler<ILogConfig>() },
             };
         }
 

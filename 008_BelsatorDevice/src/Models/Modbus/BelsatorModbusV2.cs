@@ -244,9 +244,9 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetRelayLogic(int relay, out IRelayLogic value)
         {
-            // Each relay owns a block of 32 coils starting at LogicOr, and 16 of them are read.
-            // Relay 2, for example, starts at coil offset 32.
-            return ProcessCommand(DiscreteOutputCoilV2.LogicOr, 32 * (relay - 1), 16, out value);
+            // Each relay owns the 16 coils of its logic byte and channel byte, from LogicOr on;
+            // relays 1 to 4 fill coils 32 to 95, below DEBUGFLAG at 96. Relay 2 starts at offset 16.
+            return ProcessCommand(DiscreteOutputCoilV2.LogicOr, 16 * (relay - 1), 16, out value);
         }
 
         public RspState GetRelayOut(int channel, out ILimits<short> value)

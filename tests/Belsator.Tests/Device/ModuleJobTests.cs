@@ -13,6 +13,7 @@ using System.Threading;
 using Belsator.Device.Models;
 using Belsator.Device.Models.Ascii;
 using Belsator.Device.Models.Modbus;
+using Belsator.Device.Records;
 using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Enums.Communication;
@@ -154,6 +155,8 @@ namespace Belsator.Tests.Device
             var item = new BelsatorItem(type) { Name = "FTM2", PortName = port, BusAddress = 1, ChannelCnt = 4, SerialNum = "123401" };
             item.Release.SetFirmwareRelease("3.10");
             item.Release.SetFirmwareLibraryRelease(lib);
+            // the stand-in's hardware word: Modbus, analog, relays, logger, high-resolution CCD
+            item.Hardware.SetHardwareConfiguration(new BitArray(BitConverter.GetBytes((ushort)42304)), item.Release);
             return item;
         }
 
@@ -169,20 +172,23 @@ namespace Belsator.Tests.Device
         /// The protocol class AssistentTarget would pick for the module, with its port open for the
         /// body and closed afterwards (Generator keeps one port object per name).
         /// </summary>
-        private void With(string protocol, Action<IBelsatorCom> body)
+        private void With(string protocol, Action<IBelsatorCom> body) => With(protocol, (com, item) => body(com));
+
+        private void With(string protocol, Action<IBelsatorCom, BelsatorItem> body)
         {
             IBelsatorCom com;
+            BelsatorItem item;
             switch (protocol)
             {
-                case "AsciiV1": com = new BelsatorAsciiV1(Item(ModuleStandIn.AsciiV1Port, ComType.Ascii, "1.500"), settings); break;
-                case "AsciiV2": com = new BelsatorAsciiV2(Item(ModuleStandIn.AsciiPort, ComType.Ascii), settings); break;
-                case "ModbusV1": com = new BelsatorModbusV1(Item(ModuleStandIn.ModbusV1Port, ComType.Modbus, "1.500"), settings); break;
-                default: com = new BelsatorModbusV2(Item(ModuleStandIn.ModbusPort, ComType.Modbus), settings); break;
+                case "AsciiV1": com = new BelsatorAsciiV1(item = Item(ModuleStandIn.AsciiV1Port, ComType.Ascii, "1.500"), settings); break;
+                case "AsciiV2": com = new BelsatorAsciiV2(item = Item(ModuleStandIn.AsciiPort, ComType.Ascii), settings); break;
+                case "ModbusV1": com = new BelsatorModbusV1(item = Item(ModuleStandIn.ModbusV1Port, ComType.Modbus, "1.500"), settings); break;
+                default: com = new BelsatorModbusV2(item = Item(ModuleStandIn.ModbusPort, ComType.Modbus), settings); break;
             }
             com.Open();
             try
             {
-                body(com);
+                body(com, item);
             }
             finally
             {
@@ -285,6 +291,27 @@ namespace Belsator.Tests.Device
                 Assert.Equal(RspState.Ok, com.GetRelayTarget(out Tuple<BitArray, BitArray> targets));
                 Assert.Equal(new[] { false, false, true, false }, targets.Item1.Cast<bool>().Take(4));
                 Assert.Equal(new[] { true, false, false, true }, targets.Item2.Cast<bool>().Take(4));
+            });
+        }
+
+        [Theory]
+        [InlineData("AsciiV1", 8 * 56)]
+        [InlineData("AsciiV2", 7 * 68)]
+        public void ASpectrumIsReadInBlocksWithTheChannelValues(string protocol, int points)
+        {
+            // J34 through FormSpectrumReader: measurement started by debug flag, blocks of 56 hex
+            // (V1) or 68 base64 samples (V2) over the 512-pixel CCD, edge and temperature of the
+            // channel, debug values.
+            With(protocol, (com, item) =>
+            {
+                var reader = new FormSpectrumReader(com, item.Hardware, item.Release, item.SerialNum);
+                FormSpecData spec = reader.ReadSpectrum(1, 1, true);
+
+                Assert.NotNull(spec);
+                Assert.Equal(points, spec.Spectrum.Count);
+                Assert.Equal(Enumerable.Range(20, points), spec.Spectrum.Select(p => p.X));
+                Assert.NotNull(spec.Point);
+                Assert.NotEmpty(spec.DebugValues);
             });
         }
 

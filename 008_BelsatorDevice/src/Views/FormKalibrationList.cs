@@ -93,6 +93,10 @@ namespace Belsator.Device.Views
             // Reassigning the source makes the grid pick up a calibPoints instance that may have
             // been replaced since the last bind.
             this.bindingCalibPoints.DataSource = this.calibPoints;
+            // Mono's DataGridView makes its columns and rows only when its own DataSource is set,
+            // not when the BindingSource's source changes.
+            this.dgViewCalib.DataSource = null;
+            this.dgViewCalib.DataSource = this.bindingCalibPoints;
         }
 
         /// <summary>
@@ -541,7 +545,7 @@ namespace Belsator.Device.Views
                 // down from the row's top-left corner.
                 e.Graphics.DrawString(
                     (e.RowIndex + 1).ToString(),
-                    e.InheritedRowStyle.Font,
+                    e.InheritedRowStyle.Font ?? this.dgViewCalib.Font,
                     b,
                     e.RowBounds.Location.X + 10,
                     e.RowBounds.Location.Y + 4);

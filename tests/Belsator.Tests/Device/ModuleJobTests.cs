@@ -295,6 +295,21 @@ namespace Belsator.Tests.Device
         }
 
         [Theory]
+        [MemberData(nameof(Protocols))]
+        public void ACalibrationTableWrittenIsReadBackSorted(string protocol)
+        {
+            // J33: a channel's table (edge, temperature), written unsorted, comes back sorted by edge.
+            With(protocol, com =>
+            {
+                var calib = (IBelsaTorComCalibExtension)com;
+                var points = new List<ICalibPoint> { new CalibPoint(30000, 800), new CalibPoint(12000, -150), new CalibPoint(20000, 250) };
+                Assert.Equal(RspState.Ok, calib.SetCalibrationLUT(2, points));
+                Assert.Equal(RspState.Ok, calib.GetCalibrationLUT(2, out List<ICalibPoint> read));
+                Assert.Equal(new[] { "12000:-150", "20000:250", "30000:800" }, read.Select(x => $"{x.Edge}:{x.Temp}"));
+            });
+        }
+
+        [Theory]
         [InlineData("AsciiV1", 8 * 56)]
         [InlineData("AsciiV2", 7 * 68)]
         public void ASpectrumIsReadInBlocksWithTheChannelValues(string protocol, int points)

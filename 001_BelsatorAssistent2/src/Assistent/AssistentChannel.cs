@@ -42,6 +42,7 @@ namespace Belsator.Assistent2.Assistent
 
                     OnPropertyChanged(nameof(Active));
                     OnPropertyChanged(nameof(Value));
+                    OnPropertyChanged(nameof(Temperatur));
                 }
             }
         }
@@ -79,8 +80,18 @@ namespace Belsator.Assistent2.Assistent
                     this.value = value;
 
                     OnPropertyChanged(nameof(Value));
+                    OnPropertyChanged(nameof(Temperatur));
                 }
             }
+        }
+
+        /// <summary>
+        /// The reading under the other version's name, which UCChannelclass binds to; it is
+        /// announced together with Value.
+        /// </summary>
+        public short? Temperatur
+        {
+            get { return value; }
         }
 
         private readonly BelsatorItem belsator;
@@ -165,7 +176,7 @@ namespace Belsator.Assistent2.Assistent
             if (NamesDictionary.UpdateName(newName, Name))
             {
                 Name = newName;
-                OnNameSet(new Utilities.EventArgs<string>(Name));
+                OnNameSet(new Belsator.Utilities.EventArgs<string>(Name));
 
                 return true;
             }
@@ -183,7 +194,7 @@ namespace Belsator.Assistent2.Assistent
             NameChanged?.Invoke(null, e);
         }
 
-        protected virtual void OnNameSet(Utilities.EventArgs<string> e)
+        protected virtual void OnNameSet(Belsator.Utilities.EventArgs<string> e)
         {
             NameSet?.Invoke(this, e.Value);
         }

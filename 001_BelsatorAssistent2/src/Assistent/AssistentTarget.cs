@@ -205,7 +205,7 @@ namespace Belsator.Assistent2.Assistent {
 
         public void CloseComPort() {
             try {
-                Logger.WriteMessage(ClosePort(belsatorItem.PortName));
+                Logger.WriteMessage(PortDict.ClosePort(belsatorItem.PortName));
                 // OnClose is raised only when closing did not throw; the finally block reports the
                 // port state in both cases.
                 BelsatorCom.Close(true);
@@ -260,7 +260,7 @@ namespace Belsator.Assistent2.Assistent {
 
         public void OpenComPort() {
             try {
-                Logger.WriteMessage(OpenPort(belsatorItem.PortName));
+                Logger.WriteMessage(PortDict.OpenPort(belsatorItem.PortName));
                 BelsatorCom.Open();
             } catch (InvalidOperationException) {
                 Logger.WriteMessage(AlreadyOpenPort(belsatorItem.PortName));

@@ -103,7 +103,7 @@ namespace Belsator.Assistent2.Controls
                 }
             }
 
-            OnSelectedChannelChanged(new Utilities.EventArgs<int>(SelectedChannel.Count()));
+            OnSelectedChannelChanged(new Belsator.Utilities.EventArgs<int>(SelectedChannel.Count()));
         }
 
         public void SetTargets(List<IAssistentTarget> list, ReadType type)
@@ -113,7 +113,7 @@ namespace Belsator.Assistent2.Controls
             InvalidateChannel(type);
         }
 
-        protected virtual void OnSelectedChannelChanged(Utilities.EventArgs<int> e)
+        protected virtual void OnSelectedChannelChanged(Belsator.Utilities.EventArgs<int> e)
         {
             SelectedChannelChanged?.Invoke(this, e.Value);
         }
@@ -178,7 +178,7 @@ namespace Belsator.Assistent2.Controls
                     RemoveAvailableChannel(selectedIndicies[i]);
                 }
 
-                OnSelectedChannelChanged(new Utilities.EventArgs<int>(SelectedChannel.Count()));
+                OnSelectedChannelChanged(new Belsator.Utilities.EventArgs<int>(SelectedChannel.Count()));
             }
             else
             {
@@ -200,7 +200,7 @@ namespace Belsator.Assistent2.Controls
                 AddAvailableChannel(channel.Name);
             }
 
-            OnSelectedChannelChanged(new Utilities.EventArgs<int>(SelectedChannel.Count()));
+            OnSelectedChannelChanged(new Belsator.Utilities.EventArgs<int>(SelectedChannel.Count()));
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Belsator.Assistent2.Controls
                 AddSelectedChannel(channel.Name);
             }
 
-            OnSelectedChannelChanged(new Utilities.EventArgs<int>(SelectedChannel.Count()));
+            OnSelectedChannelChanged(new Belsator.Utilities.EventArgs<int>(SelectedChannel.Count()));
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Belsator.Assistent2.Controls
                     RemoveSelectedChannel(selectedIndicies[i]);
                 }
 
-                OnSelectedChannelChanged(new Utilities.EventArgs<int>(SelectedChannel.Count()));
+                OnSelectedChannelChanged(new Belsator.Utilities.EventArgs<int>(SelectedChannel.Count()));
             }
             else
             {

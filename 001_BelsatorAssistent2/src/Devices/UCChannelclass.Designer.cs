@@ -3,7 +3,6 @@ using Belsator.Assistent2.Controls;
 
 namespace Belsator.Assistent2.Devices
 {
-    [ExcludeFromCodeCoverage]
     partial class UCChannelclass
     {
         /// <summary>

@@ -107,7 +107,7 @@ namespace Belsator.Assistent2.Devices
 
       lblSeriennummer.Text = modul.SerialNumber;
 
-      foreach (var channel in modul.ChannelList)
+      foreach (AssistentChannel channel in modul.ChannelList)
       {
         flowLayoutPanel1.Controls.Add(new UCChannelclass(channel));
       }
@@ -199,6 +199,11 @@ namespace Belsator.Assistent2.Devices
 
     public event EventHandler<bool> VisibleChanged;
     #endregion
+
+    /// <summary>
+    /// Bus address of the module; UCPort sorts its modules by it.
+    /// </summary>
+    public byte ModuleAddress => modul.ModuleAddress;
 
     #region public methods
 
@@ -610,6 +615,8 @@ namespace Belsator.Assistent2.Devices
       resources.ApplyResources(tsmiRelaisInfo, "tsmiRelaisInfo");
       tsmiRelaisInfo.Image = Resources.relay_small;
       tsmiRelaisInfo.Name = "tsmiRelaisInfo";
+      tsmiRelaisInfo.Visible = false;
+      tsmiRelaisInfo.Enabled = false;
       tsmiRelaisInfo.Click += TsmiRelaisInfo_Click;
       //
       // tempUpdate
@@ -644,6 +651,7 @@ namespace Belsator.Assistent2.Devices
       resources.ApplyResources(tsmiSort, "tsmiSort");
       tsmiSort.Image = Resources.sort;
       tsmiSort.Name = "tsmiSort";
+      tsmiSort.Enabled = false;
       //
       // tsmiHide
       //
@@ -705,6 +713,7 @@ namespace Belsator.Assistent2.Devices
       signal.CheckOnClick = true;
       resources.ApplyResources(signal, "signal");
       signal.Name = "signal";
+      signal.Enabled = false;
       signal.Tag = "8";
       signal.Click += ChangeReadType;
       //

@@ -420,20 +420,20 @@ namespace Belsator.Assistent2.Views
                 return;
 
             // This mapping must match the order in which Load added the items. Any other index,
-            // such as -1 with nothing selected, falls back to Auto.
+            // such as -1 with nothing selected, falls back to None.
             switch (cbAutoSearch.SelectedIndex)
             {
                 case 0:
-                    settings.AutoSearchType = AutoSearchType.Auto;
+                    settings.AutoSearchType = AutoSearchType.None;
                     break;
                 case 1:
-                    settings.AutoSearchType = AutoSearchType.Modbus;
-                    break;
-                case 2:
                     settings.AutoSearchType = AutoSearchType.Ascii;
                     break;
+                case 2:
+                    settings.AutoSearchType = AutoSearchType.Modbus;
+                    break;
                 default:
-                    settings.AutoSearchType = AutoSearchType.Auto;
+                    settings.AutoSearchType = AutoSearchType.None;
                     break;
             }
         }

@@ -11,7 +11,8 @@ complete frame with a valid CRC is Modbus, a line ending in CR is ASCII. Mono ne
 
 PORT ttyUSB0 or a path; PROTO ascii, modbus or both; ADDR the ASCII bus address or the Modbus slave id.
 Keys: name, serial, fw, lib (lib 1.600 and up: V2, below: V1), hw (decimal word), ch (channels, 1-8), mbid.
---state FILE: after each write the state of every module is written there, one "port addr key value" a line.
+--state FILE: after each write the state of every module is written there, one "port addr key value" a line
+(port without /dev/).
 --silent: no *FF for ASCII requests to addresses no module on the port owns.
 """
 import argparse, math, os, pty, random, re, select, signal, sys, termios, time, tty
@@ -170,9 +171,10 @@ class Module:
                 'manual', 'itime', 'autoit', 'switch', 'smooth', 'savg', 'debug', 'aform', 'logmode', 'loginterval',
                 'master', 'mserial', 'sserial', 'intercom', 'lut']
         flat = lambda v: ','.join(flat(x) for x in v) if isinstance(v, list) else str(v)
-        lines = ['%s %d %s %s' % (self.port, self.addr, k, flat(getattr(self, k))) for k in keys]
-        lines.append('%s %d relays %d' % (self.port, self.addr, self.relays()))
-        lines.append('%s %d clock %s' % (self.port, self.addr, time.strftime('%Y-%m-%d %H:%M:%S', self.clock_now())))
+        name = '%s %d ' % (os.path.basename(self.port), self.addr)
+        lines = [name + '%s %s' % (k, flat(getattr(self, k))) for k in keys]
+        lines.append(name + 'relays %d' % self.relays())
+        lines.append(name + 'clock ' + time.strftime('%Y-%m-%d %H:%M:%S', self.clock_now()))
         return lines
 
 

@@ -22,26 +22,33 @@ namespace Belsator.Tests.Device
     {
         public const string Collection = "Module stand-in";
 
+        /// <summary>
+        /// Ports of this test run: /dev/ttyUSB{base}..{base+4}, the base taken from the process id, so
+        /// test runs side by side on one machine do not take each other's ports.
+        /// </summary>
+        private static readonly int PortBase = 100 + Process.GetCurrentProcess().Id % 900 * 8;
+
         /// <summary>ASCII V2 module FTM2, bus address 1 (also answers unprefixed requests), 4 channels, relays per channel
         /// (HW word 42304: RS485 Modbus, analog current, relay type Normal, logging, CCD HighRes).</summary>
-        public const string AsciiPort = "/dev/ttyUSB50";
+        public static readonly string AsciiPort = "/dev/ttyUSB" + (PortBase + 0);
         /// <summary>Modbus V2 module FTM2, slave 1, 4 channels.</summary>
-        public const string ModbusPort = "/dev/ttyUSB51";
+        public static readonly string ModbusPort = "/dev/ttyUSB" + (PortBase + 1);
         /// <summary>ASCII V1 module (library 1.500), bus address 1, relay targets K3/K4 (HW word 43328).</summary>
-        public const string AsciiV1Port = "/dev/ttyUSB52";
+        public static readonly string AsciiV1Port = "/dev/ttyUSB" + (PortBase + 2);
         /// <summary>Modbus V1 module (library 1.500), slave 1.</summary>
-        public const string ModbusV1Port = "/dev/ttyUSB53";
+        public static readonly string ModbusV1Port = "/dev/ttyUSB" + (PortBase + 3);
         /// <summary>ASCII V2 module, bus address 1, logical relays 1-4 (HW word 45376): 1 Single, 2 Multi, 3 Manual, 4 Currents.</summary>
-        public const string AsciiLogicPort = "/dev/ttyUSB54";
+        public static readonly string AsciiLogicPort = "/dev/ttyUSB" + (PortBase + 4);
 
         private static readonly string[] DefaultModules =
         {
-            "ttyUSB50:ascii:1", "ttyUSB51:modbus:1", "ttyUSB52:ascii:1:lib=1.500,hw=43328", "ttyUSB53:modbus:1:lib=1.500",
-            "ttyUSB54:ascii:1:hw=45376",
+            AsciiPort + ":ascii:1", ModbusPort + ":modbus:1", AsciiV1Port + ":ascii:1:lib=1.500,hw=43328", ModbusV1Port + ":modbus:1:lib=1.500",
+            AsciiLogicPort + ":ascii:1:hw=45376",
         };
 
         private readonly string[] modules;
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "belsator-standin-" + Process.GetCurrentProcess().Id);
+        private static int instances;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), $"belsator-standin-{Process.GetCurrentProcess().Id}-{Interlocked.Increment(ref instances)}");
         private Process process;
 
         public ModuleStandIn() : this(DefaultModules) { }

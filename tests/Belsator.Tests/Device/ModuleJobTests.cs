@@ -15,6 +15,7 @@ using Belsator.Device.Models.Ascii;
 using Belsator.Device.Models.Modbus;
 using Belsator.Device.Records;
 using Belsator.Device.Utilities;
+using Belsator.Device.Views.Assistant;
 using Belsator.Enums;
 using Belsator.Enums.Communication;
 using Belsator.Interfaces;
@@ -148,6 +149,29 @@ namespace Belsator.Tests.Device
                 finder.Close(true);
                 finder.Reassign();
             }
+        }
+
+        [Theory]
+        [InlineData(ComType.Ascii)]
+        [InlineData(ComType.Modbus)]
+        public void TheSingleModuleDialogIdentifiesTheModuleAtOneAddress(ComType protocol)
+        {
+            string port = protocol == ComType.Ascii ? ModuleStandIn.AsciiPort : ModuleStandIn.ModbusPort;
+            // J6: FormSingleDevice's search (TestNewDevice, run by its search button) on a free port.
+            using (var dialog = new FormSingleDevice(new List<PortDeviceBase> { new PortDeviceBase(port) }, settings))
+            {
+                var test = typeof(FormSingleDevice).GetMethod("TestNewDevice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                var item = (BelsatorItem)test.Invoke(dialog, new object[] { new PortDeviceBase(port), protocol, (byte)1, new Progress<int>() });
+
+                Assert.Equal("FTM2", item.Name);
+                Assert.Equal(protocol, item.ComType);
+                Assert.Equal(1, item.BusAddress);
+                Assert.Equal(4, item.ChannelCnt);
+                Assert.True(item.Hardware.Modbus);
+            }
+            // the dialog leaves a found module's port open for the new target; close it here
+            Generator.BelsaTorComPort(port, settings).Close();
+            Generator.Dispose(port);
         }
 
         private BelsatorItem Item(string port, ComType type, string lib = "1.600")

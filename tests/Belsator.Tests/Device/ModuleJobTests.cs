@@ -237,6 +237,19 @@ namespace Belsator.Tests.Device
             });
         }
 
+        [Fact]
+        public void TheDisplayedValueCanBeLiveTemperatureOrSignal()
+        {
+            // J8 on a V2 module: the other read types AssistentTarget polls, one value per channel.
+            With("AsciiV2", com =>
+            {
+                Assert.Equal(RspState.Ok, com.GetActualTemps(out List<short?> temps));
+                Assert.Equal(4, temps.Count(t => t.HasValue));
+                Assert.Equal(RspState.Ok, com.GetSignalStrengths(out List<short?> signals));
+                Assert.Equal(4, signals.Count(t => t.HasValue));
+            });
+        }
+
         [Theory]
         [MemberData(nameof(Protocols))]
         public void ChannelSettingsWrittenAreReadBack(string protocol)

@@ -55,7 +55,7 @@ namespace Belsator.Assistent2.Controls
             settings.LanguageChanged += Settings_LanguageChanged;
             // Binds Text to settings.ActualProfile and updates it when the setting changes.
             // PflName_Format adds the profile prefix to each bound value.
-            var binding = new Binding("Text", (settings), "ActualProfile", false, DataSourceUpdateMode.OnPropertyChanged);
+            var binding = new Binding("Text", (settings), "ActualProfile", false, DataSourceUpdateMode.Never);
             binding.Format += PflName_Format;
             tsslProfile.DataBindings.Add(binding);
         }

@@ -94,8 +94,7 @@ namespace Belsator.Device.Views
             // been replaced since the last bind.
             this.bindingCalibPoints.DataSource = this.calibPoints;
             // Mono's DataGridView makes its columns and rows only when its own DataSource is set,
-            // not when the BindingSource's source changes.
-            this.dgViewCalib.DataSource = null;
+            // not when the BindingSource's source changes (ReleaseCalibPoints detached it).
             this.dgViewCalib.DataSource = this.bindingCalibPoints;
         }
 
@@ -149,9 +148,9 @@ namespace Belsator.Device.Views
 
                     if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        // The full path of the chosen file is stored and used as InitialDirectory
+                        // The folder of the chosen file is stored and used as InitialDirectory
                         // for the next file dialog.
-                        this.settings.CustomDataPath = openFileDialog.FileName;
+                        this.settings.CustomDataPath = Path.GetDirectoryName(openFileDialog.FileName);
 
                         // Passing false unbinds the views but keeps the current points, so the
                         // file's lines are added after them.
@@ -230,7 +229,7 @@ namespace Belsator.Device.Views
 
                     if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        this.settings.CustomDataPath = openFileDialog.FileName;
+                        this.settings.CustomDataPath = Path.GetDirectoryName(openFileDialog.FileName);
 
                         // The default argument clears calibPoints, so the file replaces the table
                         // instead of extending it.
@@ -303,7 +302,7 @@ namespace Belsator.Device.Views
 
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        this.settings.CustomDataPath = saveFileDialog.FileName;
+                        this.settings.CustomDataPath = Path.GetDirectoryName(saveFileDialog.FileName);
 
                         using (var sr = new StreamWriter(saveFileDialog.FileName))
                         {
@@ -351,11 +350,11 @@ namespace Belsator.Device.Views
         {
             try
             {
-                // Removing a bound row also removes the matching point from calibPoints through
-                // the BindingSource.
+                // Removing through the BindingSource also removes the matching point from
+                // calibPoints (Mono's grid drops only a row of its own when asked directly).
                 foreach (DataGridViewRow selectedRow in this.dgViewCalib.SelectedRows)
                 {
-                    this.dgViewCalib.Rows.RemoveAt(selectedRow.Index);
+                    this.bindingCalibPoints.RemoveAt(selectedRow.Index);
                 }
 
                 // The chart is rebound so that its line drops the removed points.
@@ -686,6 +685,7 @@ namespace Belsator.Device.Views
             // The views are detached first so that clearing the list does not update bound
             // controls in the middle of a change.
             this.chart1.DataSource = null;
+            this.dgViewCalib.DataSource = null;
             this.bindingCalibPoints.DataSource = null;
 
             if (clearSource)

@@ -58,6 +58,9 @@ namespace Belsator.Assistent2.Controls
             var binding = new Binding("Text", (settings), "ActualProfile", false, DataSourceUpdateMode.Never);
             binding.Format += PflName_Format;
             tsslProfile.DataBindings.Add(binding);
+            // Mono's Binding follows only <Name>Changed events, not PropertyChanged, so the label is
+            // re-read on each change of the settings.
+            settings.PropertyChanged += (sender, e) => binding.ReadValue();
         }
 
         public void BindPortDevices(ObservableDictionary dictionary)

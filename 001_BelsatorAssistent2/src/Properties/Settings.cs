@@ -104,6 +104,19 @@ namespace Belsator.Assistent2.Properties
             }
         }
 
+        /// <summary>
+        /// Mono stores a value still taken from its default as an empty text, which reads back as
+        /// "" or '\0'; so every loaded value is handed over as set before it is stored.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.Save();
+        }
+
         public void SetAskBeforeClosure(bool value)
         {
             AskBeforeClose = value;

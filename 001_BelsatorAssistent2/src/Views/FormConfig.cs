@@ -96,9 +96,12 @@ namespace Belsator.Assistent2.Views
         void BtnStandard_Click(object sender, EventArgs e)
         {
             Logger.WriteMessage(ConfigDict.ResetOptions);
-            // The bound controls follow the reset values through their bindings, but language,
-            // separator and auto-search are unbound, so they are set by hand below.
+            // The bound controls re-read the reset values through their bindings (Mono's bindings do
+            // not follow PropertyChanged), but language, separator and auto-search are unbound, so
+            // they are set by hand below.
             settings.Reset();
+            foreach (Binding binding in BindingContext[settings].Bindings)
+                binding.ReadValue();
 
             // This suppresses the handlers, so the language combo shows the reset culture without
             // reapplying resources or changing the thread culture.

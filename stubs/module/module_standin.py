@@ -357,8 +357,8 @@ def coil(m, a, value=None):
     if m.v2 and a == 105:
         if value is not None: m.aform = int(value)
         return m.aform
-    if m.v2 and a >= 32 and (a - 32) % 32 < 16 and (a - 32) // 32 < 4:
-        r, i = (a - 32) // 32, (a - 32) % 32
+    if m.v2 and 32 <= a < 96:   # 16 coils per logical relay: logic byte, channel byte
+        r, i = (a - 32) // 16, (a - 32) % 16
         return bit(lambda: m.rlogic[r][0] | m.rlogic[r][1] << 8,
                    lambda v: m.rlogic.__setitem__(r, [v & 0xFF, v >> 8 & 0xFF]), i)
     if not m.v2 and 32 <= a < 48 and (a % 8) < n:

@@ -88,6 +88,8 @@ namespace Belsator.Device.Views
                         // the right of the chart.
                         var bitmap = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
                         flowLayoutPanel1.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                        // Mono draws a control without its children, so each child is drawn in its place.
+                        foreach (System.Windows.Forms.Control child in flowLayoutPanel1.Controls) child.DrawToBitmap(bitmap, child.Bounds);
 
                         // A chart of 800x600 and a legend of 200x400 give a 1000x600 image. The
                         // legend is drawn at y = (600 - 400) / 2 = 100 to center it. A legend

@@ -502,7 +502,6 @@ namespace Belsator.Device.Views
             nudCycleRead.Minimum = 500M;
             nudCycleRead.Name = "nudCycleRead";
             nudCycleRead.Value = 1500M;
-            nudCycleRead.ValueChanged += NudChannel_ValueChanged;
             // 
             // cbDebugValues
             // 

@@ -223,6 +223,9 @@ namespace Belsator.Device.Views
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            // Mono's bindings do not follow PropertyChanged, so the controls bound to the property read it again.
+            foreach (Binding binding in BindingContext[this].Bindings)
+                if (binding.BindingMemberInfo.BindingField == propertyName) binding.ReadValue();
         }
 
         /// <summary>
@@ -392,9 +395,6 @@ namespace Belsator.Device.Views
             mBelsaTorCom       = mTarget.BelsatorCom;
             mBelsatorRelease   = mTarget.BelsatorRelease;
             mSpectrumReader  = new FormSpectrumReader(mTarget.BelsatorCom, mTarget.BelsatorHardware, mTarget.BelsatorRelease, mTarget.SerialNumber);
-            // The log file is tied to serial number and channel, so it is rebuilt on every device
-            // or channel change.
-            mSpectrumLogFile = new SpecFile(mTarget.SerialNumber, mTarget.ActualChannel, settings);
             if (mBelsatorRelease.CheckRelease(3, 1, 204))
                 numOpt = new NumericOptions(0, 2.0971M, NumericDepth.Float1);
             else
@@ -435,6 +435,8 @@ namespace Belsator.Device.Views
                     nudYAxisMinimum.Value   = 5000M;
                     nudYAxisMinimum.Minimum = 0M;
                 }
+                // The handlers above pinned the axis; the chosen mode (auto or fixed) applies again.
+                RbYAxis_CheckedChanged(rbYAxisAuto, EventArgs.Empty);
                 // The debug-name dictionary and its list rows are only rebuilt when the kind
                 // changes, for example when going from an "old" device to a "new" one.
                 string dictVersion = mBelsatorRelease.CheckRelease(3,1,514) ? "new" : "old";
@@ -449,6 +451,9 @@ namespace Belsator.Device.Views
                 // restoreChannelSetup and enable the read and log groups before the first spectrum
                 // is fetched.
                 await ReadDeviceParameterAsync();
+                // The log file is tied to serial number and channel, so it is rebuilt on every device
+                // or channel change, once the channel is active.
+                mSpectrumLogFile = new SpecFile(mTarget.SerialNumber, mTarget.ActualChannel, settings);
                 FormSpecData data = mSpectrumReader.ReadSpectrum(mTarget.ActualChannel, 1, DebugValue);
                 ReportSpec(data);
             }
@@ -867,6 +872,8 @@ namespace Belsator.Device.Views
                         // wide as the chart image, so any wider part of the panel is cut off.
                         Bitmap parameterView = new Bitmap(panel5.Width, panel5.Height);
                         panel5.DrawToBitmap(parameterView, new Rectangle(0, 0, parameterView.Width, parameterView.Height));
+                        // Mono draws a control without its children, so each child is drawn in its place.
+                        foreach (Control child in panel5.Controls) child.DrawToBitmap(parameterView, child.Bounds);
 
                         Size canvasSize = new Size(img1.Width, img1.Height + parameterView.Height);
                         Bitmap bmp = new Bitmap(canvasSize.Width, canvasSize.Height);

@@ -104,9 +104,10 @@ namespace Belsator.Assistent2.Controls
 
         private void Settings_LanguageChanged(object sender, string e)
         {
-            // On a language change, the label text is written straight from
-            // settings.ActualProfile.
-            tsslProfile.Text = settings.ActualProfile;
+            // On a language change, the label is read again through its binding, so the prefix
+            // comes in the new language (the bare ActualProfile dropped it, and an empty one
+            // emptied the label).
+            tsslProfile.DataBindings[0].ReadValue();
         }
     }
 }

@@ -24,9 +24,10 @@ namespace Belsator.Tests.Device
 
         /// <summary>
         /// Ports of this test run: /dev/ttyUSB{base}..{base+4}, the base taken from the process id, so
-        /// test runs side by side on one machine do not take each other's ports.
+        /// test runs side by side on one machine do not take each other's ports ({base+5}.. for a
+        /// test's own stand-in).
         /// </summary>
-        private static readonly int PortBase = 100 + Process.GetCurrentProcess().Id % 900 * 8;
+        internal static readonly int PortBase = 100 + Process.GetCurrentProcess().Id % 900 * 8;
 
         /// <summary>ASCII V2 module FTM2, bus address 1 (also answers unprefixed requests), 4 channels, relays per channel
         /// (HW word 42304: RS485 Modbus, analog current, relay type Normal, logging, CCD HighRes).</summary>

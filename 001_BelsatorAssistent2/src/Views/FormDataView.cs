@@ -224,7 +224,10 @@ namespace Belsator.Assistent2.Views
 
 				// Oldaten aus vorhandenem Diagramm entfernen
 				this.chart1.Series.Clear();
-				this.flowLayoutPanel1.Controls.Clear();
+				// Disposing the legend items (not just removing them) restarts their shared colour
+				// counter, so the new items match the chart's colours again.
+				foreach (Control item in this.flowLayoutPanel1.Controls.Cast<Control>().ToList())
+					item.Dispose();
 				// The settings groups stay disabled until SetNewData enables them. After a failed
 				// load, the chart stays empty and the axis controls stay locked.
 				this.groupBox1.Enabled = false;
@@ -288,7 +291,8 @@ namespace Belsator.Assistent2.Views
 
 				// Oldaten aus vorhandenem Diagramm entfernen
 				this.chart1.Series.Clear();
-				this.flowLayoutPanel1.Controls.Clear();
+				foreach (Control item in this.flowLayoutPanel1.Controls.Cast<Control>().ToList())
+					item.Dispose();
 				this.groupBox1.Enabled = false;
 				this.groupBox2.Enabled = false;
 
@@ -340,7 +344,8 @@ namespace Belsator.Assistent2.Views
 
 				// Oldaten aus vorhandenem Diagramm entfernen
 				this.chart1.Series.Clear();
-				this.flowLayoutPanel1.Controls.Clear();
+				foreach (Control item in this.flowLayoutPanel1.Controls.Cast<Control>().ToList())
+					item.Dispose();
 				this.groupBox1.Enabled = false;
 				this.groupBox2.Enabled = false;
 

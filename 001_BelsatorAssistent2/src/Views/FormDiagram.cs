@@ -349,7 +349,7 @@ public partial class FormDiagram : Form, INotifyPropertyChanged
             using var newSeries = new NewSeries(diagram.Channels.Cast<IChannel>().ToList());
             if (newSeries.ShowDialog(this) == DialogResult.OK)
             {
-                Logger.WriteMessage(DiagramDict.AddSeries(diagram.Name, newSeries.Name));
+                Logger.WriteMessage(DiagramDict.AddSeries(diagram.Name, newSeries.SeriesName));
                 var lcl = new AlgebraicChartLine(newSeries.SeriesName, newSeries.Channel);
                 diagram.ChartLines.Add(lcl);
                 chart1.Series.Add(lcl);

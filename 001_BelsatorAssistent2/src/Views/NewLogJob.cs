@@ -83,8 +83,9 @@ namespace Belsator.Assistent2.Views
         private void BtnOk_Click(object sender, EventArgs e)
         {
             // CustomDataPath is data-bound to tbLogPath in Load, so this builds the file path from
-            // the folder the user picked plus the job name and the lmf extension.
-            var filePath = Path.Combine(settings.CustomDataPath, this.tbJobName.Text + LoggingFileType.lmf.Description());
+            // the folder the user picked plus the job name and the extension of the file the
+            // job's Writer creates there (csv).
+            var filePath = Path.Combine(settings.CustomDataPath, this.tbJobName.Text + LoggingFileType.Csv.Description());
 
             // Answering No returns and leaves the dialog open for a new name; answering Yes, or
             // having no existing file, lets the method go on.

@@ -2,7 +2,8 @@
  * Undo/redo history of an object that is edited in place (the formula of a new series). SetState
  * stores a copy after each edit and drops any redo states; GetAncestor and GetSuccessor step back
  * and forth and hand out a copy, so further edits leave the stored states alone. IsAncestor and
- * IsSuccessor tell whether a step is possible and are meant for binding the buttons' Enabled.
+ * IsSuccessor tell whether a step is possible and are meant for binding the buttons' Enabled; each
+ * also has its <name>Changed event, the form of change notice Mono's Binding listens to.
  */
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,9 @@ namespace Belsator.Utilities
 
         public bool IsAncestor => index > 0;
         public bool IsSuccessor => index < states.Count - 1;
+
+        public event EventHandler IsAncestorChanged;
+        public event EventHandler IsSuccessorChanged;
 
         public void SetState(T state)
         {
@@ -51,6 +55,8 @@ namespace Belsator.Utilities
         {
             OnPropertyChanged(nameof(IsAncestor));
             OnPropertyChanged(nameof(IsSuccessor));
+            IsAncestorChanged?.Invoke(this, EventArgs.Empty);
+            IsSuccessorChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

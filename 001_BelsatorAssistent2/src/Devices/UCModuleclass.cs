@@ -94,6 +94,10 @@ namespace Belsator.Assistent2.Devices
       // OnPropertyChanged writes the control's Visible back to modul.Visible as soon as it
       // changes.
       DataBindings.Add("Visible", modul, "Visible", false, DataSourceUpdateMode.OnPropertyChanged);
+      // A module that the loaded profile hides starts in the list of hidden modules, as after
+      // loading a profile from the menu (Modul_VisibilityUpdated).
+      if (!modul.Visible)
+        HidingToolStripMenuItem.Add(this);
 
       // Addressed modules show the address as two hex digits (address 10 gives "A0A"), and only
       // these get the sort menu.
@@ -243,6 +247,9 @@ namespace Belsator.Assistent2.Devices
 
     public void OnVisibleChanged(EventArgs<bool> e)
     {
+      // This VisibleChanged hides the control's, so the Visible binding hears no change of the
+      // control; the module's target is told here (a profile saves it).
+      modul.Visible = e.Value;
       VisibleChanged?.Invoke(this, e.Value);
     }
 

@@ -376,6 +376,7 @@ namespace Belsator.Device.Views
             // 
             // dgViewCalib
             // 
+            this.dgViewCalib.AllowUserToAddRows = false;
             this.dgViewCalib.AllowUserToResizeColumns = false;
             this.dgViewCalib.AllowUserToResizeRows = false;
             this.dgViewCalib.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;

@@ -48,6 +48,8 @@ namespace Belsator.Tests.Main
             settings.AutoLoad = true;
             settings.AutoSearchType = AutoSearchType.None;
             settings.ShowHelpInfo = true;
+            // The help box is one per process; a FormMain of an earlier test disposed it.
+            typeof(HelpBoxCarrier).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             try
             {
                 using (var form = new FormMain())

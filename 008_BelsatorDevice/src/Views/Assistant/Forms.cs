@@ -425,6 +425,9 @@ namespace Belsator.Device.Views.Kalibration
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            // Mono's bindings do not follow PropertyChanged, so the controls bound to the property read it again.
+            foreach (Binding binding in BindingContext[this].Bindings)
+                if (binding.BindingMemberInfo.BindingField == propertyName) binding.ReadValue();
         }
 
         /// <summary>

@@ -299,6 +299,15 @@ namespace Belsator.Assistent2.Devices
       if (disposing && components != null)
         components.Dispose();
 
+      // The channel events are static: a closed module would start polling its closed port again
+      // with the next diagram or log job.
+      if (disposing)
+      {
+        AssistentChannel.MeasureTimeAdded -= AssistentChannel_MeasureTimeAdded;
+        AssistentChannel.MeasureTimeRemoved -= AssistentChannel_MeasureTimeRemoved;
+        AssistentChannel.ReadTypeLockUpdated -= AssistentChannel_ReadTypeLockUpdated;
+      }
+
       base.Dispose(disposing);
     }
     #endregion

@@ -155,7 +155,8 @@ namespace Belsator.Tests.ModJobs
         {
             // J13: with a diagram's measuring time listed, close shows an error and keeps the panel;
             // without it the first module goes and the port stays open for the second; closing the
-            // second closes the port and raises the panel's Close (FormMain then drops the port).
+            // second closes the port and raises the panel's Close (FormMain then drops the port);
+            // closed modules stay idle.
             var panel = PortWithModules();
             bool panelClosed = false;
             panel.Close += (s, e) => panelClosed = true;
@@ -178,6 +179,11 @@ namespace Belsator.Tests.ModJobs
             Assert.Empty(Modules(panel));
             Assert.True(panelClosed);
             Assert.False(state.IsOpen);
+
+            // A diagram created afterwards does not set the closed modules polling again.
+            channel.OnMeasureTimeAdded(new KeyValuePair<string, TimeSpan>("Diagramm 2", TimeSpan.FromSeconds(1)));
+            Assert.All(modules, m => Assert.False(Field<System.Timers.Timer>(m, "temp_caller").Enabled));
+            channel.OnMeasureTimeRemoved("Diagramm 2");
         }
 
         [Fact]

@@ -90,7 +90,8 @@ class Module:
         return 9999
 
     def signal(self, ch):
-        return max(0, min(255, int(200 - 15 * ch + 10 * math.sin(self.t(ch) / 5.0))))
+        """Signal strength in percent."""
+        return max(0, min(100, int(90 - 10 * ch + 8 * math.sin(self.t(ch) / 5.0))))
 
     def new(self, kind, ch):
         """New-value flag: 1 once per 0.5 s measurement cycle of an active channel."""
@@ -160,11 +161,21 @@ class Module:
         target = time.mktime((2000 + yy, mo, dd, hh, mi, ss, 0, 0, -1))
         self.clock = target - time.time()
 
-    def pixels(self):
-        b = lambda i: self.hw >> i & 1
-        if release(self.fw, self.lib) >= (3, 1, 203):
-            return 1024 if b(15) else 256
-        return 1024 if b(12) else 512 if b(11) else 256
+    def debugvars(self):
+        """The 16 debug values of the actual channel, in the order of the firmware (library 1.514 on: 'new')."""
+        c = max(0, self.actual() - 1)
+        e, it = self.edge(c), self.itime[c]
+        v = {'CalibPointEdge': self.lut[c][8][0], 'MeasuredEdge': e, 'Temperature': self.temp(c), 'ChannelError': 0,
+             'SetIntTime': it, 'UsedIntTime': it, 'NewIntTime': it, 'NegSlopeCount': 1, 'PosSlopeCount': 1,
+             'SpecMaxPos': e // 100 + 12, 'SpecMax': 3600, 'SpecHubPos': e // 100, 'SpecHub': 3300,
+             'SignalStrength': self.signal(c), 'SpecMinPos': e // 100 - 12, 'SpecMin': 300, 'unused': 0}
+        new = ['CalibPointEdge', 'MeasuredEdge', 'Temperature', 'ChannelError', 'SetIntTime', 'UsedIntTime', 'NewIntTime',
+               'NegSlopeCount', 'SpecMaxPos', 'SpecMax', 'SpecHubPos', 'SpecHub', 'SignalStrength', 'PosSlopeCount',
+               'SpecMinPos', 'SpecMin']
+        old = ['CalibPointEdge', 'MeasuredEdge', 'ChannelError', 'SetIntTime', 'UsedIntTime', 'unused', 'SpecMinPos',
+               'SpecMaxPos', 'NewIntTime', 'Temperature', 'unused', 'PosSlopeCount', 'unused', 'NegSlopeCount', 'SpecMin',
+               'SpecMax']
+        return [v[k] for k in (new if release(self.fw, self.lib) >= (3, 1, 514) else old)]
 
     def dump(self):
         keys = ['name', 'serial', 'mbid', 'active', 'offset', 'tavg', 'alim', 'rlim', 'rcfg', 'rtarget', 'rlogic',
@@ -249,7 +260,7 @@ def ascii_read(m, code, p):
         c = max(0, m.actual() - 1)
         if m.v2: return ''.join(b64(v) for v in m.spectrum(c, ints[0], ints[1], 68))
         return ''.join('%03X' % v for v in m.spectrum(c, ints[0], ints[1], 56))
-    if code == '72': return ' '.join(str(v) for v in [m.debugflags(), m.actual(), m.edge(0), m.temp(0), m.pixels()])
+    if code == '72': return ' '.join(str(v) for v in m.debugvars())
     if code == '74': return ' '.join('%04X %04X' % (e, t & 0xFFFF) for e, t in m.lut[chans(m, ch)[0]] if e > 0)
     if code == '75': return '%d %s' % (ch, hexs(m.offset[chans(m, ch)[0]]) if ch else ' '.join(hexs(v) for v in m.offset))
     if code in ('81', '82'):

@@ -25,6 +25,9 @@ namespace Belsator.Logging.Views
             InitializeComponent();
             this.Text = title;
             this.content.Text = text;
+            // Mono's auto-sized label does not wrap at its MaximumSize, so it gets the wrapped size here.
+            this.content.AutoSize = false;
+            this.content.Size = TextRenderer.MeasureText(text, this.content.Font, this.content.MaximumSize, TextFormatFlags.WordBreak);
             this.rtbDetails.Text = details;
 
             Button1.Visible = false;

@@ -89,7 +89,6 @@ namespace Belsator.Tests.ModJobs
         private UCPort PortWithModules()
         {
             var settings = new TestComSettings { MaxModbusAdr = 2 };
-            BackgroundFinderBase.TotalPaths.Clear();
             var found = new List<BelsatorItem>();
             using (var finder = new ModbusBackgroundFinder(new PortDeviceBase(Port), settings))
             {

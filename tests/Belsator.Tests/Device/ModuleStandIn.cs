@@ -27,7 +27,7 @@ namespace Belsator.Tests.Device
         /// test runs side by side on one machine do not take each other's ports ({base+5}.. for a
         /// test's own stand-in).
         /// </summary>
-        internal static readonly int PortBase = 100 + Process.GetCurrentProcess().Id % 900 * 8;
+        internal static readonly int PortBase = 100 + Process.GetCurrentProcess().Id % 900 * 16;
 
         /// <summary>ASCII V2 module FTM2, bus address 1 (also answers unprefixed requests), 4 channels, relays per channel
         /// (HW word 42304: RS485 Modbus, analog current, relay type Normal, logging, CCD HighRes).</summary>

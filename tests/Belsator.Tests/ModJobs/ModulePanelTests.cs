@@ -28,7 +28,7 @@ namespace Belsator.Tests.ModJobs
     [Collection("WinForms")]
     public sealed class ModulePanelTests : IDisposable
     {
-        private static readonly string Port = "/dev/ttyUSB" + (ModuleStandIn.PortBase + 5);
+        private static readonly string Port = "/dev/ttyUSB" + (ModuleStandIn.PortBase + 8);
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         private readonly ModuleStandIn standIn = new ModuleStandIn(Port + ":modbus:1:serial=510001", Port + ":modbus:2:serial=510002");

@@ -164,6 +164,8 @@ namespace Belsator.Assistent2.Views
 						// 2. Bild für die Datenlegende
 						Bitmap legImg = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
 						flowLayoutPanel1.DrawToBitmap(legImg, new Rectangle(0, 0, legImg.Width, legImg.Height));
+						// Mono draws a control without its children, so each legend item is drawn in its place.
+						foreach (Control item in flowLayoutPanel1.Controls) item.DrawToBitmap(legImg, item.Bounds);
 
 						// 3. Zusammenfügen DiaImg + LegImg
 						Size newSize = new Size(diaImg.Width + legImg.Width, diaImg.Height);

@@ -523,6 +523,8 @@ public partial class FormDiagram : Form, INotifyPropertyChanged
                 var img = Image.FromFile(sfd.FileName);
                 var bmp = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
                 flowLayoutPanel1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                // Mono draws a control without its children, so each legend item is drawn in its place.
+                foreach (Control item in flowLayoutPanel1.Controls) item.DrawToBitmap(bmp, item.Bounds);
 
                 var size = new Size(img.Width + bmp.Width, img.Height);
                 var combinedBmp = new Bitmap(size.Width, size.Height);

@@ -401,10 +401,15 @@ namespace Belsator.Tests.Diagrams
                         Assert.Equal(cell, value is double d ? d.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) : value.ToString());
                     }
             }
-            using (var image = Image.FromFile(png))
+            using (var image = (Bitmap)Image.FromFile(png))
             {
                 var chart = Field<Chart>(form, "chart1");
-                Assert.Equal(chart.Width + Field<FlowLayoutPanel>(form, "flowLayoutPanel1").Width, image.Width);
+                var legend = Field<FlowLayoutPanel>(form, "flowLayoutPanel1");
+                Assert.Equal(chart.Width + legend.Width, image.Width);
+                // the legend part shows the lines' names (coloured text on the panel's colour)
+                Color back = legend.BackColor;
+                Assert.Contains(Enumerable.Range(chart.Width, legend.Width).SelectMany(x => Enumerable.Range(0, image.Height).Select(y => image.GetPixel(x, y))),
+                    c => Math.Abs(c.R - back.R) + Math.Abs(c.G - back.G) + Math.Abs(c.B - back.B) > 100 && c.ToArgb() != Color.White.ToArgb());
             }
         }
 

@@ -95,7 +95,12 @@ namespace Belsator.Tests.ModJobs
                 bool ready = false;
                 finder.DeviceFound += (s, item) => found.Add(item);
                 finder.PortScanReady += (s, port) => ready = true;
+                // PortScanReady comes through the starting thread's context; Mono's form context posts to
+                // the thread of the first test that made one, which no longer pumps, so the pool is used
+                var context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 finder.StartPortScan();
+                SynchronizationContext.SetSynchronizationContext(context);
                 WaitFor(() => ready);
             }
             var panel = new UCPort(Port);

@@ -93,7 +93,7 @@ namespace Belsator.Views
             lblMessage.Size = message;
             var top = System.Math.Max(60, 12 + message.Height + 12);
             cbCheck.Location = new Point(72, top);
-            if (cbCheck.Visible)
+            if (checkText != null)
                 top += cbCheck.Height + 8;
 
             ClientSize = new Size(System.Math.Max(300, 72 + message.Width + 24), top + buttonPanel.Height);

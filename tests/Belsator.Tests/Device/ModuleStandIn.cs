@@ -132,8 +132,7 @@ namespace Belsator.Tests.Device
 
         private static string Script([CallerFilePath] string source = "")
         {
-            // The test binaries may be built outside the repository (BELSATOR_BUILD), so the script is
-            // found from this source file's place: tests/Belsator.Tests/Device -> stubs/module.
+            // The script is found from this source file's place: tests/Belsator.Tests/Device -> stubs/module.
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "stubs", "module", "module_standin.py"));
         }
     }

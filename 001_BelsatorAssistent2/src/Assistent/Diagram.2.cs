@@ -42,19 +42,20 @@ namespace Belsator.Assistent2.Assistent
         {
             // The collection itself is the lock shared with Dequeue. This never blocks: if the
             // lock is held, this time stamp is dropped rather than waited for.
-            if (Monitor.TryEnter(ChartLines))
+            var lines = ChartLines;
+            if (Monitor.TryEnter(lines))
             {
                 try
                 {
                     Console.WriteLine(timeStamp.ToString());
-                    foreach (var item in ChartLines)
+                    foreach (var item in lines)
                     {
                         item.Push(timeStamp);
                     }
                 }
                 finally
                 {
-                    Monitor.Exit(ChartLines);
+                    Monitor.Exit(lines);
                 }
             }
         }
@@ -63,14 +64,15 @@ namespace Belsator.Assistent2.Assistent
             // Blocks until a running TryEnqueue finishes. Returns one dictionary per chart line,
             // in ChartLines order. ToDictionary throws if a line holds two points with the same X
             // value.
-            Monitor.Enter(ChartLines);
+            var lines = ChartLines;
+            Monitor.Enter(lines);
             try
             {
-                return ChartLines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First())).ToList();
+                return lines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First())).ToList();
             }
             finally
             {
-                Monitor.Exit(ChartLines);
+                Monitor.Exit(lines);
             }
         }
         public void RefreshPreview()
@@ -95,14 +97,23 @@ namespace Belsator.Assistent2.Assistent
         {
             if(!disposedValue)
             {
-                if (disposing)
+                var lines = ChartLines;
+                Monitor.Enter(lines);
+                try
                 {
-                    Channels.Clear();
-                    ChartLines.Clear();
+                    if (disposing)
+                    {
+                        Channels.Clear();
+                        ChartLines.Clear();
+                    }
+                    Channels = null;
+                    // After this, TryEnqueue and Dequeue throw, because the lock object is null.
+                    ChartLines = null;
                 }
-                Channels = null;
-                // After this, TryEnqueue and Dequeue throw, because the lock object is null.
-                ChartLines = null;
+                finally
+                {
+                    Monitor.Exit(lines);
+                }
                 // Runs even when disposing is false, so the name is released on the first disposal
                 // either way.
                 NamesDictionary.RemoveName(Name);

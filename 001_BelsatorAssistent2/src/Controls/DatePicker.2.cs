@@ -10,7 +10,7 @@ namespace Belsator.Assistent2.Controls
     /// Wraps a text box that shows hours, minutes and seconds; the date parts are kept in fields
     /// but never shown.
     /// </summary>
-    [DefaultEvent("OnValueChanged")]
+    [DefaultEvent("PropertyChanged")]
     public class DatePicker : UserControl, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -112,7 +112,7 @@ namespace Belsator.Assistent2.Controls
                 {
                     this.years = value;
                     this.rest = this.years % 4;
-                    SetText(); SelectText(DateUnit.Seconds);
+                    SetText(); SelectText(DateUnit.Years);
                 }
             }
         }
@@ -153,11 +153,11 @@ namespace Belsator.Assistent2.Controls
             switch (tu)
             {
                 case DateUnit.Seconds:
-                    TheTimeBox.Select(19, 2); return;
+                    TheTimeBox.Select(10, 2); return;
                 case DateUnit.Minutes:
-                    TheTimeBox.Select(14, 2); return;
+                    TheTimeBox.Select(5, 2); return;
                 case DateUnit.Hours:
-                    TheTimeBox.Select(9, 2); return;
+                    TheTimeBox.Select(0, 2); return;
                 case DateUnit.Days:
                     TheTimeBox.Select(6, 2); return;
                 case DateUnit.Months:
@@ -200,7 +200,7 @@ namespace Belsator.Assistent2.Controls
                     break;
                 case DateUnit.Days:
                     if (ProofDay(Days + 1)) { ++Days; }
-                    else Days = 0;
+                    else Days = 1;
                     break;
                 case DateUnit.Months:
 
@@ -219,11 +219,11 @@ namespace Belsator.Assistent2.Controls
                 {
                     return false;
                 }
-                else if (day == 29 && months == 2 && this.rest == (years % 4) && this.rest == (this.years % 100) && this.rest == (this.years % 400)  )
+                else if (months == 2 && (day > 29 || day == 29 && !(years % 4 == 0 && (years % 100 != 0 || years % 400 == 0))))
                 {
-                    return true;
+                    return false;
                 }
-                else return false;
+                else return day >= 1;
             }
             else return false;
         }
@@ -354,6 +354,7 @@ namespace Belsator.Assistent2.Controls
             else
             {
                 numKeyPressed = true;
+                NonNumKeyPressed = false;
                 e.Handled = true;
             }
         }

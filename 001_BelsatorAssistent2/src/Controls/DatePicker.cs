@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace Belsator.Assistent2.Controls
 {
-    [DefaultEvent("OnValueChanged")]
+    [DefaultEvent("PropertyChanged")]
     public partial class DatePicker : UserControl, INotifyPropertyChanged
     {
         #region Fields
@@ -25,7 +25,7 @@ namespace Belsator.Assistent2.Controls
         private int days;
         private int years;
         /// <summary>
-        /// Holds years % 4; it is set only by the Years setter and is compared inside ProofDay.
+        /// Holds years % 4; it is set only by the Years setter.
         /// </summary>
         private int rest;
         /// <summary>
@@ -172,11 +172,9 @@ namespace Belsator.Assistent2.Controls
                 if (years != value)
                 {
                     years = value;
-                    // rest is recomputed only here, so writing the years field directly, as the
-                    // Value setter does, leaves it unchanged.
                     rest = years % 4;
                     SetText();
-                    SelectText(DateUnit.Sekunden);
+                    SelectText(DateUnit.Jahre);
                 }
             }
         }
@@ -219,13 +217,13 @@ namespace Belsator.Assistent2.Controls
             switch (tu)
             {
                 case DateUnit.Sekunden:
-                    TheTimeBox.Select(19, 2);
+                    TheTimeBox.Select(10, 2);
                     break;
                 case DateUnit.Minuten:
-                    TheTimeBox.Select(14, 2);
+                    TheTimeBox.Select(5, 2);
                     break;
                 case DateUnit.Stunden:
-                    TheTimeBox.Select(9, 2);
+                    TheTimeBox.Select(0, 2);
                     break;
                 case DateUnit.Tage:
                     TheTimeBox.Select(6, 2);
@@ -253,7 +251,7 @@ namespace Belsator.Assistent2.Controls
 
         /// <summary>
         /// On Up, seconds and minutes wrap from 59 to 0 and hours from 23 to 0. Days advance only
-        /// when ProofDay accepts the next day and otherwise go to 0. Months and years are not
+        /// when ProofDay accepts the next day and otherwise go to 1. Months and years are not
         /// stepped.
         /// </summary>
         private void IncreaseDate()
@@ -282,7 +280,7 @@ namespace Belsator.Assistent2.Controls
                     if (ProofDay(Days + 1))
                         Days++;
                     else
-                        Days = 0;
+                        Days = 1;
                     break;
                 case DateUnit.Monate:
                     break;
@@ -292,9 +290,8 @@ namespace Belsator.Assistent2.Controls
         }
 
         /// <summary>
-        /// Returns false above 31 and for 31 in months 4, 6, 9 and 11. It returns true only for day
-        /// 29 in month 2 when years modulo 4, 100 and 400 all equal rest. Every other day yields
-        /// false.
+        /// Returns false above 31, for 31 in months 4, 6, 9 and 11, above 29 in month 2, and for
+        /// 29 in month 2 outside leap years. Every other day yields true.
         /// </summary>
         private bool ProofDay(int day)
         {
@@ -305,14 +302,16 @@ namespace Belsator.Assistent2.Controls
             {
                 return false;
             }
+            if (months == 2 && day > 29)
+                return false;
             if (day == 29 && (months == 2
-                              && (rest == (years % 4))
-                              && (rest == (years % 100))
-                              && (rest == (years % 400))))
+                              && !((years % 4 == 0)
+                                   && ((years % 100 != 0)
+                                       || (years % 400 == 0)))))
             {
-                return true;
+                return false;
             }
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -445,6 +444,7 @@ namespace Belsator.Assistent2.Controls
             }
             else
             {
+                NonNumKeyPressed = false;
                 numKeyPressed = true;
                 e.Handled = true;
             }

@@ -97,6 +97,10 @@ namespace Belsator.Assistent2.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                modules.CollectionChanged -= Modules_CollectionChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -62,9 +62,15 @@ namespace Belsator.Assistent2.Controls
             // PortUpdated may be raised off the UI thread. It is marshalled through the owning
             // strip and handled there again. Invoke blocks the raising thread until the UI thread
             // has run it.
-            if (GetCurrentParent().InvokeRequired)
+            ToolStrip parent = GetCurrentParent();
+            if (parent == null)
             {
-                GetCurrentParent().Invoke((MethodInvoker)delegate
+                return;
+            }
+
+            if (parent.InvokeRequired)
+            {
+                parent.Invoke((MethodInvoker)delegate
                 {
                     PortDevice_PortUpdated(sender, e);
                 });
@@ -91,6 +97,10 @@ namespace Belsator.Assistent2.Controls
         /// <param name="disposing">"True", wenn verwaltete Ressourcen gelöscht werden sollen, andernfalls "False".</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                portDevice.PortUpdated -= PortDevice_PortUpdated;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

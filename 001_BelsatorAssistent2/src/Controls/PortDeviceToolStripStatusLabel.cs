@@ -21,6 +21,7 @@ namespace Belsator.Assistent2.Controls
             InitializeComponent();
             portDevice = device;
             portDevice.PortUpdated += PortDevice_PortUpdated;
+            Disposed += (s, args) => portDevice.PortUpdated -= PortDevice_PortUpdated;
 
             // The Name must equal SerialPort because PortDeviceStatusStrip removes labels by this
             // key.
@@ -49,9 +50,10 @@ namespace Belsator.Assistent2.Controls
         {
             // PortUpdated may be raised on another thread, so the handler re-invokes itself on the
             // parent strip's UI thread and applies the colors there.
-            if (GetCurrentParent().InvokeRequired)
+            ToolStrip parent = GetCurrentParent();
+            if (parent != null && parent.InvokeRequired)
             {
-                GetCurrentParent().Invoke((MethodInvoker)(() => PortDevice_PortUpdated(sender, e)));
+                parent.Invoke((MethodInvoker)(() => PortDevice_PortUpdated(sender, e)));
             }
             else if (e.IsOpen)
             {

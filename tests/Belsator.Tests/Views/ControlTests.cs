@@ -1,4 +1,7 @@
+using Belsator.Assistent2.Controls;
 using Belsator.Controls;
+using Belsator.Device.Utilities;
+using Belsator.Utilities;
 using System.Windows.Forms;
 using Xunit;
 
@@ -51,6 +54,21 @@ namespace Belsator.Tests.Views
             nud.UpButton();
             Assert.Equal(5, nud.Value);
             Assert.Equal(1, changed);
+        }
+
+        /// <summary>
+        /// A status-strip port label that is on no strip (not yet added, or taken off) takes its
+        /// device's port state.
+        /// </summary>
+        [Fact]
+        public void PortLabel_OffTheStrip_TakesThePortState()
+        {
+            var device = new PortDeviceBase("COM9");
+            using var label = new PortDeviceToolStripStatusLabel(device);
+
+            device.OnPortUpdated(device, new SerialPortState { IsOpen = false });
+
+            Assert.Equal(BelsatorColors.ErrorColor, label.BackColor);
         }
     }
 }

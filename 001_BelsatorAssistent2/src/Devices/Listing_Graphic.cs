@@ -139,6 +139,7 @@ namespace Belsator.Assistent2.Devices
             AssistentChannel.NameChanged -= AssistentChannel_NameChanged;
             AssistentTarget.ChannelNamesChanged -= AssistentChannel_NameChanged;
             diagram.CloseDiagram();
+            settings.LanguageChanged -= Settings_LanguageChanged;
 
             if (disposing && (components != null))
             {
@@ -391,9 +392,9 @@ namespace Belsator.Assistent2.Devices
             else
             {
                 logJobTimer.Elapsed += TimedEvent;
-                // The maximum is the number of producer ticks in the duration, truncated by the
-                // cast. For example, 10 min at a 2 s interval gives 600000 / 2000 = 300.
-                progressBar1.Maximum = (int)(this.logJob.Duration.TotalMilliseconds / this.logJob.Interval.TotalMilliseconds);
+                // The maximum is the number of progress timer ticks in the duration, truncated by the
+                // cast. For example, 10 min at the 1 s progress interval gives 600000 / 1000 = 600.
+                progressBar1.Maximum = (int)(this.logJob.Duration.TotalMilliseconds / logJobTimer.Interval);
             }
 
             // Queue
@@ -486,6 +487,12 @@ namespace Belsator.Assistent2.Devices
         {
             AssistentChannel.NameChanged -= AssistentChannel_NameChanged;
             AssistentTarget.ChannelNamesChanged -= AssistentChannel_NameChanged;
+            settings.LanguageChanged -= Settings_LanguageChanged;
+            logJobTimer.Stop();
+            producerTimer.Stop();
+            logJobTimer.Close();
+            producerTimer.Close();
+            stopFlag.Cancel();
             // The control owns the job and disposes it along with itself.
             logJob.Dispose();
 
@@ -613,8 +620,8 @@ namespace Belsator.Assistent2.Devices
         {
             if (InvokeRequired)
             {
-                // Invoke blocks the consumer until the UI has updated the error panel.
-                Invoke(new Action(OnLostRowsChanged));
+                // BeginInvoke posts the update, so the consumer does not wait for the UI thread.
+                BeginInvoke(new Action(OnLostRowsChanged));
             }
             else
             {
@@ -719,9 +726,8 @@ namespace Belsator.Assistent2.Devices
             }
 
             stopFlag.Cancel();
-            // The wait is capped at one second, so the UI thread never blocks longer than that on
-            // the drain.
-            processingTask.Wait(1000);
+            // The wait lasts until the drain has ended, so the lost-row count below is complete.
+            processingTask.Wait();
 
             if (LostRows != 0)
             {
@@ -750,7 +756,7 @@ namespace Belsator.Assistent2.Devices
                     lblEndDateTime.Text = (watch.Elapsed - logJob.Duration).ToString(@"hh\:mm\:ss");
                     progressBar1.PerformStep();
                 }
-                else
+                else if (logJobTimer.Enabled)
                 {
                     // The bar is filled to the end explicitly, since the steps taken need not add
                     // up to Maximum exactly.

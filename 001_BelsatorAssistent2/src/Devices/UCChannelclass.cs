@@ -40,6 +40,7 @@ namespace Belsator.Assistent2.Devices
 
             this.settings = Settings.Default;
             this.settings.LanguageChanged += this.Settings_LanguageChanged;
+            this.Disposed += this.UCChannelclass_Disposed;
             this.currentCulture = new CultureInfo(Settings.Default.CultureInfo);
 
             this.lblChannelNb.Text = Resources.Kanal + channel.Number.ToString();
@@ -49,6 +50,12 @@ namespace Belsator.Assistent2.Devices
         #endregion Constructors
 
         #region Event Handlers
+
+        private void UCChannelclass_Disposed(object sender, EventArgs e)
+        {
+            this.channel.NameSet -= this.Channel_NameSet;
+            this.settings.LanguageChanged -= this.Settings_LanguageChanged;
+        }
 
         private void Settings_LanguageChanged(object sender, string e)
         {

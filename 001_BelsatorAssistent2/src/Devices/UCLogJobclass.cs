@@ -209,6 +209,7 @@ namespace Belsator.Assistent2.Devices
         {
             AssistentChannel.NameChanged -= AssistentChannel_NameChanged;
             AssistentTarget.ChannelNamesChanged -= AssistentChannel_NameChanged;
+            this.settings.LanguageChanged -= Settings_LanguageChanged;
             // The control owns the LogJob and disposes it along with itself.
             this.logJob.Dispose();
             if (disposing && (this.components != null))
@@ -307,7 +308,7 @@ namespace Belsator.Assistent2.Devices
                     if (!this.logger.WriteLine(k))
                     {
                         LostRows++;
-                        Task.Delay(1000);
+                        Task.Delay(1000).Wait();
                     }
                 }
             }
@@ -333,7 +334,7 @@ namespace Belsator.Assistent2.Devices
             // thread.
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action(this.OnLostRowsChanged));
+                this.BeginInvoke(new Action(this.OnLostRowsChanged));
             }
             else
             {
@@ -429,9 +430,8 @@ namespace Belsator.Assistent2.Devices
                 channel.OnMeasureTimeRemoved(this.logJob.Name);
             }
             this.stopFlag.Cancel();
-            // The UI thread waits at most 1000 ms. The task goes on draining after that, and the
-            // count shown is whatever LostRows holds at this moment.
-            this.processingTask.Wait(1000);
+            // The wait lasts until the drain has ended, so the count shown is complete.
+            this.processingTask.Wait();
             if (LostRows != 0)
             {
                 MessageCheckBox.ShowError(Resources.RowsLost + LostRows.ToString(), Application.ProductName);
@@ -454,9 +454,9 @@ namespace Belsator.Assistent2.Devices
                     if (this.watch.Elapsed < this.logJob.Duration)
                     {
                         this.lblEndDateTime.Text = (this.watch.Elapsed - this.logJob.Duration).ToString(@"hh\:mm\:ss");
-                        this.progressBar1.PerformStep();
+                        this.progressBar1.Value = (int)(this.watch.Elapsed.TotalMilliseconds / this.logJob.Interval.TotalMilliseconds);
                     }
-                    else
+                    else if (this.logJobTimer.Enabled)
                     {
                         // The bar is filled explicitly, because the number of steps taken may not
                         // reach Maximum exactly.

@@ -452,6 +452,20 @@ namespace Belsator.Tests.Diagrams
         }
 
         [Fact]
+        public void TimedLogJob_ProgressFollowsTheRunningTime()
+        {
+            // J29: every 2 s for 20 s -> the bar counts the 10 rows; after 4.5 s it stands at 1-2
+            // of them (a step every second would show 4).
+            StartWithModule();
+            var job = NewLogJob("Balken", TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(20));
+            WaitFor(() => Field<Stopwatch>(job, "watch").Elapsed.TotalSeconds >= 4.5, 10);
+
+            var bar = Field<ProgressBar>(job, "progressBar1");
+            Assert.Equal(10, bar.Maximum);
+            Assert.InRange(bar.Value, 1, 2);
+        }
+
+        [Fact]
         public void LogJob_PausedResumedFolderOpenedRemoved()
         {
             // J30: an endless job paused (no rows while paused) and resumed (rows again); "open

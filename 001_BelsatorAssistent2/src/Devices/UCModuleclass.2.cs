@@ -54,6 +54,7 @@ namespace Belsator.Assistent2.Devices
 
             this.settings = Settings.Default;
             this.settings.LanguageChanged += this.Settings_LanguageChanged;
+            this.Disposed += this.UCModuleclass_Disposed;
 
             this.modul = Modul;
             this.modul.VisibilityUpdated += this.Modul_VisibilityUpdated;
@@ -121,6 +122,7 @@ namespace Belsator.Assistent2.Devices
 
         public void Deactivate()
         {
+            this.temp_caller.Stop();
             this.modul.CloseComPort(this.source.Task);
         }
 
@@ -345,6 +347,14 @@ namespace Belsator.Assistent2.Devices
             }
             this.AssistentChannel_MeasureTimeRemoved(sender, "main");
             this.OnClose(EventArgs.Empty);
+        }
+
+        private void UCModuleclass_Disposed(object sender, EventArgs e)
+        {
+            AssistentChannel.MeasureTimeAdded -= this.AssistentChannel_MeasureTimeAdded;
+            AssistentChannel.MeasureTimeRemoved -= this.AssistentChannel_MeasureTimeRemoved;
+            this.settings.LanguageChanged -= this.Settings_LanguageChanged;
+            this.temp_caller.Dispose();
         }
 
         #endregion Methods

@@ -189,7 +189,7 @@ namespace Belsator.Assistent2.Devices
           edge.Image = null;
           edge.Enabled = true;
           signal.Image = null;
-          signal.Enabled = true;
+          signal.Enabled = modul.BelsatorRelease.CheckRelease(3, 1, 600);
         }
       }
     }
@@ -232,6 +232,8 @@ namespace Belsator.Assistent2.Devices
     /// </summary>
     public void Deactivate(bool last)
     {
+      temp_caller.Stop();
+
       if (last)
         modul.CloseComPort();
       else
@@ -306,6 +308,9 @@ namespace Belsator.Assistent2.Devices
         AssistentChannel.MeasureTimeAdded -= AssistentChannel_MeasureTimeAdded;
         AssistentChannel.MeasureTimeRemoved -= AssistentChannel_MeasureTimeRemoved;
         AssistentChannel.ReadTypeLockUpdated -= AssistentChannel_ReadTypeLockUpdated;
+        settings.LanguageChanged -= Settings_LanguageChanged;
+        temp_caller.Stop();
+        temp_caller.Dispose();
       }
 
       base.Dispose(disposing);

@@ -132,6 +132,7 @@ namespace Belsator.Assistent2.Devices
             this.diagram.ChartLines.CollectionChanged -= ChartLines_CollectionChanged;
             AssistentChannel.NameChanged -= AssistentChannel_NameChanged;
             AssistentTarget.ChannelNamesChanged -= AssistentChannel_NameChanged;
+            this.settings.LanguageChanged -= Settings_LanguageChanged;
             this.diagram.CloseDiagram();
             if (disposing && (this.components != null))
             {

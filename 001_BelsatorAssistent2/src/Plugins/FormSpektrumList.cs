@@ -335,7 +335,22 @@ namespace Belsator.Assistent2.Plugins
 
             cts = new CancellationTokenSource();
 
-            var progress = new Progress<SpectrumReaderCarrier>(ReportSpec);
+            var progress = new Progress<SpectrumReaderCarrier>(report =>
+            {
+                if (IsDisposed)
+                {
+                    return;
+                }
+
+                try
+                {
+                    ReportSpec(report);
+                }
+                catch (Exception ex)
+                {
+                    Logger.ShowError(source.Stack(MethodBase.GetCurrentMethod().Name), Resources.ReadSpectrumError, ex.Message);
+                }
+            });
 
             try
             {
@@ -511,6 +526,8 @@ namespace Belsator.Assistent2.Plugins
 
         private void FormChannelParams_FormClosing(object sender, FormClosingEventArgs e)
         {
+            cts?.Cancel();
+
             if (mTarget != null)
             {
                 ClearDeviceParameter();
@@ -840,25 +857,36 @@ namespace Belsator.Assistent2.Plugins
                         // chart is written first, read back, and then stacked under the panel5
                         // snapshot that shows temperature and edge.
                         Image image1 = Image.FromFile(sfd.FileName);
+                        Bitmap bitmap2 = null;
+                        Bitmap bitmap3 = null;
 
-                        Bitmap bitmap2 = new Bitmap(panel5.Width, panel5.Height);
-
-                        panel5.DrawToBitmap(bitmap2, new Rectangle(0, 0, bitmap2.Width, bitmap2.Height));
-                        // The width comes from the chart image alone. For example, a chart of
-                        // 800×400 and a panel of 800×60 give an 800×460 result.
-                        Size size1 = new Size(image1.Width, image1.Height + bitmap2.Height);
-
-                        var bitmap3 = new Bitmap(size1.Width, size1.Height);
-
-                        using (var graphics1 = Graphics.FromImage(bitmap3))
+                        try
                         {
-                            graphics1.DrawImage(bitmap2, 0, 0, bitmap2.Width, bitmap2.Height);
-                            graphics1.DrawImage(image1, 0, bitmap2.Height, image1.Width, image1.Height);
+                            bitmap2 = new Bitmap(panel5.Width, panel5.Height);
 
+                            panel5.DrawToBitmap(bitmap2, new Rectangle(0, 0, bitmap2.Width, bitmap2.Height));
+                            // The width comes from the chart image alone. For example, a chart of
+                            // 800×400 and a panel of 800×60 give an 800×460 result.
+                            Size size1 = new Size(image1.Width, image1.Height + bitmap2.Height);
+
+                            bitmap3 = new Bitmap(size1.Width, size1.Height);
+
+                            using (var graphics1 = Graphics.FromImage(bitmap3))
+                            {
+                                graphics1.DrawImage(bitmap2, 0, 0, bitmap2.Width, bitmap2.Height);
+                                graphics1.DrawImage(image1, 0, bitmap2.Height, image1.Width, image1.Height);
+
+                                image1.Dispose();
+                                bitmap2.Dispose();
+
+                                bitmap3.Save(sfd.FileName);
+                            }
+                        }
+                        finally
+                        {
                             image1.Dispose();
-                            bitmap2.Dispose();
-
-                            bitmap3.Save(sfd.FileName);
+                            bitmap2?.Dispose();
+                            bitmap3?.Dispose();
                         }
 
                         settings.DataPath = Path.GetDirectoryName(sfd.FileName);
@@ -913,9 +941,17 @@ namespace Belsator.Assistent2.Plugins
 
             // Manual scaling starts from the current axis limits rounded outward. For example,
             // 512.3 to 2487.6 becomes 512 to 2488.
-            nudYAxisMinimum.Value = Math.Floor((decimal)chartSpectrum.ChartAreas[0].AxisY.Minimum);
-            nudYAxisMaximum.Value = Math.Ceiling((decimal)chartSpectrum.ChartAreas[0].AxisY.Maximum);
+            double axisMin = chartSpectrum.ChartAreas[0].AxisY.Minimum;
+            double axisMax = chartSpectrum.ChartAreas[0].AxisY.Maximum;
 
+            if (!double.IsNaN(axisMin) && !double.IsNaN(axisMax))
+            {
+                nudYAxisMinimum.Value = Math.Floor((decimal)Math.Max((double)nudYAxisMinimum.Minimum, Math.Min((double)nudYAxisMinimum.Maximum, axisMin)));
+                nudYAxisMaximum.Value = Math.Ceiling((decimal)Math.Max((double)nudYAxisMaximum.Minimum, Math.Min((double)nudYAxisMaximum.Maximum, axisMax)));
+            }
+
+            chartSpectrum.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+            chartSpectrum.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
             nudYAxisMaximum.Enabled = true;
             nudYAxisMinimum.Enabled = true;
         }
@@ -1386,7 +1422,6 @@ namespace Belsator.Assistent2.Plugins
             this.nudCycleRead.Minimum = new decimal(new int[] { 500, 0, 0, 0 });
             this.nudCycleRead.Name = "nudCycleRead";
             this.nudCycleRead.Value = new decimal(new int[] { 1500, 0, 0, 0 });
-            this.nudCycleRead.ValueChanged += new EventHandler(this.NudChannel_ValueChanged);
             // 
             // cbDebugValues
             // 

@@ -70,7 +70,10 @@ namespace Belsator.Assistent2.Utilities
                     break;
                 success = false;
             }
-            RemoveAt(i);
+            if (i < Count)
+                RemoveAt(i);
+            else
+                success = false;
             if (Count == 0)
                 milliSeconds = int.MaxValue;
             else

@@ -384,7 +384,14 @@ namespace Belsator.Assistent2.Views
 			// here drops edits that were not saved.
 			if (this.settings.SomethingToSave)
 			{
+				string culture = this.settings.CultureInfo;
 				this.settings.Reload();
+				if (this.settings.CultureInfo != culture)
+				{
+					Thread.CurrentThread.CurrentCulture = new CultureInfo(this.settings.CultureInfo);
+					Thread.CurrentThread.CurrentUICulture = new CultureInfo(this.settings.CultureInfo);
+					this.settings.OnLanguageChanged(new EventArgs<string>(this.settings.CultureInfo));
+				}
 			}
 		}
 

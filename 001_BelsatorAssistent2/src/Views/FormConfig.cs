@@ -202,7 +202,14 @@ namespace Belsator.Assistent2.Views
             // discarded on every close path that did not save them.
             if (settings.SomethingToSave)
             {
+                var culture = settings.CultureInfo;
                 settings.Reload();
+                if (settings.CultureInfo != culture)
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(settings.CultureInfo);
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(settings.CultureInfo);
+                    settings.OnLanguageChanged(new EventArgs<string>(settings.CultureInfo));
+                }
             }
         }
 

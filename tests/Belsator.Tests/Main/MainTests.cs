@@ -143,6 +143,34 @@ namespace Belsator.Tests.Main
         }
 
         /// <summary>
+        /// Job 35: another language chosen and the options closed without OK: the program's
+        /// culture goes back to the stored language with the settings.
+        /// </summary>
+        [Fact]
+        public void Options_LanguageChosenThenCancelled_CultureBack()
+        {
+            Settings settings = Settings.Default;
+            settings.Reload();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                using (var form = new FormConfig())
+                {
+                    form.Show();
+                    Field<ComboBox>(form, "cbLanguage").SelectedIndex = settings.CultureInfo == "de" ? 0 : 1;
+                    form.Close();
+                }
+
+                Assert.Equal(settings.CultureInfo, Thread.CurrentThread.CurrentUICulture.Name);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+            }
+        }
+
+        /// <summary>
         /// Job 37: the update stand-in names the program's own version (up to date) or a newer one
         /// (update possible); with no server the search reports the error.
         /// </summary>

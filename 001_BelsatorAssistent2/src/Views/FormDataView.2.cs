@@ -134,7 +134,7 @@ namespace Belsator.Assistent2.Views
 						// The combined image is as wide as the chart plus the legend and as high
 						// as the chart alone.
 						Size combinedSize = new Size(imageDia.Width + bmpLegends.Width, imageDia.Height);
-						Bitmap combinedImageBitmap = new Bitmap(combinedSize.Width, combinedSize.Height);
+						using (Bitmap combinedImageBitmap = new Bitmap(combinedSize.Width, combinedSize.Height))
 
 						//Bilder kombinieren und auf der Festplatte speichern
 						using (Graphics g = Graphics.FromImage(combinedImageBitmap))
@@ -194,6 +194,7 @@ namespace Belsator.Assistent2.Views
 
 				//vorbereiten
 				chart1.Series.Clear();
+				foreach (System.Windows.Forms.Control c in flowLayoutPanel1.Controls.Cast<System.Windows.Forms.Control>().ToList()) c.Dispose();
 				flowLayoutPanel1.Controls.Clear();
 				groupBox1.Enabled = false;
 				groupBox2.Enabled = false;
@@ -250,6 +251,7 @@ namespace Belsator.Assistent2.Views
 
 				//vorbereiten
 				chart1.Series.Clear();
+				foreach (System.Windows.Forms.Control c in flowLayoutPanel1.Controls.Cast<System.Windows.Forms.Control>().ToList()) c.Dispose();
 				flowLayoutPanel1.Controls.Clear();
 				groupBox1.Enabled = false;
 				groupBox2.Enabled = false;
@@ -342,6 +344,8 @@ namespace Belsator.Assistent2.Views
 							// 2 Datum Uhrzeit
 							dtpStart.Value = data.StartDate;
 							dtpEnd.Value = data.EndDate;
+							chart1.ChartAreas[0].AxisX.Minimum = dtpStart.Value.ToOADate();
+							chart1.ChartAreas[0].AxisX.Maximum = dtpEnd.Value.ToOADate();
 							dtpStart.Enabled = true;
 							dtpEnd.Enabled = true;
 							break;
@@ -389,6 +393,8 @@ namespace Belsator.Assistent2.Views
 					nudYAxisMaximum.Value = nudYAxisMaximum.Maximum;
 				}
 
+				chart1.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+				chart1.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
 				nudYAxisMaximum.Enabled = true;
 				nudYAxisMinimum.Enabled = true;
 			}
@@ -396,6 +402,7 @@ namespace Belsator.Assistent2.Views
 
 		private bool SaveExcelFile(string fileName)
 		{
+			Data data = this.data;
 			ReaderWriterLockSlim slim = new ReaderWriterLockSlim();
 			slim.EnterWriteLock();
 
@@ -482,6 +489,7 @@ namespace Belsator.Assistent2.Views
 
 		private bool SaveTextFile(string fileName)
 		{
+			Data data = this.data;
 			ReaderWriterLockSlim slim = new ReaderWriterLockSlim();
 			slim.EnterWriteLock();
 

@@ -336,6 +336,8 @@ namespace Belsator.Assistent2.Views
 						dtpStart.Value = diagram.StartDate;
 						// Clamped because a DateTimePicker throws when Value exceeds MaxDate.
 						dtpEnd.Value = diagram.EndDate > dtpEnd.MaxDate ? dtpEnd.MaxDate : diagram.EndDate;
+						chart1.ChartAreas[0].AxisX.Minimum = dtpStart.Value.ToOADate();
+						chart1.ChartAreas[0].AxisX.Maximum = dtpEnd.Value.ToOADate();
 						// The timer stays on in fixed mode so the pickers' MaxDate follows the
 						// growing EndDate.
 						rolling_temp_caller.Enabled = true;
@@ -388,6 +390,8 @@ namespace Belsator.Assistent2.Views
 					nudYAxisMinimum.Value = nudYAxisMinimum.Minimum;
 					nudYAxisMaximum.Value = nudYAxisMaximum.Maximum;
 				}
+				chart1.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+				chart1.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
 				nudYAxisMaximum.Enabled = true;
 				nudYAxisMinimum.Enabled = true;
 			}
@@ -434,16 +438,16 @@ namespace Belsator.Assistent2.Views
 						chart1.SaveImage(sfd.FileName, ChartImageFormat.Png);
 						// Image.FromFile keeps the file locked, so the image must be disposed
 						// before result.Save overwrites the same path.
-						Image image = Image.FromFile(sfd.FileName);
-
-						Bitmap subImage = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
+						using (Image image = Image.FromFile(sfd.FileName))
+						using (Bitmap subImage = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height))
+						{
 						flowLayoutPanel1.DrawToBitmap(subImage, new Rectangle(0, 0, subImage.Width, subImage.Height));
 
 						// The legend panel is placed right of the chart and centred vertically: a
 						// 800x400 chart and a 200x300 panel give 1000x400 with the panel at y =
 						// 50.
 						Size size = new Size(image.Width + subImage.Width, image.Height);
-						Bitmap result = new Bitmap(size.Width, size.Height);
+						using (Bitmap result = new Bitmap(size.Width, size.Height))
 						using (Graphics gr = Graphics.FromImage(result))
 						{
 							gr.DrawImage(image, 0, 0, image.Width, image.Height);
@@ -455,6 +459,7 @@ namespace Belsator.Assistent2.Views
 							image.Dispose();
 							subImage.Dispose();
 							result.Save(sfd.FileName);
+						}
 						}
 						settings.DataPath = System.IO.Path.GetDirectoryName(sfd.FileName);
 						MessageCheckBox.ShowAgreement(Resources.DateiSpeichernFin, Resources.ImageSpeichernCaption);
@@ -475,7 +480,7 @@ namespace Belsator.Assistent2.Views
 			{
 				// One map per chart line from OADate X to the first Y. A duplicate X within one
 				// line makes ToDictionary throw, and the method then returns false.
-				List<Dictionary<double, double>> data = diagram.ChartLines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First())).ToList();
+				List<Dictionary<double, double>> data = diagram.Dequeue();
 				// Rows are the sorted union of all lines' timestamps; a line with no point at a
 				// time gets "---".
 				List<double> times = data.SelectMany(dict => dict.Keys).Distinct().ToList();

@@ -228,6 +228,9 @@ namespace Belsator.Assistent2.Views
                     }
                 }
             }
+            // The handle is created first so finder reports are marshalled.
+            if (!IsHandleCreated)
+                CreateHandle();
             switch (settings.AutoSearchType)
             {
                 case AutoSearchType.ASCII:
@@ -500,6 +503,7 @@ namespace Belsator.Assistent2.Views
                 {
                     at = new AssistentTarget(item, settings);
                 }
+                at.Close += At_Close;
                 AssistentTargets.Add(at);
                 UCPort port = flowLayoutPanel1.Controls.OfType<UCPort>()
                                                        .First(c => c.PortName == at.PortName);
@@ -538,7 +542,9 @@ namespace Belsator.Assistent2.Views
                 {
                     if (portDevices.NotInitialized(msg))
                     {
+                        Control portControl = flowLayoutPanel1.Controls[msg];
                         flowLayoutPanel1.Controls.RemoveByKey(msg);
+                        portControl?.Dispose();
                         temp.Dispose();
                     }
                     else
@@ -963,8 +969,8 @@ namespace Belsator.Assistent2.Views
         }
         /// <summary>
         /// No finder reports for a device chosen here, so the port is activated directly. An
-        /// existing UCPort for the port is reused, otherwise a new one is added. Only targets
-        /// created here subscribe to At_Close.
+        /// existing UCPort for the port is reused, otherwise a new one is added. Targets created
+        /// here subscribe to At_Close, as scanned ones do.
         /// </summary>
         private void TsmiSinglePortSearch_Click(object sender, EventArgs e)
         {

@@ -132,7 +132,9 @@ namespace Belsator.Assistent2.Views
 
             // The handlers are called directly with null arguments; neither search handler reads
             // sender or e. If neither search type is chosen, the help box is shown instead of
-            // starting a scan.
+            // starting a scan. The handle is created first so finder reports are marshalled.
+            if (!IsHandleCreated)
+                CreateHandle();
             switch (settings.AutoSearchType)
             {
                 case AutoSearchType.Ascii:
@@ -1356,12 +1358,14 @@ namespace Belsator.Assistent2.Views
             // TryRemove means each port is handled only once, even if a finder reported twice.
             if (listScanPorts.TryRemove(msg, out BackgroundFinderBase finder))
             {
-                // A port where nothing was initialized has its UCPort removed and its finder
+                // A port where nothing was initialized has its UCPort and its finder removed and
                 // disposed; a port with modules keeps the finder reference out of the list and has
                 // its UCPort activated.
                 if (portDevices.NotInitialized(msg))
                 {
+                    var ucport = flowLayoutPanel1.Controls[msg];
                     flowLayoutPanel1.Controls.RemoveByKey(msg);
+                    ucport?.Dispose();
                     finder.Dispose();
                 }
                 else

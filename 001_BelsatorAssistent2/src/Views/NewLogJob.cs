@@ -247,9 +247,9 @@ namespace Belsator.Assistent2.Views
 
         private void UcChannelSelector1_SelectedChannelChanged(object sender, int e)
         {
-            // A nonzero value from the selector enables OK and zero disables it, whatever SetError
-            // last set.
-            if (e != 0)
+            // A nonzero value from the selector enables OK unless a name error is shown; zero
+            // disables it.
+            if (e != 0 && !this.logJobNameExist)
             {
                 this.btnOk.Enabled = true;
             }

@@ -630,6 +630,9 @@ namespace Belsator.Tests.Diagrams
                         Field<Button>(form, "btnOk").Enabled = true;
                         Click(form, "TxtJobName_Leave");
                         Assert.Equal(!taken, Field<Button>(form, "btnOk").Enabled);
+                        // choosing channels afterwards leaves a taken name refused
+                        Call(form, "UcChannelSelector1_SelectedChannelChanged", null, 1);
+                        Assert.Equal(!taken, Field<Button>(form, "btnOk").Enabled);
                     }
                     else
                     {

@@ -539,9 +539,9 @@ public partial class InternalDataBase2 : IDisposable
     /// <returns>count</returns>
     public int TeleDataCountFunction(string sessionFilter, string typeFilter, string taskFilter)
     {
-        // append is false because the count statement has no WHERE of its own, so the fragment
-        // must start with WHERE.
-        string sql = GetTeleDataFilter(false, sessionFilter, typeFilter, taskFilter);
+        // append is true because the count statement has its own WHERE clause on logserial, so
+        // the fragment must begin with AND.
+        string sql = GetTeleDataFilter(true, sessionFilter, typeFilter, taskFilter);
 
         sqlLock.EnterReadLock();
         try
@@ -552,11 +552,11 @@ public partial class InternalDataBase2 : IDisposable
             string statement;
             if (!string.IsNullOrEmpty(sql))
             {
-                statement = "SELECT COUNT(*) FROM telelogs" + sql + ";";
+                statement = "SELECT COUNT(*) FROM telelogs WHERE logserial NOT LIKE 'uninitialized'" + sql + ";";
             }
             else
             {
-                statement = "SELECT COUNT(*) FROM telelogs;";
+                statement = "SELECT COUNT(*) FROM telelogs WHERE logserial NOT LIKE 'uninitialized';";
             }
 
             using (var conn = new SQLiteConnection(connString))

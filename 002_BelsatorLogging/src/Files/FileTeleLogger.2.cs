@@ -11,6 +11,7 @@ namespace Belsator.Logging.Files
     /// </summary>
     internal class FileTeleLogger : ITeleLogger
     {
+        private static readonly object WriteLock = new object();
         private readonly InternalFile file;
         private readonly string port;
         private readonly TeleType type;
@@ -54,7 +55,8 @@ namespace Belsator.Logging.Files
             {
                 // The arrow marks direction: "<=" for traffic that was read and ">=" for traffic
                 // that was sent.
-                this.file.Write(this.port + " <= " + message, this.GetFileName());
+                lock (WriteLock)
+                    this.file.Write(this.port + " <= " + message, this.GetFileName());
             }
             catch (Exception e)
             {
@@ -66,7 +68,8 @@ namespace Belsator.Logging.Files
         {
             try
             {
-                this.file.Write(this.port + " => " + message, this.GetFileName());
+                lock (WriteLock)
+                    this.file.Write(this.port + " => " + message, this.GetFileName());
             }
             catch (Exception e)
             {
@@ -78,6 +81,7 @@ namespace Belsator.Logging.Files
         {
             try
             {
+                lock (WriteLock)
                 if (signal)
                     this.file.Write(this.port + " <= ACK", this.GetFileName());
                 else

@@ -74,6 +74,7 @@ namespace Belsator.Logging
                         break;
 
                     default:
+                        il = new FileLogger(ShortSessionId, settings.AppLogPath);
                         break;
                 }
                 _initialized = true;

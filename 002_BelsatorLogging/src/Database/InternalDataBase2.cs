@@ -5,8 +5,8 @@
  * or below a timestamp string one month back; only then does it start the background writer. Add
  * only queues a command, and the background task runs each queued command while holding the write
  * side of the shared reader-writer lock. The query and delete methods open their own connection
- * under the read side, using WHERE fragments whose placeholders are bound only for non-empty
- * filters. Dispose stops intake, waits briefly for the queue to drain and then cancels the writer.
+ * under the read side (the deletes under the write side), using WHERE fragments whose placeholders
+ * are bound only for non-empty filters. Dispose stops intake, waits briefly for the queue to drain and then cancels the writer.
  */
 using Belsator.Logging.Enums;
 using Belsator.Logging.Utilities;
@@ -415,8 +415,8 @@ public partial class InternalDataBase2 : IDisposable
     {
         string sql = GetLogEntriesFilter(sessionFilter, levelFilter);
 
-        // The delete runs under the read side, which keeps LogMessages from writing during it.
-        sqlLock.EnterReadLock();
+        // The delete runs under the write side, so no other delete, query or write overlaps it.
+        sqlLock.EnterWriteLock();
         try
         {
             var c = 0;
@@ -455,7 +455,7 @@ public partial class InternalDataBase2 : IDisposable
         }
         finally
         {
-            sqlLock.ExitReadLock();
+            sqlLock.ExitWriteLock();
         }
     }
 
@@ -603,7 +603,7 @@ public partial class InternalDataBase2 : IDisposable
     {
         string sql = GetTeleDataFilter(false, sessionFilter, typeFilter, taskFilter);
 
-        sqlLock.EnterReadLock();
+        sqlLock.EnterWriteLock();
         try
         {
             var c = 0;
@@ -645,7 +645,7 @@ public partial class InternalDataBase2 : IDisposable
         }
         finally
         {
-            sqlLock.ExitReadLock();
+            sqlLock.ExitWriteLock();
         }
     }
 

@@ -98,7 +98,7 @@ namespace Belsator.Logging.Obsolet
         {
             //Benötigt um andere Methoden Zugriff auf die Datenbank zu gewähren
             //Das Zulassen, dass mehrere Methoden an der gleichen Datenbank rum pfuschen führt zu Fehlern
-            sqlLock.EnterReadLock();
+            sqlLock.EnterWriteLock();
             try
             {
                 using (var conn = new SQLiteConnection(connString))
@@ -126,7 +126,7 @@ namespace Belsator.Logging.Obsolet
             }
             finally
             {
-                sqlLock.ExitReadLock();
+                sqlLock.ExitWriteLock();
             }
         }
 
@@ -134,7 +134,7 @@ namespace Belsator.Logging.Obsolet
         {
             //Benötigt um andere Methoden Zugriff auf die Datenbank zu gewähren
             //Das Zulassen, dass mehrere Methoden an der gleichen Datenbank rum pfuschen führt zu Fehlern
-            sqlLock.EnterReadLock();
+            sqlLock.EnterWriteLock();
             try
             {
                 using (var conn = new SQLiteConnection(connString))
@@ -162,7 +162,7 @@ namespace Belsator.Logging.Obsolet
             }
             finally
             {
-                sqlLock.ExitReadLock();
+                sqlLock.ExitWriteLock();
             }
         }
 
@@ -175,7 +175,7 @@ namespace Belsator.Logging.Obsolet
         {
             //Benötigt um andere Methoden Zugriff auf die Datenbank zu gewähren
             //Das Zulassen, dass mehrere Methoden an der gleichen Datenbank rum pfuschen führt zu Fehlern
-            sqlLock.EnterReadLock();
+            sqlLock.EnterWriteLock();
             try
             {
                 using (var conn = new SQLiteConnection(connString))
@@ -203,7 +203,7 @@ namespace Belsator.Logging.Obsolet
             }
             finally
             {
-                sqlLock.ExitReadLock();
+                sqlLock.ExitWriteLock();
             }
         }
 

@@ -19,9 +19,11 @@ namespace Belsator.Views.Controls
         }
 
         [Description("DisabledImage"), Category("Data")]
-        public Image DisabledImage { get; set; }
+        public Image DisabledImage { get => disabledImage; set { disabledImage = value; this.InvalidateImage(); } }
+        private Image disabledImage;
         [Description("Image"), Category("Data")]
-        public Image Image { get; set; }
+        public Image Image { get => image; set { image = value; this.InvalidateImage(); } }
+        private Image image;
         [Description("Titel"), Category("Data")]
         public string Titel
         {

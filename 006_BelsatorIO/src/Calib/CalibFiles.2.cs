@@ -66,18 +66,18 @@ namespace Belsator.IO.Calib
                 switch (ct)
                 {
                     case CalibType.ptc:
-                        // G1 keeps one significant digit: channels 1 to 9 give "K1" to "K9", while
-                        // 10 gives "K1E+01".
-                        name = filename + string.Format("_K{0:G1}_ATC", i + 1);
+                        // D writes the whole channel number: channels 1 to 9 give "K1" to "K9", and
+                        // 10 gives "K10".
+                        name = filename + string.Format("_K{0:D}_ATC", i + 1);
                         break;
                     case CalibType.rtc:
-                        name = filename + string.Format("_K{0:G1}_RTC", i + 1);
+                        name = filename + string.Format("_K{0:D}_RTC", i + 1);
                         break;
                     case CalibType.man:
-                        name = filename + string.Format("_K{0:G1}_MAN", i + 1);
+                        name = filename + string.Format("_K{0:D}_MAN", i + 1);
                         break;
                     default:
-                        name = filename + string.Format("_K{0:G1}", i + 1);
+                        name = filename + string.Format("_K{0:D}", i + 1);
                         break;
                 }
                 mCalibFileNames.Add(name);

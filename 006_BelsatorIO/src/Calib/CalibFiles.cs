@@ -67,16 +67,16 @@ namespace Belsator.IO.Calib
 				{
 					case CalibType.ATC:
 						// For the first channel this gives yyyyMMdd_<serial>_K1_ATC.
-						fileName = now2 + $"_K{i + 1:G1}_ATC";
+						fileName = now2 + $"_K{i + 1}_ATC";
 						break;
 					case CalibType.RTC:
-						fileName = now2 + $"_K{i + 1:G1}_RTC";
+						fileName = now2 + $"_K{i + 1}_RTC";
 						break;
 					case CalibType.MAN:
-						fileName = now2 + $"_K{i + 1:G1}_MAN";
+						fileName = now2 + $"_K{i + 1}_MAN";
 						break;
 					default:
-						fileName = now2 + $"_K{i + 1:G1}";
+						fileName = now2 + $"_K{i + 1}";
 						break;
 				}
 

@@ -145,6 +145,20 @@ namespace Belsator.Tests.IO
             Assert.Equal(2, Directory.GetFiles(settings.DataPath, "*.cal").Length);
         }
 
+        [Fact]
+        public void CalibFiles_ChannelsTenAndElevenGetTablesOfTheirOwn()
+        {
+            ExportSettings settings = NewSettings();
+            var files = new CalibFiles("A1", 11, settings);
+            files.CreateCalibFileNames(CalibType.ATC);
+            files.WriteCalibPoint2File(10, new CalibPoint(100, 10));
+            files.WriteCalibPoint2File(11, new CalibPoint(200, 20));
+
+            string[] cals = Directory.GetFiles(settings.DataPath, "*.cal").OrderBy(f => f).ToArray();
+            Assert.Equal(2, cals.Length);
+            Assert.EndsWith("_A1_K10_ATC.cal", cals[0]);
+        }
+
         [Theory]
         [InlineData("12a45 235", typeof(FormatException))]
         [InlineData("70000 235", typeof(OverflowException))]

@@ -47,11 +47,15 @@ namespace Belsator.IO.Import
         #region Methods
         /// <summary>
         /// Iterator: nothing is read and StartDate and EndDate stay unset until the caller starts
-        /// enumerating. First, Last and the loop each reopen the file, so it is read three times.
+        /// enumerating. Any, First, Last and the loop each reopen the file, so it is read four times.
         /// </summary>
         public IEnumerable<IDataRow> ReadData()
         {
             var data = File.ReadLines(filePath).Skip(1);           // Skip first line
+            if (!data.Any())
+            {
+                yield break;
+            }
 
             // The format is exactly 22 characters (10 for the date, 1 space, 8 for the time, 3 for
             // ".ff"), so the first 22 characters hold the timestamp. An unparsable value falls
@@ -132,6 +136,10 @@ namespace Belsator.IO.Import
         {
             if (!disposedValue)
             {
+                if (disposing)
+                {
+                    locker.Dispose();
+                }
                 disposedValue = true;
             }
         }

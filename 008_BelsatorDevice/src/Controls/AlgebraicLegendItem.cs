@@ -32,12 +32,16 @@ namespace Belsator.Device.Controls
     /// Цвет линии на графике
     /// </summary>
     private Color lineColor;
+    /// <summary>
+    /// Шрифт элемента легенды
+    /// </summary>
+    private readonly Font itemFont;
 
     public AlgebraicLegendItem(AlgebraicChartLine line, int colorIndex)
     {
       this.line = line;
       AutoSize = true;
-      Font = new Font("DejaVu Sans Mono", 7.25F);
+      Font = itemFont = new Font("DejaVu Sans Mono", 7.25F);
       Text = line.Name;
       // The colour is kept in lineColor so that a click re-enabling the line can restore it.
       // colorIndex must lie inside the palette, or the indexer throws.
@@ -72,8 +76,12 @@ namespace Belsator.Device.Controls
     {
       // The label owns the line, so the line must not be used after the label is disposed.
       line.Dispose();
+      if (disposing)
+        ContextMenuStrip?.Dispose();
       colorIndex--;
       base.Dispose(disposing);
+      if (disposing)
+        itemFont.Dispose();
     }
 
     protected virtual void OnLineRemove(EventArgs e)

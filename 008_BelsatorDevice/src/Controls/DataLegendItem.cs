@@ -27,12 +27,16 @@ namespace Belsator.Device.Controls
     /// Цвет линии на графике
     /// </summary>
     private readonly Color lineColor;
+    /// <summary>
+    /// Шрифт элемента легенды
+    /// </summary>
+    private readonly Font itemFont;
 
     public DataLegendItem(Series line, bool shortName = false)
     {
       this.line = line;
       AutoSize = true;
-      Font = new Font("DejaVu Sans Mono", 7.25F);
+      Font = itemFont = new Font("DejaVu Sans Mono", 7.25F);
       if (shortName)
         Text = line.Name.Remove(0, 4);
       else
@@ -66,6 +70,8 @@ namespace Belsator.Device.Controls
       // even while other items still exist.
       colorIndex = 0;
       base.Dispose(disposing);
+      if (disposing)
+        itemFont.Dispose();
     }
   }
 }

@@ -106,7 +106,7 @@ namespace Belsator.Device.Controls
             // 
             // nudTempAvgCnt
             // 
-            this.nudTempAvgCnt.DecimalPlaces = 1;
+            this.nudTempAvgCnt.DecimalPlaces = 0;
             this.nudTempAvgCnt.Location = new System.Drawing.Point(5, 20);
             this.nudTempAvgCnt.Maximum = new decimal(new int[] {
             20,

@@ -34,6 +34,7 @@ namespace Belsator.Device.Models.Ascii
         /// reopening the port.
         /// </summary>
         private bool userClosed;
+        private readonly object closeSync = new object();
 
         public AsciiCom(BelsatorItem belsaTor, IComSettings settings)
         {
@@ -103,8 +104,11 @@ namespace Belsator.Device.Models.Ascii
         /// </summary>
         public void Close(bool userClosed = false)
         {
-            this.userClosed = userClosed;
-            mSerialPort.Close();
+            lock (closeSync)
+            {
+                this.userClosed = userClosed;
+                mSerialPort.Close();
+            }
         }
 
         public void FastUp()
@@ -275,11 +279,14 @@ namespace Belsator.Device.Models.Ascii
 
                             Logger.WriteError(exception);
 
-                            if (userClosed || !TryReOpen())
+                            lock (closeSync)
                             {
-                                // Throwing from the retry callback stops retrying and reaches the
-                                // catch blocks below.
-                                throw exception;
+                                if (userClosed || !TryReOpen())
+                                {
+                                    // Throwing from the retry callback stops retrying and reaches the
+                                    // catch blocks below.
+                                    throw exception;
+                                }
                             }
                         }
                     });

@@ -567,14 +567,16 @@ namespace Belsator.Device.Models
         /// <summary>
         /// Strips the reply header. Everything up to and including the '#' and the three characters
         /// after it is removed. For example, a line "#abc12" leaves "12". A line without '#' is
-        /// returned whole as data. A '#' closer than three characters to the end throws, and the
-        /// caller's exception handling in SendAndRead does not cover it.
+        /// returned whole as data. A '#' closer than three characters to the end gives an empty
+        /// string.
         /// </summary>
         private string GetDataString(string sRsp)
         {
             var i = sRsp.IndexOf('#');
             if (i == -1)
                 return sRsp;
+            if (sRsp.Length < i + 4)
+                return string.Empty;
             return sRsp.Remove(0, i + 4);
         }
 
@@ -785,13 +787,12 @@ namespace Belsator.Device.Models
                     // A length that is not a multiple of the width makes Substring throw on the
                     // last piece, and the whole read then fails.
                     tmp = sData.Substring(y, digit);
-                    // A chunk that does not parse is skipped without advancing i. Later samples
-                    // move down one X position, and the list ends up shorter.
+                    // A chunk that does not parse also makes the whole read fail.
                     try {
                         x = Convert.ToInt32(tmp, 16);
                         values.Add(new Point(position + i, x));
                         i++;
-                    } catch {}
+                    } catch { throw; }
                     y += digit;
                 }
                 return true;

@@ -330,10 +330,11 @@ namespace Belsator.Device.Models
 
         public RspState SetLogConfig(ILogConfig value)
         {
-            // In interval mode, only the interval register is written.
-            if(value.Modus == DeviceLogMode.Interval)
-                return ProcessCommand(AnalogOutputRegister.LogInterval, 0, value.Interval);
-            return ProcessCommand(AnalogOutputRegister.LogConfig, 0, value.Modus);
+            // The mode register is written first. In interval mode, the interval register follows.
+            RspState error = ProcessCommand(AnalogOutputRegister.LogConfig, 0, value.Modus);
+            if(error != RspState.Ok || value.Modus != DeviceLogMode.Interval)
+                return error;
+            return ProcessCommand(AnalogOutputRegister.LogInterval, 0, value.Interval);
         }
 
         public RspState SetRelay3Target(BitArray value)

@@ -60,7 +60,7 @@ public class HardwareConfiguration : IHardwareConfiguration
     /// <summary>
     /// Gets the set edge position maximum versus pixel count.
     /// </summary>
-    public ushort MaxEdge => (ushort)(this.CCDPixel * 100);
+    public ushort MaxEdge => (ushort)(this.CCDPixel * 100 > ushort.MaxValue ? ushort.MaxValue : this.CCDPixel * 100);
 
     /// <summary>
     /// Gets a value indicating whether the device uses Modbus to communicate.

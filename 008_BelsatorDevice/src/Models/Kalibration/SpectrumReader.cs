@@ -150,7 +150,7 @@ namespace Belsator.Device.Models.Kalibration
         }
 
         /// <summary>
-        /// Always returns true, even if a block fails and the spectrum is left short.
+        /// Returns false if a block fails and the spectrum is left short.
         /// </summary>
         private bool TryReadSpecValues(int derivation, int stopPixel, ref List<Point> data)
         {
@@ -158,7 +158,7 @@ namespace Belsator.Device.Models.Kalibration
             {
                 if (mBelsaTorCom.GetSpectrum(derivation, i, out List<Point> subSpec) != RspState.Response)
                 {
-                    break;
+                    return false;
                 }
 
                 data.AddRange(subSpec);

@@ -22,9 +22,15 @@ namespace Belsator.Device.Models.Modbus
             var cmd = SetSingleBroadcast(value, parameter);
 
             port.Open();
-            teleLogger.LogSend(BitConverter.ToString(cmd));
-            port.Write(cmd,0,cmd.Length);
-            port.Close();
+            try
+            {
+                teleLogger.LogSend(BitConverter.ToString(cmd));
+                port.Write(cmd,0,cmd.Length);
+            }
+            finally
+            {
+                port.Close();
+            }
         }
 
         public static byte[] SetSingleBroadcast(this BroadcastRegister value, ushort parameter)

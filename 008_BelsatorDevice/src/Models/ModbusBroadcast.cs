@@ -28,9 +28,15 @@ public static class ModbusBroadcast
         // untouched.
         byte[] rawBroadcastMsg = RegisterToString.SetSingleBroadcast(value, parameter);
         port.Open();
-        // The frame is logged as hex before writing, so it is recorded even if the write throws.
-        logger.LogSend(BitConverter.ToString(rawBroadcastMsg));
-        port.Write(rawBroadcastMsg, 0, rawBroadcastMsg.Length);
-        port.Close();
+        try
+        {
+            // The frame is logged as hex before writing, so it is recorded even if the write throws.
+            logger.LogSend(BitConverter.ToString(rawBroadcastMsg));
+            port.Write(rawBroadcastMsg, 0, rawBroadcastMsg.Length);
+        }
+        finally
+        {
+            port.Close();
+        }
     }
 }

@@ -1044,6 +1044,7 @@ namespace Belsator.Device.Models
                                 // Stale bytes from an earlier exchange are dropped first.
                                 // Otherwise they would be read as the start of this reply and
                                 // spoil the CRC.
+                                sRsp.Clear();
                                 mSerialPort.DiscardInBuffer();
                                 mSerialPort.DiscardOutBuffer();
                                 teleLogger.LogSend(BitConverter.ToString(message));
@@ -1225,6 +1226,7 @@ namespace Belsator.Device.Models
                         {
                             //Send Message and read ModbusStart Byte
                             case ComState.SendMessage:
+                                sRsp.Clear();
                                 mSerialPort.DiscardInBuffer();
                                 mSerialPort.DiscardOutBuffer();
                                 teleLogger.LogSend(BitConverter.ToString(message));
@@ -1321,6 +1323,7 @@ namespace Belsator.Device.Models
                         {
                             case ComState.SendMessage:
                                 //Send Message and read ModbusStart Byte
+                                sRsp.Clear();
                                 mSerialPort.DiscardInBuffer();
                                 mSerialPort.DiscardOutBuffer();
                                 teleLogger.LogSend(BitConverter.ToString(message));

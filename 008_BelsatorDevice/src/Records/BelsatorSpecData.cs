@@ -31,17 +31,18 @@ namespace Belsator.Device.Records
         public List<Dictionary<double, double>> Dequeue()
         {
             var temp = new List<Dictionary<double, double>>();
-            Monitor.Enter(chartLines);
+            var lines = chartLines;
+            Monitor.Enter(lines);
             try
             {
                 // Only the first Y value of a point is copied, and a repeated X value within one
                 // line makes ToDictionary throw.
-                temp = this.chartLines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
+                temp = lines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
                         .ToList();
             }
             finally
             {
-                Monitor.Exit(chartLines);
+                Monitor.Exit(lines);
             }
             return temp;
         }
@@ -56,7 +57,10 @@ namespace Belsator.Device.Records
         /// </summary>
         public void TryEnqueue(SpecRow row, int index)
         {
-            this.chartLines.Add(new SpectrumChartLine(row, index));
+            lock (this.chartLines)
+            {
+                this.chartLines.Add(new SpectrumChartLine(row, index));
+            }
         }
 
         #region IDisposable Support
@@ -73,12 +77,21 @@ namespace Belsator.Device.Records
         {
             if (!this.disposedValue)
             {
-                if (disposing)
+                var lines = this.chartLines;
+                Monitor.Enter(lines);
+                try
                 {
-                    this.chartLines.Clear();
-                }
+                    if (disposing)
+                    {
+                        this.chartLines.Clear();
+                    }
 
-                this.chartLines = null;
+                    this.chartLines = null;
+                }
+                finally
+                {
+                    Monitor.Exit(lines);
+                }
 
                 this.disposedValue = true;
             }

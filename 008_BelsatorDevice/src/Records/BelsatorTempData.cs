@@ -27,15 +27,16 @@ namespace Belsator.Device.Records
         public List<Dictionary<double, double>> Dequeue()
         {
             var temp = new List<Dictionary<double, double>>();
-            Monitor.Enter(chartLines);
+            var lines = chartLines;
+            Monitor.Enter(lines);
             try
             {
-                temp = this.chartLines.Values.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
+                temp = lines.Values.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
                         .ToList();
             }
             finally
             {
-                Monitor.Exit(chartLines);
+                Monitor.Exit(lines);
             }
             return temp;
         }
@@ -58,13 +59,16 @@ namespace Belsator.Device.Records
         /// </summary>
         public void TryEnqueue(KeyValuePair<string, Belsator.Utilities.DataPoint> kvp)
         {
-            if (!this.chartLines.TryGetValue(kvp.Key, out RecordChartLine chartLine))
+            lock (chartLines)
             {
-                chartLine = new RecordChartLine(kvp.Key);
-                this.chartLines.Add(kvp.Key, chartLine);
-            }
+                if (!this.chartLines.TryGetValue(kvp.Key, out RecordChartLine chartLine))
+                {
+                    chartLine = new RecordChartLine(kvp.Key);
+                    this.chartLines.Add(kvp.Key, chartLine);
+                }
 
-            chartLine.Push(kvp.Value);
+                chartLine.Push(kvp.Value);
+            }
         }
 
         #region IDisposable Support
@@ -81,12 +85,21 @@ namespace Belsator.Device.Records
         {
             if (!this.disposedValue)
             {
-                if (disposing)
+                var lines = this.chartLines;
+                Monitor.Enter(lines);
+                try
                 {
-                    this.chartLines.Clear();
-                }
+                    if (disposing)
+                    {
+                        this.chartLines.Clear();
+                    }
 
-                this.chartLines = null;
+                    this.chartLines = null;
+                }
+                finally
+                {
+                    Monitor.Exit(lines);
+                }
 
                 this.disposedValue = true;
             }

@@ -160,8 +160,9 @@ namespace Belsator.Device.Utilities
                 message[k++] = (byte)b;
             }
 
-            // GetCRC always covers the first 39 bytes of the buffer. With 16 values k reaches 39,
-            // so the CRC fills bytes 39 and 40.
+            // The buffer is trimmed to the k frame bytes plus two for the CRC, so GetCRC covers
+            // exactly the frame. With 16 values k reaches 39, so the CRC fills bytes 39 and 40.
+            Array.Resize(ref message, k + 2);
             byte[] crc = Crc.GetCRC(message);
 
             message[k++] = crc[0];
@@ -196,6 +197,7 @@ namespace Belsator.Device.Utilities
                 message[k++] = (byte)b;
             }
 
+            Array.Resize(ref message, k + 2);
             byte[] crc = Crc.GetCRC(message);
 
             message[k++] = crc[0];

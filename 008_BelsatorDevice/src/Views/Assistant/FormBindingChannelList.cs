@@ -784,6 +784,10 @@ namespace Belsator.Device.Views.Assistant
             {
                 ClearDeviceParameter();
                 flowLayoutPanel1.Controls.Clear();
+                foreach (UCBindingChannel bindingChannel in listBindingChannel)
+                {
+                    bindingChannel.Dispose();
+                }
                 listBindingChannel.Clear();
             }
 
@@ -926,6 +930,10 @@ namespace Belsator.Device.Views.Assistant
 
             pRelayExtended.Visible = false;
             pRelayLogic.Visible = false;
+            foreach (UCPictureButton relayButton in relayButtons)
+            {
+                relayButton.Enabled = false;
+            }
 
             panelLogging.BackgroundImage = Properties.Resources.logback_disabled;
 
@@ -957,10 +965,16 @@ namespace Belsator.Device.Views.Assistant
         {
             // The same teardown as a target switch, so the channel controls leave flowLayoutPanel1
             // and listBindingChannel before the form closes.
+            UCBindingChannel.ChannelsChanged -= UCBindingChannel_ChannelsChanged;
+            UCBindingChannel.SyncNeeded -= UCBindingChannel_Synchronization;
             if (BelsatorTarget != null)
             {
                 ClearDeviceParameter();
                 flowLayoutPanel1.Controls.Clear();
+                foreach (UCBindingChannel bindingChannel in listBindingChannel)
+                {
+                    bindingChannel.Dispose();
+                }
                 listBindingChannel.Clear();
             }
         }

@@ -725,6 +725,8 @@ namespace Belsator.Device.Views.Assistant
             if (mTarget != null)
             {
                 ClearDeviceParameter();
+                foreach (var c in listTempChannel)
+                    c.Dispose();
                 flowLayoutPanel1.Controls.Clear();
                 listTempChannel.Clear();
             }
@@ -862,9 +864,12 @@ namespace Belsator.Device.Views.Assistant
         /// </summary>
         private void FormChannelParams_FormClosing(object sender, FormClosingEventArgs e)
         {
+            UCBindingChannel.ChannelsChanged -= UCTempChannel_ChannelsChanged;
             if (mTarget != null)
             {
                 ClearDeviceParameter();
+                foreach (var c in listTempChannel)
+                    c.Dispose();
                 flowLayoutPanel1.Controls.Clear();
                 listTempChannel.Clear();
             }
@@ -892,9 +897,14 @@ namespace Belsator.Device.Views.Assistant
                     clrChannelEnabled.SetError();
 
                 // The integration times are read once and handed to every channel control.
-                mBelsaTorCom.GetIntegrationTimes(out var value);
-                foreach (var e in listTempChannel)
-                    e.InvalidateChannel(value);
+                var state = mBelsaTorCom.GetIntegrationTimes(out var value);
+                if (state == RspState.Data)
+                {
+                    foreach (var e in listTempChannel)
+                        e.InvalidateChannel(value);
+                }
+                else
+                    Logger.ShowError(source.Stack(MethodInfo.GetCurrentMethod().Name), Properties.Resources.ReadAllChannelsError, state.ToString());
             }
             catch (Exception ex)
             {

@@ -197,6 +197,7 @@ namespace Belsator.Device.Views.Assistant
                 // The Progress was created on the UI thread, so PerformStep runs there. Each
                 // report advances one step whatever its value, and the six reports fill Maximum =
                 // 6.
+                progressBar1.Value = 0;
                 progressBar1.Visible = true;
 
                 Logger.WriteMessage(source.Task, DeviceDict.StartScan, portDevice.SerialPort);
@@ -233,6 +234,8 @@ namespace Belsator.Device.Views.Assistant
         private async Task<BelsaTorItem> TestNewDevice(PortDeviceBase portDevice, ComType comType, byte addr, IProgress<int> progress)
         {
             BelsaTorItem device = null;
+            IBelsaTorComFinder belsaTorComFinder = null;
+            bool completed = false;
             try
             {
                 device = new BelsaTorItem(comType)
@@ -241,7 +244,6 @@ namespace Belsator.Device.Views.Assistant
                     Address = addr,
                 };
 
-                IBelsaTorComFinder belsaTorComFinder;
                 if (comType == ComType.Ascii)
                 {
                     // The address is logged as two hex digits, e.g. 10 gives "A0A".
@@ -320,6 +322,7 @@ namespace Belsator.Device.Views.Assistant
                         belsaTorComFinder.Dispose();
                     }
                 }
+                completed = true;
             }
             catch (UnauthorizedAccessException)
             {
@@ -336,6 +339,17 @@ namespace Belsator.Device.Views.Assistant
             catch (Exception ex)
             {
                 Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.Unspecified, ex.Message);
+            }
+
+            if (!completed)
+            {
+                device = null;
+                if (belsaTorComFinder != null && portDevice.Type == PortUsingType.Blank)
+                {
+                    Logger.WriteMessage(source.Task, PortDict.ClosePort, portDevice.SerialPort);
+                    belsaTorComFinder.Close();
+                    belsaTorComFinder.Dispose();
+                }
             }
 
             return device;

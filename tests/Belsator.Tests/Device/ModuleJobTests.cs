@@ -174,6 +174,18 @@ namespace Belsator.Tests.Device
             Generator.Dispose(port);
         }
 
+        [Fact]
+        public void TheSingleModuleDialogFindsNothingOnAPortThatDoesNotOpen()
+        {
+            // J6 on a port that is listed but gone (unplugged): the open fails, no module is found.
+            string port = "/dev/ttyUSB99999";
+            using (var dialog = new FormSingleDevice(new List<PortDeviceBase> { new PortDeviceBase(port) }, settings))
+            {
+                var test = typeof(FormSingleDevice).GetMethod("TestNewDevice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Assert.Null(test.Invoke(dialog, new object[] { new PortDeviceBase(port), ComType.Ascii, (byte)1, new Progress<int>() }));
+            }
+        }
+
         private BelsatorItem Item(string port, ComType type, string lib = "1.600")
         {
             var item = new BelsatorItem(type) { Name = "FTM2", PortName = port, BusAddress = 1, ChannelCnt = 4, SerialNum = "123401" };

@@ -218,6 +218,7 @@ namespace Belsator.Device.Views.Assistant
                 // the bar. The reported value is ignored: each report advances one step toward the
                 // designer's Maximum of 6.
                 Progress<int> progress = new Progress<int>(value => progressBar1.PerformStep());
+                progressBar1.Value = 0;
                 progressBar1.Visible = true;
                 Logger.WriteMessage(PortDict.StartScan(portDevice.SerialPort));
                 // All inputs were read into locals above, so the worker thread never reads a
@@ -248,11 +249,11 @@ namespace Belsator.Device.Views.Assistant
         /// Runs on a worker thread and reaches the UI only through progress. Only the model-name
         /// query decides whether a device counts as found; each later query that fails gets a
         /// default, so a device that answers only partly still yields an item. Exceptions are
-        /// logged, not rethrown, and the method returns whatever dev holds at that point.
+        /// logged, not rethrown, and the method then returns null.
         /// </summary>
         private Models.BelsatorItem TestNewDevice(PortDeviceBase portDevice, ComType comType, byte addr, IProgress<int> progress)
         {
-            IBelsatorComFinder comFinder;
+            IBelsatorComFinder comFinder = null;
             Models.BelsatorItem dev = null;
             try
             {
@@ -343,8 +344,8 @@ namespace Belsator.Device.Views.Assistant
                 }
                 else
                 {
-                    // On a free port, the finder is closed and Reassign is called only on this
-                    // path; the success path leaves the finder as it is.
+                    // On a free port, the finder is closed and Reassign is called here and after an
+                    // exception; the success path leaves the finder as it is.
                     dev = null;
                     if (portDevice.Type == PortUsingType.Free)
                     {
@@ -359,6 +360,13 @@ namespace Belsator.Device.Views.Assistant
                 // Tags the exception with the port name before logging it.
                 e.Data.Add("Port", portDevice.SerialPort);
                 Logger.WriteError(e);
+                dev = null;
+                if (comFinder != null && portDevice.Type == PortUsingType.Free)
+                {
+                    Logger.WriteMessage(PortDict.ClosePort(portDevice.SerialPort));
+                    comFinder.Close(false);
+                    comFinder.Reassign();
+                }
             }
             return dev;
         }

@@ -97,7 +97,7 @@ namespace Belsator.Device.Views
                         // bottom.
                         Size newSize = new Size(imgChart.Width + bitmap.Width, imgChart.Height);
 
-                        var fullImg = new Bitmap(newSize.Width, newSize.Height);
+                        using (var fullImg = new Bitmap(newSize.Width, newSize.Height))
                         using (var gr = Graphics.FromImage(fullImg))
                         {
                             gr.DrawImage(imgChart, 0, 0, imgChart.Width, imgChart.Height);
@@ -286,8 +286,8 @@ namespace Belsator.Device.Views
             {
                 try
                 {
-                    // Copies the current limits into the boxes; each assignment fires the box's
-                    // handler, which writes the value back to the axis. A NaN limit makes the
+                    // Copies the current limits into the boxes; the axis then takes the boxes'
+                    // values, also where an assignment changes nothing. A NaN limit makes the
                     // decimal cast throw, as does a value outside the box's range. The catch then
                     // selects the boxes' full range.
                     nudXAxisMaximum.Value = Math.Ceiling((decimal)chart1.ChartAreas[0].AxisX.Maximum);
@@ -298,6 +298,8 @@ namespace Belsator.Device.Views
                     nudXAxisMinimum.Value = nudXAxisMinimum.Minimum;
                     nudXAxisMaximum.Value = nudXAxisMaximum.Maximum;
                 }
+                chart1.ChartAreas[0].AxisX.Minimum = (double)nudXAxisMinimum.Value;
+                chart1.ChartAreas[0].AxisX.Maximum = (double)nudXAxisMaximum.Value;
 
                 nudXAxisMaximum.Enabled = true;
                 nudXAxisMinimum.Enabled = true;
@@ -336,6 +338,8 @@ namespace Belsator.Device.Views
                     nudYAxisMinimum.Value = nudYAxisMinimum.Minimum;
                     nudYAxisMaximum.Value = nudYAxisMaximum.Maximum;
                 }
+                chart1.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+                chart1.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
 
                 nudYAxisMaximum.Enabled = true;
                 nudYAxisMinimum.Enabled = true;
@@ -411,6 +415,7 @@ namespace Belsator.Device.Views
         /// </summary>
         private void SetNewData(IData newData)
         {
+            data?.Dispose();
             data = newData;
 
             Text = data.Name;

@@ -99,7 +99,7 @@ namespace Belsator.Device.Views.Kalibration
 
                 foreach (var port in this.mPortDevs)
                 {
-                    if (port.Type != Enums.PortUsingType.BelsatorASCII && port.Type != Enums.PortUsingType.BelsatorHIDASCII)
+                    if (port.Type == Enums.PortUsingType.NotUsed || port.Type == Enums.PortUsingType.BelsatorASCII || port.Type == Enums.PortUsingType.BelsatorHIDASCII)
                     {
                         var bw = new AsciiBackgroundFinder(port, this.settings);
                         this.toolStripProgressBar1.Maximum = BackgroundFinderBase.TotalPaths.Sum(x => x.Value.Count); // total progress update
@@ -108,6 +108,12 @@ namespace Belsator.Device.Views.Kalibration
                         this.listScanPorts.GetOrAdd(port.SerialPort, bw);
                         bw.StartPortScan();
                     }
+                }
+
+                // With no port to scan, no finder reports ready, so the UI is restored here.
+                if (this.listScanPorts.IsEmpty)
+                {
+                    this.SetEnableUI(true);
                 }
             }
             catch (Exception ex)
@@ -147,6 +153,19 @@ namespace Belsator.Device.Views.Kalibration
         private void FormBelsaTorList_FormClosing(object sender, FormClosingEventArgs e)
         {
             BackgroundFinderBase.PathsChanged -= this.BackgroundFinderBase_PathsChanged; // remove event on close
+            foreach (var key in this.listScanPorts.Keys)
+            {
+                if (this.listScanPorts.TryRemove(key, out BackgroundFinderBase worker))
+                {
+                    if (worker is AsciiBackgroundFinder finder)
+                    {
+                        finder.DeviceFound -= this.DeviceFound;
+                        finder.PortScanReady -= this.PortDeviceIsReady;
+                    }
+                    worker.StopPortScan();
+                    worker.Dispose();
+                }
+            }
             // The static totals are cleared so the next dialog starts from zero.
             BackgroundFinderBase.TotalPaths.Clear();
         }

@@ -197,20 +197,20 @@ public class FormDeviceList : Form
         {
             nudBusAddrMin.Minimum = 0;
             nudBusAddrMin.Maximum = 254; // hard coded
-            nudBusAddrMin.Value = settings.MinAsciiAdr;
 
             nudBusAddrMax.Minimum = 1;
             nudBusAddrMax.Maximum = 255; // hard coded
+            nudBusAddrMin.Value = settings.MinAsciiAdr;
             nudBusAddrMax.Value = settings.MaxAsciiAdr;
         }
         else
         {
             nudBusAddrMin.Minimum = 1;
             nudBusAddrMin.Maximum = 254;
-            nudBusAddrMin.Value = settings.MinModbusAdr;
 
             nudBusAddrMax.Minimum = 2;
             nudBusAddrMax.Maximum = 255;
+            nudBusAddrMin.Value = settings.MinModbusAdr;
             nudBusAddrMax.Value = settings.MaxModbusAdr;
         }
     }
@@ -231,6 +231,14 @@ public class FormDeviceList : Form
         // The event is static, so without unsubscribing it would keep this form reachable and call
         // into it after disposal.
         BackgroundFinderBase.PathsChanged -= BackgroundFinderBase_PathsChanged;
+        foreach (BackgroundFinderBase bf in listScanPorts.Values)
+        {
+            bf.DeviceFound -= DeviceFound;
+            bf.PortScanReady -= PortDeviceIsReady;
+            bf.StopPortScan();
+            bf.Dispose();
+        }
+        listScanPorts.Clear();
         BackgroundFinderBase.TotalPaths.Clear();
     }
 
@@ -248,6 +256,12 @@ public class FormDeviceList : Form
 
     private void PortDeviceIsReady(object? sender, string msg)
     {
+        if (InvokeRequired)
+        {
+            Invoke(new EventHandler<string>(PortDeviceIsReady), sender, msg);
+            return;
+        }
+
         // The message is the serial port name used as the key at scan start; the finished finder
         // is disposed here.
         if (listScanPorts.TryRemove(msg, out BackgroundFinderBase? bf)) bf.Dispose();
@@ -568,7 +582,7 @@ public class FormDeviceList : Form
         //
         btnModbus.BackgroundImage = Belsator.Device.Properties.Resources.schreiben;
         btnModbus.BackgroundImageLayout = ImageLayout.Stretch;
-        btnModbus.Enabled = false;
+        btnModbus.Enabled = true;
         btnModbus.Location = new Point(190, 273);
         btnModbus.Name = "btnModbus";
         btnModbus.Size = new Size(20, 20);

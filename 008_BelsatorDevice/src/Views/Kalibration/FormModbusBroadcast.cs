@@ -357,7 +357,7 @@ namespace Belsator.Device.Views.Kalibration
             // 
             resources.ApplyResources(this.nudSlaveSerial, "nudSlaveSerial");
             this.nudSlaveSerial.Maximum = new decimal(new int[] {
-            99999,
+            65535,
             0,
             0,
             0});
@@ -372,7 +372,7 @@ namespace Belsator.Device.Views.Kalibration
             // 
             resources.ApplyResources(this.nudMasterSerial, "nudMasterSerial");
             this.nudMasterSerial.Maximum = new decimal(new int[] {
-            99999,
+            65535,
             0,
             0,
             0});

@@ -114,11 +114,13 @@ namespace Belsator.Device.Views.Kalibration
                 // Maximum.
                 this.toolStripProgressBar1.Value = this.toolStripProgressBar1.Maximum = 0;
                 Logger.WriteMessage(this.source.Task, DeviceDict.StartScan);
+                bool started = false;
                 foreach (PortDeviceBase p in this.mPortDevs)
                 {
-                    // Ports typed Rs485_Modbus or ReadBackModbus get no finder.
-                    if (p.Type != Enums.PortUsingType.Rs485_Modbus && p.Type != Enums.PortUsingType.ReadBackModbus)
+                    // Only free ports and ports typed Rs485_Modbus or ReadBackModbus get a finder.
+                    if (p.Type == Enums.PortUsingType.NotUsed || p.Type == Enums.PortUsingType.Rs485_Modbus || p.Type == Enums.PortUsingType.ReadBackModbus)
                     {
+                        started = true;
                         ModbusBackgroundFinder port = new ModbusBackgroundFinder(p, settings);
                         // Recomputed after each finder is created, so Maximum covers every path in
                         // TotalPaths at that point, for example 254 plus 254 gives 508.
@@ -131,6 +133,8 @@ namespace Belsator.Device.Views.Kalibration
                         port.StartPortScan();
                     }
                 }
+                if (!started)
+                    this.SetEnableUI(true);
             }
             catch (Exception ex)
             {
@@ -167,6 +171,17 @@ namespace Belsator.Device.Views.Kalibration
             // The static event would otherwise still hold this form and call into it after
             // closing.
             BackgroundFinderBase.PathsChanged -= new EventHandler(this.BackgroundFinderBase_PathsChanged);
+            foreach (BackgroundFinderBase finder in this.listScanPorts.Values)
+            {
+                if (finder is ModbusBackgroundFinder modbusFinder)
+                {
+                    modbusFinder.DeviceFound -= new EventHandler<BelsatorItem>(this.DeviceFound);
+                    modbusFinder.PortScanReady -= new EventHandler<string>(this.PortDeviceIsReady);
+                }
+                finder.StopPortScan();
+                finder.Dispose();
+            }
+            this.listScanPorts.Clear();
             BackgroundFinderBase.TotalPaths.Clear();
         }
 

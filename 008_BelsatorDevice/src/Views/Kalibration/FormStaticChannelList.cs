@@ -65,8 +65,8 @@ namespace Belsator.Device.Views.Kalibration
 		/// </summary>
 		private readonly UCPictureButton[] relayButtons;
 		/// <summary>
-		/// Non-null only while live polling runs; the stop button and the closing handler cancel
-		/// through it, and the start handler resets it to null when the loop ends.
+		/// Non-null only while live polling runs; the stop button, a device switch and the closing
+		/// handler cancel through it, and the start handler resets it to null when the loop ends.
 		/// </summary>
 		private CancellationTokenSource cts;
 		/// <summary>
@@ -426,6 +426,12 @@ namespace Belsator.Device.Views.Kalibration
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				UCStaticChannel.ChannelsChanged -= UCTempChannel_ChannelsChanged;
+				UCStaticChannel.SyncNeeded      -= UCChannel_Synchronization;
+			}
+
 			if (disposing && (components != null))
 			{
 				components.Dispose();
@@ -1337,11 +1343,28 @@ namespace Belsator.Device.Views.Kalibration
 		{
 			if (BelsatorTarget != null)
 			{
+				if (cts != null)
+				{
+					cts.Cancel();
+					try
+					{
+						tempPoller.Wait();
+					}
+					catch
+					{
+						// ignore
+					}
+				}
+
 				// Runs while the old port is still open, so a re-enabled auto integration or a
 				// reset debug flag can still reach the old device.
 				ClearDeviceParameter();
 
 				flowLayoutPanel1.Controls.Clear();
+				foreach (UCStaticChannel staticChannel in listTempChannel)
+				{
+					staticChannel.Dispose();
+				}
 				listTempChannel.Clear();
 
 				BelsatorTarget.CloseComPort();
@@ -1403,6 +1426,8 @@ namespace Belsator.Device.Views.Kalibration
 					pRelayLogic.Visible           = false;
 					clrRelayK3.Length             = BelsatorTarget.ChannelCnt;
 					clrRelayK4.Length             = BelsatorTarget.ChannelCnt;
+					BtnRelay3Change.Enabled       = true;
+					BtnRelay4Change.Enabled       = true;
 				}
 
 				if (hardware.Relay == RelayType.Logic)
@@ -1441,6 +1466,10 @@ namespace Belsator.Device.Views.Kalibration
 				if (release.CheckRelease( 3, 1, 600 ))
 				{
 					cbChannelSync.Visible = true;
+				}
+				else
+				{
+					cbChannelSync.Visible = false;
 				}
 			   
 				ReadDeviceParameter();
@@ -1493,6 +1522,10 @@ namespace Belsator.Device.Views.Kalibration
 			btnAnalogOut.Enabled         = false;
 			pRelayExtended.Enabled       = false;
 			pRelayLogic.Enabled          = false;
+			foreach (var rb in relayButtons)
+			{
+				rb.Enabled = false;
+			}
 			pRelayExtended.Visible       = true;
 			pRelayLogic.Visible          = true;
 			lblDate.Enabled              = false;
@@ -1533,6 +1566,10 @@ namespace Belsator.Device.Views.Kalibration
 				ClearDeviceParameter();
 
 				flowLayoutPanel1.Controls.Clear();
+				foreach (UCStaticChannel staticChannel in listTempChannel)
+				{
+					staticChannel.Dispose();
+				}
 				listTempChannel.Clear();
 
 				BelsatorTarget.CloseComPort();
@@ -1599,6 +1636,11 @@ namespace Belsator.Device.Views.Kalibration
 		/// </summary>
 		private void ReportTemp(ChannelValueCarrier src)
 		{
+			if (cts == null || cts.IsCancellationRequested)
+			{
+				return;
+			}
+
 			foreach (var tc in listTempChannel)
 			{
 				tc.SetTemp( src.TempValues[tc.ChannelNumber - 1] );
@@ -2414,6 +2456,7 @@ namespace Belsator.Device.Views.Kalibration
 			BtnRelay4Change.Size                    = new Size( 20, 20 );
 			BtnRelay4Change.TabIndex                = 121;
 			BtnRelay4Change.UseVisualStyleBackColor = true;
+			BtnRelay4Change.Click                   += BtnRelay4Change_Click;
 			// 
 			// BtnRelay3Change
 			// 
@@ -2425,6 +2468,7 @@ namespace Belsator.Device.Views.Kalibration
 			BtnRelay3Change.Size                    = new Size( 20, 20 );
 			BtnRelay3Change.TabIndex                = 120;
 			BtnRelay3Change.UseVisualStyleBackColor = true;
+			BtnRelay3Change.Click                   += BtnRelay3Change_Click;
 			// 
 			// clrRelayK4
 			// 

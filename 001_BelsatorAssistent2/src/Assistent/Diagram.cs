@@ -67,14 +67,15 @@ namespace Belsator.Assistent2.Assistent {
         }
 
         public List<Dictionary<double, double>> Dequeue() {
-            Monitor.Enter(ChartLines);
+            var lines = ChartLines;
+            Monitor.Enter(lines);
             try {
                 // Builds one dictionary per line, mapping each point's X value to its first Y
                 // value; ToDictionary throws if a line holds two points with the same X value.
-                return (new List<Dictionary<double, double>>(ChartLines.Select(s => s.Points.ToDictionary(p => p.XValue,
+                return (new List<Dictionary<double, double>>(lines.Select(s => s.Points.ToDictionary(p => p.XValue,
                                                              p => p.YValues.First()))));
             } finally {
-                Monitor.Exit(ChartLines);
+                Monitor.Exit(lines);
             }
         }
 
@@ -90,18 +91,24 @@ namespace Belsator.Assistent2.Assistent {
 
         protected virtual void Dispose(bool disposing) {
             if (!disposedValue) {
-                if (disposing) {
-                    foreach (var ch in Channels) {
-                        ch.OnReadTypeLockUpdated(false);
+                var lines = ChartLines;
+                Monitor.Enter(lines);
+                try {
+                    if (disposing) {
+                        foreach (var ch in Channels) {
+                            ch.OnReadTypeLockUpdated(false);
+                        }
+                        Channels.Clear();
+                        ChartLines.Clear();
                     }
-                    Channels.Clear();
-                    ChartLines.Clear();
-                }
 
+                    Channels = null;
+                    ChartLines = null;
+                } finally {
+                    Monitor.Exit(lines);
+                }
                 // The name is removed from NamesDictionary on the first disposal, whatever the
                 // value of disposing.
-                Channels = null;
-                ChartLines = null;
                 NamesDictionary.RemoveName(Name);
 
                 disposedValue = true;

@@ -81,12 +81,13 @@ namespace Belsator.Assistent2.Controls
         private void PortDevices_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Old items are removed by SerialPort, which matches each label's Name. A replace
-            // therefore removes the old label before the new one is inserted.
+            // therefore removes the old label before the new one is inserted. Disposing the label
+            // takes it off the strip and off its device.
             if (e.OldItems != null)
             {
                 foreach (PortDeviceBase item in e.OldItems)
                 {
-                    Items.RemoveByKey(item.SerialPort);
+                    Items[item.SerialPort]?.Dispose();
                 }
             }
 

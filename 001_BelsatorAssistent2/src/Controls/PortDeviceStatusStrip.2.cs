@@ -107,12 +107,13 @@ namespace Belsator.Assistent2.Controls
         private void PortDevices_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Old items are removed before new ones are added, so a replace on the same port swaps
-            // the label. RemoveByKey removes the first item whose Name matches the serial port.
+            // the label. The first item whose Name matches the serial port is disposed, which takes
+            // it off the strip and off its device.
             if (e.OldItems != null)
             {
                 foreach (PortDeviceBase device in e.OldItems)
                 {
-                    Items.RemoveByKey(device.SerialPort);
+                    Items[device.SerialPort]?.Dispose();
                 }
             }
 

@@ -35,17 +35,18 @@ namespace Belsator.Device.Records
         public List<Dictionary<double, double>> Dequeue()
         {
             var temp = new List<Dictionary<double, double>>();
-            Monitor.Enter(chartLines);
+            var lines = chartLines;
+            Monitor.Enter(lines);
             try
             {
                 // Only the first Y value of each point is kept. ToDictionary throws on a repeated
                 // X value, so a line must not hold two points with the same timestamp.
-                temp = this.chartLines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
+                temp = lines.Select(s => s.Points.ToDictionary(p => p.XValue, p => p.YValues.First()))
                         .ToList();
             }
             finally
             {
-                Monitor.Exit(chartLines);
+                Monitor.Exit(lines);
             }
             return temp;
         }
@@ -83,12 +84,21 @@ namespace Belsator.Device.Records
         {
             if (!disposedValue)
             {
-                if (disposing)
+                var lines = chartLines;
+                Monitor.Enter(lines);
+                try
                 {
-                    chartLines.Clear();
-                }
+                    if (disposing)
+                    {
+                        chartLines.Clear();
+                    }
 
-                chartLines = null;
+                    chartLines = null;
+                }
+                finally
+                {
+                    Monitor.Exit(lines);
+                }
                 disposedValue = true;
             }
         }

@@ -27,8 +27,6 @@ namespace Belsator.Logging
             logSettings = (Interfaces.ILogSettings)settings;
             // GetTeleLogger (Logger.cs) follows the same backend.
             logTarget = type == LoggingType.Database ? Enums.LogTarget.Database : Enums.LogTarget.File;
-            // A LoggingType not matched here leaves il unset, and later Write calls then throw
-            // NullReferenceException.
             switch (logType)
             {
                 case LoggingType.Database:
@@ -39,6 +37,10 @@ namespace Belsator.Logging
                     break;
 
                 case LoggingType.File:
+                    il = new FileLogger(logSettings);
+                    break;
+
+                default:
                     il = new FileLogger(logSettings);
                     break;
             }

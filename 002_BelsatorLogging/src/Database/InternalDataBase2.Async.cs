@@ -68,9 +68,9 @@ namespace Belsator.Logging.Database
 
         public void DeleteLogEntries(string logsession)
         {
-            // The read lock only keeps this delete apart from the background writer. Other reads
-            // and deletes may run at the same time.
-            sqlLock.EnterReadLock();
+            // The write lock keeps this delete apart from the background writer and from other
+            // reads and deletes.
+            sqlLock.EnterWriteLock();
 
             try
             {
@@ -99,13 +99,13 @@ namespace Belsator.Logging.Database
             }
             finally
             {
-                sqlLock.ExitReadLock();
+                sqlLock.ExitWriteLock();
             }
         }
 
         public void DeleteTeleData(string logserial)
         {
-            sqlLock.EnterReadLock();
+            sqlLock.EnterWriteLock();
 
             try
             {
@@ -134,7 +134,7 @@ namespace Belsator.Logging.Database
             }
             finally
             {
-                sqlLock.ExitReadLock();
+                sqlLock.ExitWriteLock();
             }
         }
 

@@ -150,6 +150,10 @@ namespace Belsator.IO.Import
         {
             if (!disposedValue)
             {
+                if (disposing)
+                {
+                    locker.Dispose();
+                }
                 disposedValue = true;
             }
         }

@@ -134,6 +134,15 @@ namespace Belsator.Tests.Device
         }
 
         [Fact]
+        public void SpectrumHandlerFailsOnAChunkThatIsNotHex()
+        {
+            // Skipping the chunk would move the later samples to the wrong pixel.
+            var handler = new SpectrumReadHandler(ValueFormat.Hex);
+            Assert.True(handler.TryBuildCommand(AsciiCommandV1.ReadSpectrum, 0, out _, 0, 20));
+            Assert.Equal(RspState.Exception, handler.ParseResponse("#71 0FF0G0100", out _));
+        }
+
+        [Fact]
         public void HandlersRefuseRequestsTheyCannotBuild()
         {
             // A wrong parameter list fails before anything is sent; the protocol classes then

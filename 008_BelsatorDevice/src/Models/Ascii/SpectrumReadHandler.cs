@@ -46,10 +46,10 @@ namespace Belsator.Device.Models.Ascii
                     values = new List<Point>(56);
                     for (int i = 0; i < data.Length; i += len)
                     {
-                        // Substring throws when the data length is not a multiple of 3; the catch
-                        // then returns Exception. For example, "0FF" gives 255.
-                        if (int.TryParse(data.Substring(i, len), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int p))
-                            values.Add(new Point(_position + values.Count, p));
+                        // Substring throws when the data length is not a multiple of 3, and Parse
+                        // when a chunk is not hex; the catch then returns Exception. For example,
+                        // "0FF" gives 255.
+                        values.Add(new Point(_position + values.Count, int.Parse(data.Substring(i, len), NumberStyles.HexNumber, CultureInfo.InvariantCulture)));
                     }
                 }
                 else

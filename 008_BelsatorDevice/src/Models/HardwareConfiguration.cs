@@ -87,7 +87,7 @@ namespace Belsator.Device.Models
     /// <summary>
     ///   Gets the maximum threshold for the edge search.
     /// </summary>
-    public ushort MaxEdge => (ushort)( this.CCDPixel * 100 );
+    public ushort MaxEdge => (ushort)System.Math.Min( this.CCDPixel * 100, ushort.MaxValue );
     /// <summary>
     ///   Gets a value indicating whether Modbus is used on RS485 or Ethernet.
     /// </summary>

@@ -249,7 +249,7 @@ public partial class FormFullModbusBroadcast
         this.nudSlaveSerial.ImeMode = System.Windows.Forms.ImeMode.On;
         this.nudSlaveSerial.Location = new System.Drawing.Point(78, 34);
         this.nudSlaveSerial.Maximum = new decimal(new int[] {
-        99999,
+        65535,
         0,
         0,
         0});
@@ -275,7 +275,7 @@ public partial class FormFullModbusBroadcast
         this.nudMasterSerial.ImeMode = System.Windows.Forms.ImeMode.On;
         this.nudMasterSerial.Location = new System.Drawing.Point(78, 9);
         this.nudMasterSerial.Maximum = new decimal(new int[] {
-        99999,
+        65535,
         0,
         0,
         0});

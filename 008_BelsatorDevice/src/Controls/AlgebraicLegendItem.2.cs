@@ -65,6 +65,8 @@ namespace Belsator.Device.Controls
             Console.WriteLine($"AlgebraicLegendItem: Dispose");
             // Disposing the label also disposes the line it wraps.
             line.Dispose();
+            if (disposing)
+                ContextMenuStrip?.Dispose();
             colorIndex--;
             base.Dispose(disposing);
         }

@@ -64,9 +64,12 @@ namespace Belsator.Device.Records
 
         public void TryEnqueue(IDataRow row)
         {
-            for (int i = 0; i < row.Values.Count; ++i)
+            lock (this.chartLines)
             {
-                this.chartLines[i].Push(row.Timestamp, row.Values[i]);
+                for (int i = 0; i < row.Values.Count; ++i)
+                {
+                    this.chartLines[i].Push(row.Timestamp, row.Values[i]);
+                }
             }
         }
 

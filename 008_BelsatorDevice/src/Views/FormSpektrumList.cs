@@ -335,8 +335,19 @@ namespace Belsator.Device.Views
             // so ReportSpec runs on the UI thread even though ReadSpec reports from a pool thread.
             var progress = new Progress<FormSpecData>(data =>
             {
-                // ReSharper disable once AccessToDisposedClosure
-                ReportSpec(data);
+                // A report still queued when the window closes is dropped, and a failed log write
+                // is shown here, as BtnRead_Click does, since nothing else catches it on the UI thread.
+                if (IsDisposed)
+                    return;
+                try
+                {
+                    // ReSharper disable once AccessToDisposedClosure
+                    ReportSpec(data);
+                }
+                catch (Exception error)
+                {
+                    Logger.ShowError(Resources.ReadSpectrumError, error);
+                }
             });
             try
             {
@@ -531,6 +542,7 @@ namespace Belsator.Device.Views
 
         private void FormChannelParams_FormClosing(object sender, FormClosingEventArgs e)
         {
+            cts?.Cancel();
 
             // Null when no device was ever selected, so there is nothing to reset or restore.
             if (mTarget is null)
@@ -866,17 +878,17 @@ namespace Belsator.Device.Views
                         // be stacked under a snapshot of panel5 and the result saved over the same
                         // file.
                         chartSpectrum.SaveImage(saveDialog.FileName, ChartImageFormat.Png);
-                        Image img1 = Image.FromFile(saveDialog.FileName);
+                        using Image img1 = Image.FromFile(saveDialog.FileName);
 
                         // panel5 holds the signal, edge and temperature labels. The canvas is as
                         // wide as the chart image, so any wider part of the panel is cut off.
-                        Bitmap parameterView = new Bitmap(panel5.Width, panel5.Height);
+                        using Bitmap parameterView = new Bitmap(panel5.Width, panel5.Height);
                         panel5.DrawToBitmap(parameterView, new Rectangle(0, 0, parameterView.Width, parameterView.Height));
                         // Mono draws a control without its children, so each child is drawn in its place.
                         foreach (Control child in panel5.Controls) child.DrawToBitmap(parameterView, child.Bounds);
 
                         Size canvasSize = new Size(img1.Width, img1.Height + parameterView.Height);
-                        Bitmap bmp = new Bitmap(canvasSize.Width, canvasSize.Height);
+                        using Bitmap bmp = new Bitmap(canvasSize.Width, canvasSize.Height);
                         using (Graphics canvas = Graphics.FromImage(bmp))
                         {
                             canvas.DrawImage(parameterView, 0, 0, parameterView.Width, parameterView.Height);
@@ -942,9 +954,18 @@ namespace Belsator.Device.Views
             else
             {
                 // Fixed mode starts from the current axis limits rounded outward, for example
-                // 512.4 and 2487.2 become 512 and 2488.
-                nudYAxisMinimum.Value = Math.Floor((decimal)chartSpectrum.ChartAreas[0].AxisY.Minimum);
-                nudYAxisMaximum.Value = Math.Ceiling((decimal)chartSpectrum.ChartAreas[0].AxisY.Maximum);
+                // 512.4 and 2487.2 become 512 and 2488, kept inside the inputs' ranges. Limits
+                // still NaN (the chart has not scaled yet) leave the inputs as they are.
+                double axisMin = chartSpectrum.ChartAreas[0].AxisY.Minimum;
+                double axisMax = chartSpectrum.ChartAreas[0].AxisY.Maximum;
+                if (!double.IsNaN(axisMin) && !double.IsNaN(axisMax))
+                {
+                    nudYAxisMinimum.Value = Math.Min(nudYAxisMinimum.Maximum, Math.Max(nudYAxisMinimum.Minimum, Math.Floor((decimal)axisMin)));
+                    nudYAxisMaximum.Value = Math.Min(nudYAxisMaximum.Maximum, Math.Max(nudYAxisMaximum.Minimum, Math.Ceiling((decimal)axisMax)));
+                }
+                // Inputs that kept their values raise no ValueChanged, so the axis is set here.
+                chartSpectrum.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+                chartSpectrum.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
 
                 nudYAxisMaximum.Enabled = true;
                 nudYAxisMinimum.Enabled = true;

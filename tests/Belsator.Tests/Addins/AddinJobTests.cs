@@ -193,6 +193,9 @@ namespace Belsator.Tests.Addins
             try
             {
                 form.Show();
+                // manual Y scaling chosen before any spectrum is read, then automatic again
+                Field<RadioButton>(form, "rbYAxisScale").Checked = true;
+                Field<RadioButton>(form, "rbYAxisAuto").Checked = true;
                 var devices = Field<ComboBox>(form, "cbFotemps");
                 Assert.Equal(ascii.ToString(), devices.Items[0]);
                 Assert.StartsWith(modbus.ToString() + " (", devices.Items[1].ToString());
@@ -226,8 +229,14 @@ namespace Belsator.Tests.Addins
                     Assert.Equal(476, import.ReadData().Single().Values.Count);
                 }
 
+                // Continuous reading runs until the window closes.
+                chart.Series[0].Points.Clear();
+                Click(form, "BtnStartRead_Click");
+                WaitFor(() => chart.Series[0].Points.Count > 0);
+
                 // Closing with auto integration off asks whether to switch it on again: yes.
                 Assert.Equal(new[] { "FormMessageCheckBox" }, Answering(() => form.Close(), d => DialogResult.Yes));
+                WaitFor(() => Field<CancellationTokenSource>(form, "cts") == null, 10);
             }
             finally
             {

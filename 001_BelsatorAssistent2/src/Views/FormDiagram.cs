@@ -412,6 +412,8 @@ public partial class FormDiagram : Form, INotifyPropertyChanged
                     // The timer stays on so ReadTempEvent can raise MaxDate as the diagram's end
                     // date grows.
                     dtpEnd.Value = diagram.EndDate > dtpEnd.MaxDate ? dtpEnd.MaxDate : diagram.EndDate;
+                    chart1.ChartAreas[0].AxisX.Minimum = dtpStart.Value.ToOADate();
+                    chart1.ChartAreas[0].AxisX.Maximum = dtpEnd.Value.ToOADate();
                     rolling_temp_caller.Enabled = true;
                     timePicker1.Enabled = false;
                     dtpStart.Enabled = true;
@@ -465,6 +467,8 @@ public partial class FormDiagram : Form, INotifyPropertyChanged
                 nudYAxisMaximum.Value = nudYAxisMaximum.Maximum;
             }
 
+            chart1.ChartAreas[0].AxisY.Minimum = (double)nudYAxisMinimum.Value;
+            chart1.ChartAreas[0].AxisY.Maximum = (double)nudYAxisMaximum.Value;
             nudYAxisMaximum.Enabled = true;
             nudYAxisMinimum.Enabled = true;
         }
@@ -520,14 +524,14 @@ public partial class FormDiagram : Form, INotifyPropertyChanged
                 // legend at (800, 50).
                 chart1.SaveImage(sfd.FileName, ChartImageFormat.Png);
 
-                var img = Image.FromFile(sfd.FileName);
-                var bmp = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
+                using var img = Image.FromFile(sfd.FileName);
+                using var bmp = new Bitmap(flowLayoutPanel1.Width, flowLayoutPanel1.Height);
                 flowLayoutPanel1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
                 // Mono draws a control without its children, so each legend item is drawn in its place.
                 foreach (Control item in flowLayoutPanel1.Controls) item.DrawToBitmap(bmp, item.Bounds);
 
                 var size = new Size(img.Width + bmp.Width, img.Height);
-                var combinedBmp = new Bitmap(size.Width, size.Height);
+                using var combinedBmp = new Bitmap(size.Width, size.Height);
                 using (var graphics = Graphics.FromImage(combinedBmp))
                 {
                     graphics.DrawImage(img, 0, 0, img.Width, img.Height);

@@ -354,6 +354,11 @@ namespace Belsator.Tests.Diagrams
             Field<NumericUpDown>(form, "nudYAxisMaximum").Value = 50;
             Assert.Equal(0, chart.ChartAreas[0].AxisY.Minimum);
             Assert.Equal(50, chart.ChartAreas[0].AxisY.Maximum);
+            // the fixed X range chosen again after automatic scaling applies the pickers' range
+            Field<RadioButton>(form, "rbXAxisScale").Checked = true;
+            Field<RadioButton>(form, "rbXAxisAuto").Checked = true;
+            Field<RadioButton>(form, "rbXAxisScale").Checked = true;
+            Assert.Equal(Field<DateTimePicker>(form, "dtpStart").Value.ToOADate(), chart.ChartAreas[0].AxisX.Minimum);
 
             var legend = Field<FlowLayoutPanel>(form, "flowLayoutPanel1").Controls.OfType<AlgebraicLegendItem>().Single();
             legend.ContextMenuStrip.Items["remove"].PerformClick();

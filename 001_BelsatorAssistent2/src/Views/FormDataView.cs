@@ -172,7 +172,7 @@ namespace Belsator.Assistent2.Views
 						// The width is the chart's plus the legend's, and the height is the
 						// chart's. For example, an 800x600 chart and a 200x400 legend give a
 						// 1000x600 image.
-						Bitmap newImg = new Bitmap(newSize.Width, newSize.Height);
+						using (Bitmap newImg = new Bitmap(newSize.Width, newSize.Height))
 						using (Graphics g = Graphics.FromImage(newImg))
 						{
 							g.DrawImage(diaImg, 0, 0, diaImg.Width, diaImg.Height);
@@ -443,10 +443,12 @@ namespace Belsator.Assistent2.Views
 				switch (rb.Tag.ToString())
 				{
 					case "2":
-						// Assigning the pickers fires their ValueChanged handlers, which write the
-						// data's full time span into the axis limits.
+						// The pickers take the data's full time span, and so do the axis limits
+						// (pickers already at those values raise no ValueChanged).
 						this.dtpStart.Value = data.StartDate;
 						this.dtpEnd.Value = data.EndDate;
+						this.chart1.ChartAreas[0].AxisX.Minimum = this.dtpStart.Value.ToOADate();
+						this.chart1.ChartAreas[0].AxisX.Maximum = this.dtpEnd.Value.ToOADate();
 						this.dtpStart.Enabled = true;
 						this.dtpEnd.Enabled = true;
 						break;
@@ -483,8 +485,8 @@ namespace Belsator.Assistent2.Views
 				try
 				{
 					// Manual mode starts from the current axis bounds rounded outward, so 18.3 to
-					// 27.6 becomes 18 to 28. Each assignment fires the numeric handlers, which
-					// write the values back to the axis.
+					// 27.6 becomes 18 to 28. The axis is set from the controls below, as a value
+					// that stays the same fires no numeric handler.
 					this.nudYAxisMinimum.Value = Math.Floor((decimal)this.chart1.ChartAreas[0].AxisY.Minimum);
 					this.nudYAxisMaximum.Value = Math.Ceiling((decimal)this.chart1.ChartAreas[0].AxisY.Maximum);
 				}
@@ -497,6 +499,8 @@ namespace Belsator.Assistent2.Views
 					this.nudYAxisMinimum.Value = this.nudYAxisMinimum.Minimum;
 					this.nudYAxisMaximum.Value = this.nudYAxisMaximum.Maximum;
 				}
+				this.chart1.ChartAreas[0].AxisY.Minimum = (double)this.nudYAxisMinimum.Value;
+				this.chart1.ChartAreas[0].AxisY.Maximum = (double)this.nudYAxisMaximum.Value;
 				this.nudYAxisMaximum.Enabled = true;
 				this.nudYAxisMinimum.Enabled = true;
 			}
@@ -508,6 +512,8 @@ namespace Belsator.Assistent2.Views
 		/// </summary>
 		private bool SaveExcelFile(string fileName)
 		{
+			// One snapshot of the data field, so a load finishing meanwhile cannot swap it mid-export.
+			var data = this.data;
 			ReaderWriterLockSlim _globalDataLock = new ReaderWriterLockSlim();
 			// Lock while reading or writing
 			_globalDataLock.EnterWriteLock();
@@ -522,7 +528,7 @@ namespace Belsator.Assistent2.Views
 				x.Sort();
 
 				// Log für Export
-				Logger.WriteMessage(DiagramDict.ExportExcel(this.data.Name));
+				Logger.WriteMessage(DiagramDict.ExportExcel(data.Name));
 
 				// Daten schreiben
 				using (ExcelPackage pck = new ExcelPackage())
@@ -592,6 +598,7 @@ namespace Belsator.Assistent2.Views
 		/// </summary>
 		private bool SaveTextFile(string fileName)
 		{
+			var data = this.data;
 			ReaderWriterLockSlim _globalDataLock = new ReaderWriterLockSlim();
 			// Lock while reading or writing
 			_globalDataLock.EnterWriteLock();
@@ -604,7 +611,7 @@ namespace Belsator.Assistent2.Views
 				x.Sort();
 
 				// Log für Export
-				Logger.WriteMessage(DiagramDict.ExportText(this.data.Name));
+				Logger.WriteMessage(DiagramDict.ExportText(data.Name));
 				// Daten schreiben
 				using (StreamWriter sw = new StreamWriter(fileName, false))
 				{

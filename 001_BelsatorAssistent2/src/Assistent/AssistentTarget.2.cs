@@ -38,89 +38,89 @@ namespace Belsator.Assistent2.Assistent
 
         #region Constructors
 
-        public AssistentTarget(BelsaTorItem belsaTor, IComSettings settings)
+        public AssistentTarget(BelsaTorItem belsator, IComSettings settings)
         {
 
             source = new Source(nameof(AssistentTarget),
-                          "Gerät SN=" + belsaTor.SerialNum + ":");
+                          "Gerät SN=" + belsator.SerialNum + ":");
             this.settings = settings;
-            belsaTorItem = belsaTor;
-            BelsatorRelease = belsaTor.Release;
-            BelsatorHardware = belsaTor.Hardware;
+            belsaTorItem = belsator;
+            BelsatorRelease = belsator.Release;
+            BelsatorHardware = belsator.Hardware;
 
             // Any ComType other than Modbus uses the ASCII protocol. The protocol object gets
             // Settings.Default. The settings parameter is used here only for RepeatCounter.
-            switch (belsaTor.ComType)
+            switch (belsator.ComType)
             {
                 case ComType.Ascii:
-                    BelsaTorCom =new BelsaTorAscii(belsaTor, Settings.Default);
+                    BelsaTorCom =new BelsaTorAscii(belsator, Settings.Default);
                     break;
                 case ComType.Modbus:
-                    BelsaTorCom = new BelsaTorModbus(belsaTor, Settings.Default);
+                    BelsaTorCom = new BelsaTorModbus(belsator, Settings.Default);
                     break;
                 default:
-                    BelsaTorCom = new BelsaTorAscii(belsaTor, Settings.Default);
+                    BelsaTorCom = new BelsaTorAscii(belsator, Settings.Default);
                     break;
             }
 
             ChannelList = new List<IChannel>();
-            for (int i = 1; i <= belsaTor.ChannelCnt; i++)
+            for (int i = 1; i <= belsator.ChannelCnt; i++)
             {
-                ChannelList.Add(new AssistentChannel(i,belsaTor));
+                ChannelList.Add(new AssistentChannel(i,belsator));
             }
 
             // A single-channel device always has channel 1 as current. Otherwise the value stays
             // -1 until ActivateOneChannel gets a transfer accepted.
-            if (belsaTor.ChannelCnt == 1)
+            if (belsator.ChannelCnt == 1)
             {
                 actualChannel = 1;
             }
 
             // intern nur zum Aktivieren von allen Kanäle verwendet.
-            channelArray = new BitArray((int)belsaTor.ChannelCnt);
+            channelArray = new BitArray((int)belsator.ChannelCnt);
             channelArray.SetAll(true);
         }
 
-        public AssistentTarget(BelsaTorItem belsaTor, IComSettings settings, DeviceProfile profile)
+        public AssistentTarget(BelsaTorItem belsator, IComSettings settings, DeviceProfile profile)
         {
 
             source = new Source(nameof(AssistentTarget),
-                          "Gerät SN=" + belsaTor.SerialNum + ":");
+                          "Gerät SN=" + belsator.SerialNum + ":");
 
             this.settings = settings;
-            belsaTorItem = belsaTor;
-            BelsatorRelease = belsaTor.Release;
-            BelsatorHardware = belsaTor.Hardware;
+            belsaTorItem = belsator;
+            BelsatorRelease = belsator.Release;
+            BelsatorHardware = belsator.Hardware;
 
-            switch (belsaTor.ComType)
+            switch (belsator.ComType)
             {
                 case ComType.Ascii:
-                    BelsaTorCom = new BelsaTorAscii(belsaTor, Settings.Default);
+                    BelsaTorCom = new BelsaTorAscii(belsator, Settings.Default);
                     break;
                 case ComType.Modbus:
-                    BelsaTorCom = new BelsaTorModbus(belsaTor, Settings.Default);
+                    BelsaTorCom = new BelsaTorModbus(belsator, Settings.Default);
                     break;
                 default:
-                    BelsaTorCom = new BelsaTorAscii(belsaTor, Settings.Default);
+                    BelsaTorCom = new BelsaTorAscii(belsator, Settings.Default);
                     break;
             }
 
             Visible = profile.Visible;
 
             ChannelList = new List<IChannel>();
-            for (int i = 1; i <= belsaTor.ChannelCnt; i++)
+            for (int i = 1; i <= belsator.ChannelCnt; i++)
             {
                 // profile.Channel must hold at least ChannelCnt names. Entry i-1 names channel i.
-                ChannelList.Add(new AssistentChannel(i, belsaTor, profile.Channel[i-1]));
+                ChannelList.Add(new AssistentChannel(i, belsator, profile.Channel[i-1]));
             }
 
-            if (belsaTor.ChannelCnt == 1)
+            if (belsator.ChannelCnt == 1)
             {
                 actualChannel = 1;
             }
 
             // intern nur zum Aktivieren von allen Kanäle verwendet.
-            channelArray = new BitArray((int)belsaTor.ChannelCnt);
+            channelArray = new BitArray((int)belsator.ChannelCnt);
             channelArray.SetAll(true);
         }
 

@@ -48,31 +48,31 @@ namespace Belsator.Assistent2.Assistent {
         /// </summary>
         const int messDelay = 1000;
 
-        public AssistentTarget(BelsatorItem belsaTor, IComSettings settings) {
+        public AssistentTarget(BelsatorItem belsator, IComSettings settings) {
             this.settings = settings;
-            belsatorItem = belsaTor;
-            BelsatorRelease = belsaTor.Release;
-            BelsatorHardware = belsaTor.Hardware;
+            belsatorItem = belsator;
+            BelsatorRelease = belsator.Release;
+            BelsatorHardware = belsator.Hardware;
 
             // The protocol class follows the bus type. Within each bus type the V2 class is chosen
             // when the release passes CheckRelease(3, 1, 600), otherwise V1. Any other bus type
             // gets the ASCII V2 class.
-            switch (belsaTor.ComType) {
+            switch (belsator.ComType) {
                 case ComType.ModbusASCII:
                     if (BelsatorRelease.CheckRelease(3, 1, 600))
-                        BelsatorCom = new BelsatorAsciiV2(belsaTor, settings);
+                        BelsatorCom = new BelsatorAsciiV2(belsator, settings);
                     else
-                        BelsatorCom = new BelsatorAsciiV1(belsaTor, settings);
+                        BelsatorCom = new BelsatorAsciiV1(belsator, settings);
                     break;
                 case ComType.ModbusRTU:
-                    if (BelsatorRelease.CheckRelease(3, 1, 600)) BelsatorCom = new BelsatorModbusV2(belsaTor, settings);
+                    if (BelsatorRelease.CheckRelease(3, 1, 600)) BelsatorCom = new BelsatorModbusV2(belsator, settings);
                     else
-                        BelsatorCom = new BelsatorModbusV1(belsaTor, settings);
+                        BelsatorCom = new BelsatorModbusV1(belsator, settings);
 
                     break;
                 default:
                     // You shouldnt be here
-                    BelsatorCom = new BelsatorAsciiV2(belsaTor, settings);
+                    BelsatorCom = new BelsatorAsciiV2(belsator, settings);
                     break;
             }       // switch
 
@@ -80,19 +80,19 @@ namespace Belsator.Assistent2.Assistent {
 
             // Channels are numbered from 1, so ChannelList[i] holds channel i + 1; other methods
             // rely on this when they index by Number - 1.
-            for (int c = 1; c <= belsaTor.ChannelCnt; c++)
-                ChannelList.Add(new AssistentChannel(c, belsaTor));
+            for (int c = 1; c <= belsator.ChannelCnt; c++)
+                ChannelList.Add(new AssistentChannel(c, belsator));
 
             // A single-channel device always measures channel 1; with more channels, -1 means no
             // single channel has been selected.
-            if (belsaTor.ChannelCnt == 1)
+            if (belsator.ChannelCnt == 1)
                 ActualChannel = 1;
             else
                 ActualChannel = -1;     // Initial
 
             // One bit per channel, all true; ActivateAllChannels sends this mask so every channel
             // is switched on.
-            channelArray = new BitArray(belsaTor.ChannelCnt);
+            channelArray = new BitArray(belsator.ChannelCnt);
             channelArray.SetAll(true);
 
         }       // constructor
@@ -101,28 +101,28 @@ namespace Belsator.Assistent2.Assistent {
         /// Same setup as the first constructor, but visibility and each channel's settings come
         /// from the profile, which must hold at least ChannelCnt channel entries.
         /// </summary>
-        public AssistentTarget(BelsatorItem belsaTor, IComSettings settings, DeviceProfile profile) {
+        public AssistentTarget(BelsatorItem belsator, IComSettings settings, DeviceProfile profile) {
             this.settings = settings;
-            belsatorItem = belsaTor;
-            BelsatorRelease = belsaTor.Release;
-            BelsatorHardware = belsaTor.Hardware;
+            belsatorItem = belsator;
+            BelsatorRelease = belsator.Release;
+            BelsatorHardware = belsator.Hardware;
 
-            switch (belsaTor.ComType) {
+            switch (belsator.ComType) {
                 case ComType.ModbusASCII:
                     if (BelsatorRelease.CheckRelease(3, 1, 600))
-                        BelsatorCom = new BelsatorAsciiV2(belsaTor, settings);
+                        BelsatorCom = new BelsatorAsciiV2(belsator, settings);
                     else
-                        BelsatorCom = new BelsatorAsciiV1(belsaTor, settings);
+                        BelsatorCom = new BelsatorAsciiV1(belsator, settings);
                     break;
                 case ComType.ModbusRTU:
-                    if (BelsatorRelease.CheckRelease(3, 1, 600)) BelsatorCom = new BelsatorModbusV2(belsaTor, settings);
+                    if (BelsatorRelease.CheckRelease(3, 1, 600)) BelsatorCom = new BelsatorModbusV2(belsator, settings);
                     else
-                        BelsatorCom = new BelsatorModbusV1(belsaTor, settings);
+                        BelsatorCom = new BelsatorModbusV1(belsator, settings);
 
                     break;
                 default:
                     // You shouldnt be here
-                    BelsatorCom = new BelsatorAsciiV2(belsaTor, settings);
+                    BelsatorCom = new BelsatorAsciiV2(belsator, settings);
                     break;
             }       // switch
 
@@ -130,15 +130,15 @@ namespace Belsator.Assistent2.Assistent {
 
             ChannelList = new List<IChannel>();
 
-            for (int c = 1; c <= belsaTor.ChannelCnt; c++)
-                ChannelList.Add(new AssistentChannel(c, belsaTor, profile.Channel[c - 1]));
+            for (int c = 1; c <= belsator.ChannelCnt; c++)
+                ChannelList.Add(new AssistentChannel(c, belsator, profile.Channel[c - 1]));
 
-            if (belsaTor.ChannelCnt == 1)
+            if (belsator.ChannelCnt == 1)
                 ActualChannel = 1;
             else
                 ActualChannel = -1;     // Initial
 
-            channelArray = new BitArray(belsaTor.ChannelCnt);
+            channelArray = new BitArray(belsator.ChannelCnt);
             channelArray.SetAll(true);
 
         }       // constructor

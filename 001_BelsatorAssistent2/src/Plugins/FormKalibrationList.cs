@@ -31,7 +31,7 @@ namespace Belsator.Assistent2.Plugins
         private readonly BindingSource bindingCalibPoints;
 
         private List<ICalibPoint> calibPoints;
-        private IBelsaTorCom mBelsaTorCom;
+        private IBelsaTorCom mBelsatorCom;
         private IHardwareConfiguration mBelsatorHardware;
         private IReleaseInformation mBelsatorRelease;
         private IAssistentTarget mTarget;
@@ -239,7 +239,7 @@ namespace Belsator.Assistent2.Plugins
                 _ = Logger.WriteMessage(source.Task, ChannelDict.WriteCalib, ch.ToString());
                 // Only Ack counts as success. Any other response becomes an exception reported
                 // with WriteCalibErrorString.
-                switch (mBelsaTorCom.SetShortCalibrationLUT(ch, l))
+                switch (mBelsatorCom.SetShortCalibrationLUT(ch, l))
                 {
                     case Enums.RspState.Ack:
                         _ = MessageCheckBox.ShowAgreement(ResourceAssistent_GUIDlls.WriteCalibString, ResourceAssistent_GUIDlls.CalibrationCaption);
@@ -279,7 +279,7 @@ namespace Belsator.Assistent2.Plugins
 
             // Combo items were added in mTargets order, so the indices match.
             mTarget = mTargets[cbFotemps.SelectedIndex];
-            mBelsaTorCom = mTarget.BelsaTorCom;
+            mBelsatorCom = mTarget.BelsaTorCom;
             mBelsatorHardware = mTarget.BelsatorHardware;
             mBelsatorRelease = mTarget.BelsatorRelease;
 
@@ -298,7 +298,7 @@ namespace Belsator.Assistent2.Plugins
 
                 // The mask is saved before channel 1 is activated below, so it can be restored
                 // later.
-                if (mBelsaTorCom.GetActiveChannel(out BitArray ch) == Enums.RspState.Ok)
+                if (mBelsatorCom.GetActiveChannel(out BitArray ch) == Enums.RspState.Ok)
                 {
                     restoreChannelSetup = ch;
                 }
@@ -451,7 +451,7 @@ namespace Belsator.Assistent2.Plugins
             int ch = mTarget.SetChannel;
 
             _ = Logger.WriteMessage(source.Task, ChannelDict.ReadCalib, ch.ToString());
-            Enums.RspState state = mBelsaTorCom.GetCalibrationLUT(ch, out calibPoints);
+            Enums.RspState state = mBelsatorCom.GetCalibrationLUT(ch, out calibPoints);
 
             if (state != Enums.RspState.Ok)
             {

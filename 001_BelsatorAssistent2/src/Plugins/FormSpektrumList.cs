@@ -46,7 +46,7 @@ namespace Belsator.Assistent2.Plugins
 
         private bool mDebugValue;
 
-        private IBelsaTorCom mBelsaTorCom;
+        private IBelsaTorCom mBelsatorCom;
 
         private IReleaseInformation mBelsatorRelease;
 
@@ -239,7 +239,7 @@ namespace Belsator.Assistent2.Plugins
             {
                 // The integration time array is 0-based and SetChannel is 1-based, so channel 1
                 // reads intTimes[0].
-                if (mBelsaTorCom.GetIntegrationTimes(out var intTimes) != RspState.READ)
+                if (mBelsatorCom.GetIntegrationTimes(out var intTimes) != RspState.READ)
                 {
                     throw new ArgumentException(ErrorDict.ReadChannelSwitch);
                 }
@@ -251,7 +251,7 @@ namespace Belsator.Assistent2.Plugins
                 {
                     Logger.WriteMessage(source.Task, DeviceDict.WriteIntTimes, inttimeOpt.FormatString(result.Value));
 
-                    if (mBelsaTorCom.SetIntegrationTime(mTarget.SetChannel, result.Value) != RspState.ACK)
+                    if (mBelsatorCom.SetIntegrationTime(mTarget.SetChannel, result.Value) != RspState.ACK)
                     {
                         throw new InvalidOperationException(ErrorDict.WriteChannelSwitch);
                     }
@@ -424,7 +424,7 @@ namespace Belsator.Assistent2.Plugins
 
             mTarget = mTargets[cbFotemps.SelectedIndex];
 
-            mBelsaTorCom = mTarget.BelsaTorCom;
+            mBelsatorCom = mTarget.BelsaTorCom;
             mBelsatorRelease = mTarget.BelsatorRelease;
 
             mSpectrumReader = new SpectrumReader(mTarget.BelsaTorCom, mTarget.BelsatorHardware, source);
@@ -574,7 +574,7 @@ namespace Belsator.Assistent2.Plugins
                     nudChannel.BackColor = BelsatorColors.ErrorColor;
                 }
 
-                if (mBelsaTorCom.GetIntegrationTimes(out var intTimes) == RspState.READ)
+                if (mBelsatorCom.GetIntegrationTimes(out var intTimes) == RspState.READ)
                 {
                     tbIntTime.Text = SetIntTime(intTimes[mTarget.SetChannel - 1]);
                 }
@@ -601,7 +601,7 @@ namespace Belsator.Assistent2.Plugins
 
                 // The channel setup is captured before ActivateOneChannel(1) changes it. Switching
                 // devices or closing the form puts back the state found at selection time.
-                if (mBelsaTorCom.GetActiveChannel(out var channelSetup) == RspState.READ)
+                if (mBelsatorCom.GetActiveChannel(out var channelSetup) == RspState.READ)
                 {
                     restoreChannelSetup = channelSetup;
                 }
@@ -622,7 +622,7 @@ namespace Belsator.Assistent2.Plugins
 
                 nudChannel.Enabled = true;
 
-                if (mBelsaTorCom.GetIntegrationTimes(out var intTimes) == RspState.READ)
+                if (mBelsatorCom.GetIntegrationTimes(out var intTimes) == RspState.READ)
                 {
                     tbIntTime.Text = SetIntTime(intTimes[mTarget.SetChannel - 1]);
                 }
@@ -631,7 +631,7 @@ namespace Belsator.Assistent2.Plugins
                     tbIntTime.Text = string.Empty;
                 }
 
-                if (mBelsaTorCom.GetAutoIntegration(out var iT) == RspState.READ)
+                if (mBelsatorCom.GetAutoIntegration(out var iT) == RspState.READ)
                 {
                     if (iT)
                     {
@@ -651,7 +651,7 @@ namespace Belsator.Assistent2.Plugins
 
                 cbIntgrTimeEnable.Enabled = true;
 
-                if (mBelsaTorCom.GetDebugFlag(out var debugFlags) == RspState.READ)
+                if (mBelsatorCom.GetDebugFlag(out var debugFlags) == RspState.READ)
                 {
                     // Only bit 0 of the debug flags is used as debug mode.
                     if (debugFlags[0])
@@ -778,7 +778,7 @@ namespace Belsator.Assistent2.Plugins
             switch (value)
             {
                 case CheckState.Checked:
-                    if (mBelsaTorCom.SetAutoIntegration(true) == RspState.ACK)
+                    if (mBelsatorCom.SetAutoIntegration(true) == RspState.ACK)
                     {
                         tbIntTime.Enabled = false;
                         btnIntTime.Enabled = false;
@@ -791,7 +791,7 @@ namespace Belsator.Assistent2.Plugins
                         return CheckState.Indeterminate;
                     }
                 case CheckState.Unchecked:
-                    if (mBelsaTorCom.SetAutoIntegration(false) == RspState.ACK)
+                    if (mBelsatorCom.SetAutoIntegration(false) == RspState.ACK)
                     {
                         tbIntTime.Enabled = true;
                         btnIntTime.Enabled = true;
@@ -821,7 +821,7 @@ namespace Belsator.Assistent2.Plugins
             }
 
             // The flag is written as a one-bit BitArray holding value.
-            if (mBelsaTorCom.SetDebugFlag(new BitArray(1, value)) == RspState.ACK)
+            if (mBelsatorCom.SetDebugFlag(new BitArray(1, value)) == RspState.ACK)
             {
                 return value;
             }

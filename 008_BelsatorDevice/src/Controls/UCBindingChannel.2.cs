@@ -28,13 +28,13 @@ namespace Belsator.Device.Controls
         /// The channel number is treated as 1-based throughout: every per-channel list and bit
         /// array is indexed with channelNumber - 1.
         /// </summary>
-        public UCBindingChannel(IChannel channel, IBelsaTorCom belsaTorCom, IHardwareConfiguration hardware, NumericOptions numOpt, ILanguageSettings settings)
+        public UCBindingChannel(IChannel channel, IBelsaTorCom belsatorCom, IHardwareConfiguration hardware, NumericOptions numOpt, ILanguageSettings settings)
         {
             InitializeComponent();
             source = new Source("UCBindingChannel", "Kanaleinstellungen");
             currentCulture = new CultureInfo(settings.CultureInfo);
             this.channel = channel;
-            this.belsaTorCom = belsaTorCom;
+            this.belsatorCom = belsatorCom;
             this.hardware = hardware;
             this.numOpt = numOpt;
             channelNumber = channel.Number;
@@ -94,7 +94,7 @@ namespace Belsator.Device.Controls
         private readonly UCChannelAnalog analog;
         private readonly IChannel channel;
         private readonly int channelNumber;
-        private readonly IBelsaTorCom belsaTorCom;
+        private readonly IBelsaTorCom belsatorCom;
         private readonly IHardwareConfiguration hardware;
         private readonly NumericOptions numOpt;
         private readonly UCChannelRelay relay;
@@ -124,7 +124,7 @@ namespace Belsator.Device.Controls
             try
             {
                 Logger.WriteMessage(source.Task, ChannelDict.WriteAnalog, analog.GetString());
-                if (belsaTorCom.SetAnalogOut(channelNumber, analog.GetLimits()) != RspState.Ok)
+                if (belsatorCom.SetAnalogOut(channelNumber, analog.GetLimits()) != RspState.Ok)
                 {
                     throw new InvalidOperationException(ErrorDict.WriteAnalogTemps);
                 }
@@ -159,11 +159,11 @@ namespace Belsator.Device.Controls
                 // The current mask is read from the device so that only this channel's bit is
                 // flipped. All other channels are written back exactly as the device reported
                 // them.
-                if (belsaTorCom.GetActiveChannel(out BitArray activeChannel) == RspState.Ac)
+                if (belsatorCom.GetActiveChannel(out BitArray activeChannel) == RspState.Ac)
                 {
                     activeChannel[channelNumber - 1] = !activeChannel[channelNumber - 1];
                     Logger.WriteMessage(source.Task, DeviceDict.WriteChannelEnable, activeChannel.ConvertToHexadecimal());
-                    if (belsaTorCom.SetActiveChannel(activeChannel) != RspState.Ok)
+                    if (belsatorCom.SetActiveChannel(activeChannel) != RspState.Ok)
                     {
                         throw new InvalidOperationException(ErrorDict.WriteActivChannel);
                     }
@@ -225,7 +225,7 @@ namespace Belsator.Device.Controls
                 // The spin box range 1..20 always fits in a byte.
                 Byte value = Convert.ToByte(nudTempAvgCnt.Value);
                 Logger.WriteMessage(source.Task, ChannelDict.WriteTempAvgCnt, value.ToString());
-                if (belsaTorCom.SetTempAveraging(channelNumber, value) == RspState.Ok)
+                if (belsatorCom.SetTempAveraging(channelNumber, value) == RspState.Ok)
                 {
                     nudTempAvgCnt.BackColor = BelsatorColors.OkColor;
                 }
@@ -275,7 +275,7 @@ namespace Belsator.Device.Controls
                 // The log entry is written before the device write, so a failed attempt is still
                 // logged.
                 Logger.WriteMessage(source.Task, ChannelDict.WriteTempOffset, nudTempOffs.Value.ToString("F1"));
-                if (belsaTorCom.SetTempOffset(channelNumber, value) == RspState.Ok)
+                if (belsatorCom.SetTempOffset(channelNumber, value) == RspState.Ok)
                 {
                     nudTempOffs.BackColor = BelsatorColors.OkColor;
                 }
@@ -332,7 +332,7 @@ namespace Belsator.Device.Controls
         {
             // Reads expect RspState.Ac, writes expect RspState.Ok. Any other reply becomes an
             // ArgumentException, so callers report it with the argument-error text.
-            if (belsaTorCom.GetAnalogOut(channelNumber, out ILimits<short> limits) == RspState.Ac)
+            if (belsatorCom.GetAnalogOut(channelNumber, out ILimits<short> limits) == RspState.Ac)
             {
                 analog.SetLimits(limits);
             }
@@ -344,7 +344,7 @@ namespace Belsator.Device.Controls
 
         private void ReadRelay()
         {
-            if (belsaTorCom.GetRelayOut(channelNumber, out ILimits<short> limits) == RspState.Ac)
+            if (belsatorCom.GetRelayOut(channelNumber, out ILimits<short> limits) == RspState.Ac)
             {
                 relay.SetLimits(limits);
             }
@@ -356,7 +356,7 @@ namespace Belsator.Device.Controls
 
         private void ReadRelayConf()
         {
-            if (belsaTorCom.GetRelayConfig(channelNumber, out BitArray bits) == RspState.Ac)
+            if (belsatorCom.GetRelayConfig(channelNumber, out BitArray bits) == RspState.Ac)
             {
                 relay.SetConf(bits);
             }
@@ -368,7 +368,7 @@ namespace Belsator.Device.Controls
 
         private void ReadTempAvgCnt()
         {
-            if (belsaTorCom.GetTempAveraging(channelNumber, out Byte value) == RspState.Ac)
+            if (belsatorCom.GetTempAveraging(channelNumber, out Byte value) == RspState.Ac)
             {
                 // A device value outside 1..20 makes the setter throw ArgumentOutOfRangeException.
                 // Callers catch it as ArgumentException.
@@ -383,7 +383,7 @@ namespace Belsator.Device.Controls
 
         private void ReadTempOffs()
         {
-            if (belsaTorCom.GetTempOffset(channelNumber, out Int16 value) == RspState.Ac)
+            if (belsatorCom.GetTempOffset(channelNumber, out Int16 value) == RspState.Ac)
             {
                 // This reverses the scaling used on write: 25 -> 2.5. A value outside
                 // -200.0..300.0 throws ArgumentOutOfRangeException when assigned.
@@ -422,7 +422,7 @@ namespace Belsator.Device.Controls
                 // GetConf is called once for the log and again for the write, so both calls must
                 // return the same bits.
                 Logger.WriteMessage(source.Task, ChannelDict.WriteRelayConf, relay.GetConf().ConvertToHexadecimal());
-                if (belsaTorCom.SetRelayConfig(channelNumber, relay.GetConf()) != RspState.Ok)
+                if (belsatorCom.SetRelayConfig(channelNumber, relay.GetConf()) != RspState.Ok)
                 {
                     throw new InvalidOperationException(ErrorDict.WriteRelayConf);
                 }
@@ -462,7 +462,7 @@ namespace Belsator.Device.Controls
             try
             {
                 Logger.WriteMessage(source.Task, ChannelDict.WriteRelay, relay.GetString());
-                if (belsaTorCom.SetRelayOut(channelNumber, relay.GetLimits()) != RspState.Ok)
+                if (belsatorCom.SetRelayOut(channelNumber, relay.GetLimits()) != RspState.Ok)
                 {
                     throw new InvalidOperationException(ErrorDict.WriteRelayTemps);
                 }

@@ -48,7 +48,7 @@ namespace Belsator.Device.Controls
         /// settings.
         /// </summary>
         private readonly CultureInfo currentCulture;
-        private readonly IBelsatorCom belsaTorCom;
+        private readonly IBelsatorCom belsatorCom;
         private readonly IHardwareConfiguration hardware;
         /// <summary>
         /// Formats integration times for tbIntTime.
@@ -111,7 +111,7 @@ namespace Belsator.Device.Controls
         /// this panel. The analog and relay groups are only ever made visible, never hidden, so
         /// when the hardware lacks them they keep the visibility set by the designer resources.
         /// </summary>
-        public UCBindingChannel(IChannel channel, IBelsatorCom belsaTorCom, IHardwareConfiguration hardware, NumericOptions numOpt,
+        public UCBindingChannel(IChannel channel, IBelsatorCom belsatorCom, IHardwareConfiguration hardware, NumericOptions numOpt,
             ILanguageSettings settings)
         {
             InitializeComponent();
@@ -119,7 +119,7 @@ namespace Belsator.Device.Controls
             currentCulture = new CultureInfo(settings.CultureInfo);
 
             this.channel = channel;
-            this.belsaTorCom = belsaTorCom;
+            this.belsatorCom = belsatorCom;
             this.hardware = hardware;
             this.numOpt = numOpt;
             channelNumber = channel.Number;
@@ -247,7 +247,7 @@ namespace Belsator.Device.Controls
 
                 if (!lockTaken) return;
 
-                response = belsaTorCom.GetActiveChannel(out BitArray active);
+                response = belsatorCom.GetActiveChannel(out BitArray active);
 
                 if (response == RspState.Response)
                 {
@@ -258,7 +258,7 @@ namespace Belsator.Device.Controls
 
                     Logger.WriteMessage(DeviceDict.SetChannelSetup(channel.SerialNum, active));
 
-                    response = belsaTorCom.SetActiveChannel(active);
+                    response = belsatorCom.SetActiveChannel(active);
 
                     if (response == RspState.Value)
                     {
@@ -420,7 +420,7 @@ namespace Belsator.Device.Controls
         {
             ILimits<short> value;
 
-            var response = belsaTorCom.GetAnalogOut(channelParam, out value);
+            var response = belsatorCom.GetAnalogOut(channelParam, out value);
 
             if (response != RspState.Response)
                 throw new CommunicationException(ErrorDict.ReadAnalogTemps, response);
@@ -436,7 +436,7 @@ namespace Belsator.Device.Controls
             RspState response;
             short value;
 
-            response = belsaTorCom.GetOffset(channelParam, out value);
+            response = belsatorCom.GetOffset(channelParam, out value);
 
             if (response != RspState.Response)
                 throw new CommunicationException(Device.Properties.Resources.ReadOffTempError, response);
@@ -448,7 +448,7 @@ namespace Belsator.Device.Controls
         {
             ILimits<short> value;
 
-            var response = belsaTorCom.GetRelayOut(channelParam, out value);
+            var response = belsatorCom.GetRelayOut(channelParam, out value);
 
             if (response != RspState.Response)
                 throw new CommunicationException(ErrorDict.ReadRelayTemps, response);
@@ -464,7 +464,7 @@ namespace Belsator.Device.Controls
         {
             BitArray value;
 
-            var response = belsaTorCom.GetRelayConfig(channelParam, out value);
+            var response = belsatorCom.GetRelayConfig(channelParam, out value);
 
             if (response != RspState.Response)
                 throw new CommunicationException(ErrorDict.ReadRelayConf, response);
@@ -481,7 +481,7 @@ namespace Belsator.Device.Controls
             RspState response;
             byte value;
 
-            response = belsaTorCom.GetTempAveraging(channelParam, out value);
+            response = belsatorCom.GetTempAveraging(channelParam, out value);
 
             if (response != RspState.Response)
                 throw new CommunicationException(Device.Properties.Resources.ReadTempAvgError, response);
@@ -731,7 +731,7 @@ namespace Belsator.Device.Controls
             Logger.WriteMessage(ChannelDict.WriteAnalogLimits(channel.SerialNum, channelParam,
                 $"{limits.Min} - {limits.Max}"));
 
-            RspState response = belsaTorCom.SetAnalogOut(channelParam, limits);
+            RspState response = belsatorCom.SetAnalogOut(channelParam, limits);
 
             if (response != RspState.Value)
                 throw new CommunicationException(ErrorDict.WriteAnalogTemps, response);
@@ -751,7 +751,7 @@ namespace Belsator.Device.Controls
 
             Logger.WriteMessage(ChannelDict.WriteTempOffset(channel.SerialNum, channelParam, (offSet / 10d).ToString("F1")));
 
-            response = belsaTorCom.SetTempOffset(channelParam, offSet);
+            response = belsatorCom.SetTempOffset(channelParam, offSet);
 
             if (response != RspState.Value)
                 throw new CommunicationException(Device.Properties.Resources.WriteOffTempError, response);
@@ -770,7 +770,7 @@ namespace Belsator.Device.Controls
             Logger.WriteMessage(ChannelDict.WriteRelayLimits(channel.SerialNum, channelParam,
                 $"{limits.Min} - {limits.Max}"));
 
-            RspState response = belsaTorCom.SetRelayOut(channelParam, limits);
+            RspState response = belsatorCom.SetRelayOut(channelParam, limits);
 
             if (response != RspState.Value)
                 throw new CommunicationException(ErrorDict.WriteRelayTemps, response);
@@ -787,7 +787,7 @@ namespace Belsator.Device.Controls
 
             Logger.WriteMessage(ChannelDict.WriteRelayConf(channel.SerialNum, channelParam, config));
 
-            var response = belsaTorCom.SetRelayConfig(channelParam, config);
+            var response = belsatorCom.SetRelayConfig(channelParam, config);
 
             if (response != RspState.Value)
                 throw new CommunicationException(ErrorDict.WriteRelayConf, response);
@@ -805,7 +805,7 @@ namespace Belsator.Device.Controls
 
             Logger.WriteMessage(ChannelDict.WriteTempAvgCnt(channel.SerialNum, channelParam, averaging));
 
-            response = belsaTorCom.SetTempAveraging(channelParam, averaging);
+            response = belsatorCom.SetTempAveraging(channelParam, averaging);
 
             if (response != RspState.Value)
                 throw new CommunicationException(Device.Properties.Resources.WriteTempAvgError, response);

@@ -12,7 +12,7 @@ namespace Belsator.Device.Controls
         readonly UCChannelAnalog analog;
         readonly IHardwareConfiguration hardware;
         readonly int mChannelNum;
-        readonly IBelsatorCom mBelsaTorCom;
+        readonly IBelsatorCom mBelsatorCom;
         readonly NumericOptions numOpt;
         readonly UCChannelRelay relay;
 
@@ -21,12 +21,12 @@ namespace Belsator.Device.Controls
         /// analog and relay panels exist only when the hardware has them, so every later use checks
         /// for null.
         /// </summary>
-        public UCChannel(int channelNum, IBelsatorCom belsaTorCom, IHardwareConfiguration hardware, NumericOptions numOpt)
+        public UCChannel(int channelNum, IBelsatorCom belsatorCom, IHardwareConfiguration hardware, NumericOptions numOpt)
         {
             InitializeComponent();
 
             this.mChannelNum = channelNum;
-            this.mBelsaTorCom = belsaTorCom;
+            this.mBelsatorCom = belsatorCom;
             this.hardware = hardware;
             this.numOpt = numOpt;
 
@@ -196,7 +196,7 @@ namespace Belsator.Device.Controls
         {
             try
             {
-                var rsp = this.mBelsaTorCom.SetAnalogOut(this.mChannelNum, this.analog.GetLimits());
+                var rsp = this.mBelsatorCom.SetAnalogOut(this.mChannelNum, this.analog.GetLimits());
 
                 if(rsp != Enums.RspState.None)
                 {
@@ -218,7 +218,7 @@ namespace Belsator.Device.Controls
         {
             try
             {
-                var rsp = this.mBelsaTorCom.GetActiveChannel(out var chFlags);
+                var rsp = this.mBelsatorCom.GetActiveChannel(out var chFlags);
 
                 // A read counts as successful only with RspState.Read and a write only with
                 // RspState.None. The same holds for every device call in this class.
@@ -226,7 +226,7 @@ namespace Belsator.Device.Controls
                 {
                     chFlags[this.mChannelNum - 1] = !chFlags[this.mChannelNum - 1];
 
-                    rsp = this.mBelsaTorCom.SetActiveChannel(chFlags);
+                    rsp = this.mBelsatorCom.SetActiveChannel(chFlags);
 
                     // Controls and listeners are updated only after the device accepts the new
                     // flags.
@@ -272,7 +272,7 @@ namespace Belsator.Device.Controls
                 // Convert.ToByte rounds to the nearest whole count, with halves going to even: 2.5
                 // becomes 2 and 3.5 becomes 4.
                 var averaging = Convert.ToByte(this.nudTempAvgCnt.Value);
-                var rsp = this.mBelsaTorCom.SetTempAveraging(this.mChannelNum, averaging);
+                var rsp = this.mBelsatorCom.SetTempAveraging(this.mChannelNum, averaging);
 
                 if(rsp == Enums.RspState.None)
                 {
@@ -310,7 +310,7 @@ namespace Belsator.Device.Controls
                 // The device takes the offset in tenths of a degree: -12.3 becomes -123. The
                 // control's range of -200 to 300 gives -2000 to 3000, which fits in a short.
                 var offset = Convert.ToInt16(this.nudTempOffs.Value * 10);
-                var rsp = this.mBelsaTorCom.SetTempOffset(this.mChannelNum, offset);
+                var rsp = this.mBelsatorCom.SetTempOffset(this.mChannelNum, offset);
 
                 if(rsp == Enums.RspState.None)
                 {
@@ -333,7 +333,7 @@ namespace Belsator.Device.Controls
         /// </summary>
         void ReadAnalog()
         {
-            var rsp = this.mBelsaTorCom.GetAnalogOut(this.mChannelNum, out var limits);
+            var rsp = this.mBelsatorCom.GetAnalogOut(this.mChannelNum, out var limits);
 
             if(rsp == Enums.RspState.Read)
             {
@@ -350,7 +350,7 @@ namespace Belsator.Device.Controls
         /// </summary>
         void ReadRelay()
         {
-            var rsp = this.mBelsaTorCom.GetRelayOut(this.mChannelNum, out var limits);
+            var rsp = this.mBelsatorCom.GetRelayOut(this.mChannelNum, out var limits);
 
             if(rsp == Enums.RspState.Read)
             {
@@ -364,7 +364,7 @@ namespace Belsator.Device.Controls
 
         void ReadRelayConf()
         {
-            var rsp = this.mBelsaTorCom.GetRelayConfig(this.mChannelNum, out var conf);
+            var rsp = this.mBelsatorCom.GetRelayConfig(this.mChannelNum, out var conf);
 
             if(rsp == Enums.RspState.Read)
             {
@@ -378,7 +378,7 @@ namespace Belsator.Device.Controls
 
         void ReadTempAvgCnt()
         {
-            var rsp = this.mBelsaTorCom.GetTempAveraging(this.mChannelNum, out var averaging);
+            var rsp = this.mBelsatorCom.GetTempAveraging(this.mChannelNum, out var averaging);
 
             if(rsp == Enums.RspState.Read)
             {
@@ -395,7 +395,7 @@ namespace Belsator.Device.Controls
 
         void ReadTempOffs()
         {
-            var rsp = this.mBelsaTorCom.GetOffset(this.mChannelNum, out var offset);
+            var rsp = this.mBelsatorCom.GetOffset(this.mChannelNum, out var offset);
 
             if(rsp == Enums.RspState.Read)
             {
@@ -428,7 +428,7 @@ namespace Belsator.Device.Controls
         {
             try
             {
-                var rsp = this.mBelsaTorCom.SetRelayConfig(this.mChannelNum, this.relay.GetConf());
+                var rsp = this.mBelsatorCom.SetRelayConfig(this.mChannelNum, this.relay.GetConf());
 
                 if(rsp != Enums.RspState.None)
                 {
@@ -458,7 +458,7 @@ namespace Belsator.Device.Controls
         {
             try
             {
-                var rsp = this.mBelsaTorCom.SetRelayOut(this.mChannelNum, this.relay.GetLimits());
+                var rsp = this.mBelsatorCom.SetRelayOut(this.mChannelNum, this.relay.GetLimits());
 
                 if(rsp != Enums.RspState.None)
                 {

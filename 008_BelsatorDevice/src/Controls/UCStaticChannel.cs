@@ -77,7 +77,7 @@ namespace Belsator.Device.Controls
         /// single-channel reads and writes, and reduced by one to index the active-channel bits.
         /// </summary>
         private readonly int channelNumber;
-        private readonly Belsator.Interfaces.IBelsatorCom belsaTorCom;
+        private readonly Belsator.Interfaces.IBelsatorCom belsatorCom;
         private readonly Belsator.Interfaces.IHardwareConfiguration hardware;
         /// <summary>
         /// Used only to format the integration time passed to InvalidateChannel.
@@ -95,12 +95,12 @@ namespace Belsator.Device.Controls
         /// only when the hardware configuration reports that output. InvalidateChannel repeats the
         /// same tests before it reads them.
         /// </summary>
-        public UCStaticChannel(int channelNumber, string serialNumber, Belsator.Interfaces.IBelsatorCom belsaTorCom, Belsator.Interfaces.IHardwareConfiguration hardware, Belsator.Utilities.NumericOptions numOpt)
+        public UCStaticChannel(int channelNumber, string serialNumber, Belsator.Interfaces.IBelsatorCom belsatorCom, Belsator.Interfaces.IHardwareConfiguration hardware, Belsator.Utilities.NumericOptions numOpt)
         {
             this.InitializeComponent();
             this.channelNumber = channelNumber;
             this.serialNumber = serialNumber;
-            this.belsaTorCom = belsaTorCom;
+            this.belsatorCom = belsatorCom;
             this.hardware = hardware;
             this.numOpt = numOpt;
             this.lblChannelNum.Text = $"Channel {channelNumber}";
@@ -288,7 +288,7 @@ namespace Belsator.Device.Controls
 
                 // Read calls count as successful on RspState.Ok, while write calls count as
                 // successful on RspState.Succes, as the checks below show.
-                var rsp = this.belsaTorCom.GetActiveChannel(out var channels);
+                var rsp = this.belsatorCom.GetActiveChannel(out var channels);
 
                 if (rsp == Belsator.Enums.RspState.Ok)
                 {
@@ -296,7 +296,7 @@ namespace Belsator.Device.Controls
                     channels[this.channelNumber - 1] = !channels[this.channelNumber - 1];
                     Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.DeviceDict.SetChannelSetup(this.serialNumber, channels));
 
-                    rsp = this.belsaTorCom.SetActiveChannel(channels);
+                    rsp = this.belsatorCom.SetActiveChannel(channels);
 
                     if (rsp == Belsator.Enums.RspState.Succes)
                     {
@@ -415,7 +415,7 @@ namespace Belsator.Device.Controls
         /// </summary>
         private Belsator.Interfaces.ILimits<short> ReadAnalog(int channelParam)
         {
-            var rsp = this.belsaTorCom.GetAnalogOut(channelParam, out var limits);
+            var rsp = this.belsatorCom.GetAnalogOut(channelParam, out var limits);
 
             if (rsp != Belsator.Enums.RspState.Ok)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.ReadAnalogTemps, rsp);
@@ -425,7 +425,7 @@ namespace Belsator.Device.Controls
 
         private decimal ReadOffset(int channelParam)
         {
-            var rsp = this.belsaTorCom.GetOffset(channelParam, out var offSet);
+            var rsp = this.belsatorCom.GetOffset(channelParam, out var offSet);
 
             if (rsp != Belsator.Enums.RspState.Ok)
                 throw new Belsator.Utilities.CommunicationException(Properties.Resources.ReadOffTempError, rsp);
@@ -437,7 +437,7 @@ namespace Belsator.Device.Controls
 
         private Belsator.Interfaces.ILimits<short> ReadRelay(int channelParam)
         {
-            var rsp = this.belsaTorCom.GetRelayOut(channelParam, out var limits);
+            var rsp = this.belsatorCom.GetRelayOut(channelParam, out var limits);
 
             if (rsp != Belsator.Enums.RspState.Ok)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.ReadRelayTemps, rsp);
@@ -447,7 +447,7 @@ namespace Belsator.Device.Controls
 
         private BitArray ReadRelayConf(int channelParam)
         {
-            var rsp = this.belsaTorCom.GetRelayConfig(channelParam, out var config);
+            var rsp = this.belsatorCom.GetRelayConfig(channelParam, out var config);
 
             if (rsp != Belsator.Enums.RspState.Ok)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.ReadRelayConf, rsp);
@@ -457,7 +457,7 @@ namespace Belsator.Device.Controls
 
         private decimal ReadTempAveraging(int channelParam)
         {
-            var rsp = this.belsaTorCom.GetTempAveraging(channelParam, out var cnt);
+            var rsp = this.belsatorCom.GetTempAveraging(channelParam, out var cnt);
 
             if (rsp != Belsator.Enums.RspState.Ok)
                 throw new Belsator.Utilities.CommunicationException(Properties.Resources.ReadTempAvgError, rsp);
@@ -642,7 +642,7 @@ namespace Belsator.Device.Controls
             // the limits.
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteAnalogLimits(this.serialNumber, channelParam, $"{limits.Min} - {limits.Max}"));
 
-            var rsp = this.belsaTorCom.SetAnalogOut(channelParam, limits);
+            var rsp = this.belsatorCom.SetAnalogOut(channelParam, limits);
 
             if (rsp != Belsator.Enums.RspState.Succes)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.WriteAnalogTemps, rsp);
@@ -658,7 +658,7 @@ namespace Belsator.Device.Controls
             short value = Convert.ToInt16(this.nudTempOffs.Value * (decimal)10);
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteTempOffset(this.serialNumber, channelParam, (value / 10d).ToString("F1")));
 
-            var rsp = this.belsaTorCom.SetTempOffset(channelParam, value);
+            var rsp = this.belsatorCom.SetTempOffset(channelParam, value);
 
             if (rsp != Belsator.Enums.RspState.Succes)
                 throw new Belsator.Utilities.CommunicationException(Properties.Resources.WriteOffTempError, rsp);
@@ -673,7 +673,7 @@ namespace Belsator.Device.Controls
             var limits = new Belsator.Utilities.Limits<short>(Convert.ToInt16(this.nudRelayTempMax.Value), Convert.ToInt16(this.nudRelayTempMin.Value));
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteRelayLimits(this.serialNumber, channelParam, $"{limits.Min} - {limits.Max}"));
 
-            var rsp = this.belsaTorCom.SetRelayOut(channelParam, limits);
+            var rsp = this.belsatorCom.SetRelayOut(channelParam, limits);
 
             if (rsp != Belsator.Enums.RspState.Succes)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.WriteRelayTemps, rsp);
@@ -688,7 +688,7 @@ namespace Belsator.Device.Controls
             var config = new BitArray(new[] { this.cbRelayHigh.Checked, this.cbRelayLow.Checked, this.cbRelayInvert.Checked });
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteRelayConf(this.serialNumber, this.channelNumber, config));
 
-            var rsp = this.belsaTorCom.SetRelayConfig(this.channelNumber, config);
+            var rsp = this.belsatorCom.SetRelayConfig(this.channelNumber, config);
 
             if (rsp != Belsator.Enums.RspState.Succes)
                 throw new Belsator.Utilities.CommunicationException(Belsator.Dictionaries.ErrorDict.WriteRelayConf, rsp);
@@ -702,7 +702,7 @@ namespace Belsator.Device.Controls
             byte cnt = Convert.ToByte(this.nudTempAvgCnt.Value);
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteTempAvgCnt(this.serialNumber, channelParam, cnt));
 
-            var rsp = this.belsaTorCom.SetTempAveraging(channelParam, cnt);
+            var rsp = this.belsatorCom.SetTempAveraging(channelParam, cnt);
 
             if (rsp != Belsator.Enums.RspState.Succes)
                 throw new Belsator.Utilities.CommunicationException(Properties.Resources.WriteTempAvgError, rsp);

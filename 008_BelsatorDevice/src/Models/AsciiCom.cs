@@ -1668,12 +1668,12 @@ namespace Belsator.Device.Models
         /// Normal device connection. Both tables are built, and the bus address comes from the
         /// device item.
         /// </summary>
-        public AsciiCom(BelsaTorItem belsaTor, IComSettings settings)
+        public AsciiCom(BelsaTorItem belsator, IComSettings settings)
         {
-            source = new Source("AsciiCom", belsaTor.PortName);
-            mSerialPort = Generator.BelsaTorComPort(belsaTor.PortName, settings);
-            teleLogger = Logger.GetTeleLogger(TeleType.Ascii, belsaTor.PortName, belsaTor.SerialNum);
-            BusAddr = belsaTor.Address;
+            source = new Source("AsciiCom", belsator.PortName);
+            mSerialPort = Generator.BelsatorComPort(belsator.PortName, settings);
+            teleLogger = Logger.GetTeleLogger(TeleType.Ascii, belsator.PortName, belsator.SerialNum);
+            BusAddr = belsator.Address;
             this.settings = settings;
             InitReadCommands();
             InitWriteCommands();
@@ -1705,7 +1705,7 @@ namespace Belsator.Device.Models
         public AsciiCom(string portName, IComSettings settings)
         {
             source = new Source("AsciiComFinder", portName);
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Ascii, portName, "uninitialized");
             if (settings.BusAdrEnable)
                 addresses = new ConcurrentQueue<int>(Enumerable.Range(1, settings.MaxAsciiAdr));
@@ -1721,7 +1721,7 @@ namespace Belsator.Device.Models
         public AsciiCom(string portName, IComSettings settings, byte number)
         {
             source = new Source("AsciiComFinder", portName);
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Ascii, portName, "uninitialized");
             BusAddr = number;
             this.settings = settings;
@@ -1735,7 +1735,7 @@ namespace Belsator.Device.Models
         public AsciiCom(string portName, IComSettings settings, IEnumerable<int> addr)
         {
             source = new Source("AsciiComFinder", portName);
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Ascii, portName, "uninitialized");
             addresses = new ConcurrentQueue<int>(addr);
             int value;

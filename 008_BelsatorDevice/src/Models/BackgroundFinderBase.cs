@@ -87,9 +87,9 @@ namespace Belsator.Device.Models
     #endregion
 
     #region -- Protected Methods --
-    protected void SetBelsatorCom( IBelsatorComFinder belsaTorComFinder )
+    protected void SetBelsatorCom( IBelsatorComFinder belsatorComFinder )
     {
-      this.BelsatorCom = belsaTorComFinder;
+      this.BelsatorCom = belsatorComFinder;
     }
 
     /// <summary>

@@ -13,9 +13,9 @@ namespace Belsator.Device.Models
     /// handler registered by the base class for the bus address. The handlers do the protocol work.
     /// Unregistered commands report FUNCTION_NOT_IMPLEMENTED.
     /// </summary>
-    public class BelsaTorAscii : AsciiCom, IBelsaTorCom, IBelsaTorComCalibExtension, IBelsaTorComSpecExtension
+    public class BelsaTorAscii : AsciiCom, IBelsaTorCom, IBelsatorComCalibExtension, IBelsatorComSpecExtension
     {
-        public BelsaTorAscii(BelsaTorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsaTorAscii(BelsaTorItem belsator, IComSettings settings) : base(belsator, settings)
         {
         }
 

@@ -13,10 +13,10 @@ namespace Belsator.Device.Models
     /// arguments are 1-based and become offset channel - 1, so channel 0 gives offset -1. Values
     /// with no handler return FunctionNotAvailable.
     /// </summary>
-    public class BelsaTorModbus : ModbusCom, IBelsaTorCom, IBelsaTorComCalibExtension, IBelsaTorComSpecExtension
+    public class BelsaTorModbus : ModbusCom, IBelsaTorCom, IBelsatorComCalibExtension, IBelsatorComSpecExtension
     {
-        public BelsaTorModbus(BelsaTorItem belsaTor, IComSettings settings)
-            : base(belsaTor, settings)
+        public BelsaTorModbus(BelsaTorItem belsator, IComSettings settings)
+            : base(belsator, settings)
         {
         }
 

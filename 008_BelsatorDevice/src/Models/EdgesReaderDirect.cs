@@ -14,15 +14,15 @@ namespace Belsator.Device.Models
     public class EdgesReaderDirect
     {
         #region Private fields
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsaTorCom mBelsatorCom;
         private readonly ICalibSettings settings;
         #endregion
 
         #region Constructors
 
-        public EdgesReaderDirect(IBelsaTorCom belsaTorCom, ICalibSettings settings)
+        public EdgesReaderDirect(IBelsaTorCom belsatorCom, ICalibSettings settings)
         {
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
             this.settings = settings;
         }
 
@@ -37,7 +37,7 @@ namespace Belsator.Device.Models
             // there is no attempt limit. A counter of zero or less returns Ok with an empty list.
             while (edges.Count < settings.AverageEdgeCounter)
             {
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 // An unflagged edge is a repeat of one already seen, so it is skipped rather than
                 // counted.
                 if (edge.Flag)
@@ -63,12 +63,12 @@ namespace Belsator.Device.Models
             times = new List<ushort>();
             while (edges.Count < settings.AverageEdgeCounter)
             {
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 if (edge.Flag)
                 {
                     // Integration times are read only for accepted edges, so times[i] always
                     // belongs to edges[i].
-                    if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
+                    if (mBelsatorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                         return EdgesRspState.Faulty3;
                     edges.Add(edge.Value);
                     // Channels are 1-based and the times array is 0-based, so channel 1 reads
@@ -98,7 +98,7 @@ namespace Belsator.Device.Models
                 // A failed temperature wait is reported as Faulty2, apart from edge failures
                 // (Faulty).
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 temps.Add(temp.Value);
                 edges.Add(edge.Value);
                 progress.Report(new ProgressReport(channel, edges.Count));
@@ -117,10 +117,10 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetLastEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 // Integration times are fetched for every sample because no edge flag filters the
                 // samples here.
-                if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
+                if (mBelsatorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                     return EdgesRspState.Faulty3;
                 temps.Add(temp.Value);
                 edges.Add(edge.Value);
@@ -142,11 +142,11 @@ namespace Belsator.Device.Models
             {
                 if (settings.AverageCertTempEnable)
                 {
-                    tRspState = mBelsaTorCom.GetAverageTemp(channel, out temp);
+                    tRspState = mBelsatorCom.GetAverageTemp(channel, out temp);
                 }
                 else
                 {
-                    tRspState = mBelsaTorCom.GetActualTemp(channel, out temp);
+                    tRspState = mBelsatorCom.GetActualTemp(channel, out temp);
                 }
 
                 if (tRspState != RspState.Ack)

@@ -8,11 +8,11 @@ namespace Belsator.Device.Models
 {
     public class EdgesReaderIndirect
     {
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsaTorCom mBelsatorCom;
         private readonly ICalibSettings settings;
-        public EdgesReaderIndirect(IBelsaTorCom belsaTorCom, ICalibSettings settings)
+        public EdgesReaderIndirect(IBelsaTorCom belsatorCom, ICalibSettings settings)
         {
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
             this.settings = settings;
         }
         public EdgesRspState ReadEdgesIndirect(int channel, out List<long> edges, int messTime, System.IProgress<ProgressReport> progress)
@@ -28,7 +28,7 @@ namespace Belsator.Device.Models
                 {
                     return state;
                 }
-                if (mBelsaTorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
+                if (mBelsatorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
                 {
                     return EdgesRspState.Failure;
                 }
@@ -50,13 +50,13 @@ namespace Belsator.Device.Models
                 {
                     return state;
                 }
-                if (mBelsaTorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
+                if (mBelsatorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
                 {
                     return EdgesRspState.Failure;
                 }
                 // Times are read after the edge, so each stored time pairs with the edge taken in
                 // the same pass.
-                if (mBelsaTorCom.GetIntegrationTimes(out List<ushort> Ms) != RspState.Success)
+                if (mBelsatorCom.GetIntegrationTimes(out List<ushort> Ms) != RspState.Success)
                 {
                     return EdgesRspState.TimeFailure;
                 }
@@ -81,7 +81,7 @@ namespace Belsator.Device.Models
                 {
                     return state;
                 }
-                if (mBelsaTorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
+                if (mBelsatorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
                 {
                     return EdgesRspState.Failure;
                 }
@@ -106,11 +106,11 @@ namespace Belsator.Device.Models
                 {
                     return state;
                 }
-                if (mBelsaTorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
+                if (mBelsatorCom.GetLastEdge_Old(out uint edge) != RspState.Success)
                 {
                     return EdgesRspState.Failure;
                 }
-                if (mBelsaTorCom.GetIntegrationTimes(out List<ushort> Ms) != RspState.Success)
+                if (mBelsatorCom.GetIntegrationTimes(out List<ushort> Ms) != RspState.Success)
                 {
                     return EdgesRspState.TimeFailure;
                 }
@@ -134,11 +134,11 @@ namespace Belsator.Device.Models
                 RspState state;
                 if (settings.AverageCertTempEnable)
                 {
-                    state = mBelsaTorCom.GetAverageTemp(channel, out temp);
+                    state = mBelsatorCom.GetAverageTemp(channel, out temp);
                 }
                 else
                 {
-                    state = mBelsaTorCom.GetActualTemp(channel, out temp);
+                    state = mBelsatorCom.GetActualTemp(channel, out temp);
                 }
                 if (state != RspState.Success)
                 {
@@ -164,12 +164,12 @@ namespace Belsator.Device.Models
             // The channel number is 1-based, so channel 3 with length 8 sets bit 2 only. The
             // channel must be between 1 and length.
             System.Collections.BitArray channels = new System.Collections.BitArray(length) { [channel - 1] = true };
-            if (mBelsaTorCom.SetActiveChannel(channels) == RspState.Ack)
+            if (mBelsatorCom.SetActiveChannel(channels) == RspState.Ack)
             {
                 for (int i = 0; i < settings.RepeatCounter; i++)
                 {
                     Thread.Sleep(messTime);
-                    if (mBelsaTorCom.GetActualChannel(out byte actualChannel) == RspState.Success &&
+                    if (mBelsatorCom.GetActualChannel(out byte actualChannel) == RspState.Success &&
                         actualChannel == channel)
                     {
                         return EdgesRspState.Success;
@@ -185,7 +185,7 @@ namespace Belsator.Device.Models
         /// </summary>
         public void WaitForAllChannel(int length, int messTime)
         {
-            if (mBelsaTorCom.SetActiveChannel(new System.Collections.BitArray(length, true)) == RspState.Ack)
+            if (mBelsatorCom.SetActiveChannel(new System.Collections.BitArray(length, true)) == RspState.Ack)
                 Thread.Sleep(messTime);
         }
     }

@@ -14,15 +14,15 @@ namespace Belsator.Device.Models
     public class EdgesReaderModbus
     {
         #region Private fields
-        private readonly IBelsatorCom mBelsaTorCom;
+        private readonly IBelsatorCom mBelsatorCom;
         private readonly ICalibSettings settings;
         #endregion
 
         #region Constructors
 
-        public EdgesReaderModbus(IBelsatorCom belsaTorCom, ICalibSettings settings)
+        public EdgesReaderModbus(IBelsatorCom belsatorCom, ICalibSettings settings)
         {
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
             this.settings = settings;
         }
 
@@ -42,7 +42,7 @@ namespace Belsator.Device.Models
                 // The temperature is discarded here; the wait only makes sure a new measurement
                 // exists before its edge is read.
                 if (WaitForValidTemp(channel, messTime, out _) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack ) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetEdge(channel, out var edge) != RspState.Ack ) return EdgesRspState.Faulty;
                     edges.Add(edge.Value);
                     progress.Report(new ProgressReport(channel, edges.Count));
             }
@@ -58,8 +58,8 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out _) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
-                if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
+                if (mBelsatorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                     return EdgesRspState.Faulty3;
                     edges.Add(edge.Value);
                     // Channels are 1-based and the times array is 0-based.
@@ -81,7 +81,7 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
                 temps.Add(temp.Value);
                 edges.Add(edge.Value);
                 progress.Report(new ProgressReport(channel, edges.Count));
@@ -100,8 +100,8 @@ namespace Belsator.Device.Models
             while (edges.Count < settings.AverageEdgeCounter)
             {
                 if (WaitForValidTemp(channel, messTime, out var temp) != EdgesRspState.Ok) return EdgesRspState.Faulty2;
-                if (mBelsaTorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
-                if (mBelsaTorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
+                if (mBelsatorCom.GetEdge(channel, out var edge) != RspState.Ack) return EdgesRspState.Faulty;
+                if (mBelsatorCom.GetIntegrationTimes(out var tIntegrationTimes) != RspState.Ack)
                     return EdgesRspState.Faulty3;
                 temps.Add(temp.Value);
                 edges.Add(edge.Value);
@@ -120,7 +120,7 @@ namespace Belsator.Device.Models
         {
             while (true)
             {
-                if (mBelsaTorCom.GetAverageTemp(channel, out temp) == RspState.Ack)
+                if (mBelsatorCom.GetAverageTemp(channel, out temp) == RspState.Ack)
                 {
                     if (temp.Flag)
                     {

@@ -26,10 +26,10 @@ namespace Belsator.Device.Models
   {
 
     #region -- Constructor --
-    public FormSpectrumReader( IBelsatorCom belsaTorCom, IHardwareConfiguration hardware, IReleaseInformation release, string serial )
+    public FormSpectrumReader( IBelsatorCom belsatorCom, IHardwareConfiguration hardware, IReleaseInformation release, string serial )
     {
       this.serial = serial;
-      this.mBelsaTorCom = belsaTorCom;
+      this.mBelsatorCom = belsatorCom;
       this.releaseInformation = release;
       // Firmware 3 with library 1.600 or newer uses a chunk step of 68 pixels, older releases 56.
       // endPixel is the CCD pixel count less one step, so every requested chunk starts at least
@@ -53,7 +53,7 @@ namespace Belsator.Device.Models
     /// Number of 200 ms polls of the debug flags before giving up, about two seconds in all.
     /// </summary>
     private const int waitCounter = 10;
-    private readonly IBelsatorCom mBelsaTorCom;
+    private readonly IBelsatorCom mBelsatorCom;
     private readonly int endPixel;
     private readonly IReleaseInformation releaseInformation;
     /// <summary>
@@ -94,7 +94,7 @@ namespace Belsator.Device.Models
       Logger.WriteMessage( DeviceDict.WriteDebugFlag( this.serial, this.MeasureStart ) );
       // The device must confirm the start with OKNewValue; anything else is logged and the default
       // result is returned.
-      var state = this.mBelsaTorCom.SetDebugFlag( this.MeasureStart );
+      var state = this.mBelsatorCom.SetDebugFlag( this.MeasureStart );
       if ( state != RspState.OKNewValue )
       {
         Logger.WriteError( state, CommunicationErrorDict.SetDebugFlag( this.serial ) );
@@ -106,7 +106,7 @@ namespace Belsator.Device.Models
         {
           // Every poll must come back OKNoNewValue; any other state aborts the whole read with the
           // default result.
-          readAct = this.mBelsaTorCom.GetDebugFlag( out var activArr );
+          readAct = this.mBelsatorCom.GetDebugFlag( out var activArr );
           if ( readAct != RspState.OKNoNewValue )
           {
             Logger.WriteError( readAct, CommunicationErrorDict.ReadDebugFlag( this.serial ) );
@@ -158,7 +158,7 @@ namespace Belsator.Device.Models
       var debug = new List<short?>();
       var ret = default( FormSpecData );
       Logger.WriteMessage( DeviceDict.WriteDebugFlag( this.serial, this.MeasureStart ) );
-      var state = this.mBelsaTorCom.SetDebugFlag( this.MeasureStart );
+      var state = this.mBelsatorCom.SetDebugFlag( this.MeasureStart );
       if ( state != RspState.OKNewValue )
       {
         Logger.WriteError( state, CommunicationErrorDict.SetDebugFlag( this.serial ) );
@@ -172,7 +172,7 @@ namespace Belsator.Device.Models
           // The first poll also waits 200 ms, so the device always gets time to react to
           // MeasureStart.
           Thread.Sleep( 200 );
-          readAct = this.mBelsaTorCom.GetDebugFlag( out callibFlags );
+          readAct = this.mBelsatorCom.GetDebugFlag( out callibFlags );
           // A good read with polls left jumps to the loop condition. A failed read, or the tenth
           // good poll once counter reaches 0, falls through, and the last state is logged as the
           // cause.
@@ -195,7 +195,7 @@ namespace Belsator.Device.Models
         // dropped and the default is returned. Otherwise the data comes back after one more
         // second.
         Logger.WriteMessage( DeviceDict.WriteDebugFlag( this.serial, this.MeasureStop ) );
-        if ( this.mBelsaTorCom.SetDebugFlag( this.MeasureStop ) != RspState.OKNewValue )
+        if ( this.mBelsatorCom.SetDebugFlag( this.MeasureStop ) != RspState.OKNewValue )
         { return ret; }
         Thread.Sleep( 1000 );
 
@@ -220,13 +220,13 @@ namespace Belsator.Device.Models
       // skip it and pass 0. Edge and then average temperature must both answer OKNoNewValue, and
       // any failure in the chain yields null rather than a partial point.
       var ok = !this.releaseInformation.CheckRelease( 3, 1, 600 ) ||
-          this.mBelsaTorCom.GetSignalStrength( channel, out signalStrength ) == RspState.OKNoNewValue;
+          this.mBelsatorCom.GetSignalStrength( channel, out signalStrength ) == RspState.OKNoNewValue;
       if ( ok )
       {
-        ok = this.mBelsaTorCom.GetEdge( channel, out var edge ) == RspState.OKNoNewValue;
+        ok = this.mBelsatorCom.GetEdge( channel, out var edge ) == RspState.OKNoNewValue;
         if ( ok )
         {
-          ok = this.mBelsaTorCom.GetAverageTemp( channel, out var avgTemp ) == RspState.OKNoNewValue;
+          ok = this.mBelsatorCom.GetAverageTemp( channel, out var avgTemp ) == RspState.OKNoNewValue;
           if ( ok )
           {
             specParam = new ExtendedCalibPoint( edge.Value, avgTemp.Value, signalStrength );
@@ -245,7 +245,7 @@ namespace Belsator.Device.Models
     {
       // GetDebugVariables hands back its own list through the out parameter, which replaces the
       // caller's list; this is why it is passed by ref.
-      mBelsaTorCom.GetDebugVariables( out debugValues );
+      mBelsatorCom.GetDebugVariables( out debugValues );
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ namespace Belsator.Device.Models
       {
         // ok is true when the device does not answer OKNoNewValue. The loop then stops, and data
         // keeps only the chunks read before, giving a shorter spectrum rather than an error.
-        var ok = this.mBelsaTorCom.GetSpectrum( derivation, startV, out var calibPoints ) != RspState.OKNoNewValue;
+        var ok = this.mBelsatorCom.GetSpectrum( derivation, startV, out var calibPoints ) != RspState.OKNoNewValue;
         if ( ok ) { break; }
         data.AddRange( calibPoints );
         startV += this.pixelTick;

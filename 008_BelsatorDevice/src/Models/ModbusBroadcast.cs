@@ -20,7 +20,7 @@ public static class ModbusBroadcast
     /// <param name="parameter">value to write</param>
     public static void SendBroadcast(string portName, BroadcastRegister value, ushort parameter)
     {
-        SerialPort port = Generator.BelsaTorModbusPort(portName);
+        SerialPort port = Generator.BelsatorModbusPort(portName);
         // The device name is not known for a broadcast, so the logger is created with a
         // placeholder.
         ITeleLogger logger = Logger.GetTeleLogger(TeleType.BelsaTor, portName, "uninitialized");

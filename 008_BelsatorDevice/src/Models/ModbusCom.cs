@@ -94,13 +94,13 @@ namespace Belsator.Device.Models
         private readonly ISource source;
         private readonly ITeleLogger teleLogger;
 
-        public ModbusCom(BelsaTorItem belsaTor, IComSettings settings)
+        public ModbusCom(BelsaTorItem belsator, IComSettings settings)
         {
-            source = new Source(nameof(ModbusCom), belsaTor.PortName);
-            mSerialPort = Generator.BelsaTorModbusPort(belsaTor.PortName);
-            teleLogger = Logger.GetTeleLogger(TeleType.Modbus, belsaTor.PortName, belsaTor.SerialNum);
-            BusAddr = belsaTor.Address;
-            ChannelLength = belsaTor.ChannelCnt;
+            source = new Source(nameof(ModbusCom), belsator.PortName);
+            mSerialPort = Generator.BelsatorModbusPort(belsator.PortName);
+            teleLogger = Logger.GetTeleLogger(TeleType.Modbus, belsator.PortName, belsator.SerialNum);
+            BusAddr = belsator.Address;
+            ChannelLength = belsator.ChannelCnt;
             this.settings = settings;
             InitReadCommands();
             InitWriteCommands();
@@ -112,7 +112,7 @@ namespace Belsator.Device.Models
         public ModbusCom(string portName, IComSettings settings)
         {
             source = new Source($"{nameof(ModbusCom)}Finder", portName);
-            mSerialPort = Generator.BelsaTorModbusPort(portName);
+            mSerialPort = Generator.BelsatorModbusPort(portName);
             teleLogger = Logger.GetTeleLogger(TeleType.Modbus, portName, "uninitialized");
             // Address 1 is probed first and the queue holds 2 through MaxModbusAdr. Example:
             // MaxModbusAdr 10 gives Range(2, 9), that is 2..10. A value of 1 leaves the queue
@@ -129,7 +129,7 @@ namespace Belsator.Device.Models
         public ModbusCom(string portName, IComSettings settings, byte number)
         {
             source = new Source($"{nameof(ModbusCom)}Finder", portName);
-            mSerialPort = Generator.BelsaTorModbusPort(portName);
+            mSerialPort = Generator.BelsatorModbusPort(portName);
             teleLogger = Logger.GetTeleLogger(TeleType.Modbus, portName, "uninitialized");
             BusAddr = number;
             this.settings = settings;
@@ -142,7 +142,7 @@ namespace Belsator.Device.Models
         public ModbusCom(string portName, IComSettings settings, IEnumerable<Int32> addr)
         {
             source = new Source($"{nameof(ModbusCom)}Finder", portName);
-            mSerialPort = Generator.BelsaTorModbusPort(portName);
+            mSerialPort = Generator.BelsatorModbusPort(portName);
             teleLogger = Logger.GetTeleLogger(TeleType.Modbus, portName, "uninitialized");
             addresses = new ConcurrentQueue<Int32>(addr);
             // The first address becomes the current one. An empty sequence leaves BusAddr at 0.
@@ -343,7 +343,7 @@ namespace Belsator.Device.Models
                     { { DiscreteInputCoil.AlarmFlag, new ReadInputBooleanValueDel(ReadInputBooleanValue) } });
         }
         #endregion
-        #region Get Modbus answers from belsaTor
+        #region Get Modbus answers from belsator
         /// <summary>
         /// Builds an 8-bit array from one byte, least significant bit first. Example: 0x05 sets
         /// bits 0 and 2.

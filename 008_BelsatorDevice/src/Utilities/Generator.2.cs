@@ -41,7 +41,7 @@ namespace Belsator.Device.Utilities
       if (serialPorts.TryRemove(portName, out SerialPort sp)) sp.Dispose();
     }
 
-    public static SerialPort BelsaTorComPort(string portName, IComSettings settings)
+    public static SerialPort BelsatorComPort(string portName, IComSettings settings)
     {
       // Carriage return is the line terminator for ReadLine and WriteLine.
       return serialPorts.GetOrAdd(portName, new SerialPort(portName)
@@ -55,7 +55,7 @@ namespace Belsator.Device.Utilities
       });
     }
 
-    public static SerialPort BelsaTorModbusPort(string portName)
+    public static SerialPort BelsatorModbusPort(string portName)
     {
       // Short 250 ms read timeout at 19200 baud, even parity.
       return serialPorts.GetOrAdd(portName, new SerialPort(portName)

@@ -49,7 +49,7 @@ namespace Belsator.Device.Utilities
         /// The read timeout comes from the supplied settings, and line reads end at a carriage
         /// return.
         /// </summary>
-        public static SerialPort BelsaTorComPort(string portName, IComSettings settings)
+        public static SerialPort BelsatorComPort(string portName, IComSettings settings)
         {
             return serialPorts.GetOrAdd(portName, new SerialPort(portName)
             {
@@ -62,7 +62,7 @@ namespace Belsator.Device.Utilities
             });
         }
 
-        public static SerialPort BelsaTorModbusPort(string portName, Enums.ModbusType modbusType)
+        public static SerialPort BelsatorModbusPort(string portName, Enums.ModbusType modbusType)
         {
             // RTU runs at 19200 baud with even parity, and any other Modbus type gets 115200 baud
             // without parity. Both use a 250 ms read timeout.
@@ -92,7 +92,7 @@ namespace Belsator.Device.Utilities
             }
         }
 
-        public static SerialPort BelsaTorModbusPort(string portName)
+        public static SerialPort BelsatorModbusPort(string portName)
         {
             // Short 250 ms read timeout at 19200 baud, even parity.
             return serialPorts.GetOrAdd(portName, new SerialPort(portName)

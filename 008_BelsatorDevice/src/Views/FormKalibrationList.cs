@@ -42,7 +42,7 @@ namespace Belsator.Device.Views
         /// BindCalibPoints to point both views at the current object.
         /// </summary>
         private List<ICalibPoint> calibPoints;
-        private IBelsatorCom mBelsaTorCom;
+        private IBelsatorCom mBelsatorCom;
         private IHardwareConfiguration mBelsatorHardware;
         private IReleaseInformation mBelsatorRelease;
         private ITarget mTarget;
@@ -389,7 +389,7 @@ namespace Belsator.Device.Views
 
                 Logger.WriteMessage(ChannelDict.WriteCalib(this.mTarget.SerialNumber, actualChannel));
 
-                RspState state = ((IBelsaTorComCalibExtension)this.mBelsaTorCom).SetCalibrationLUT(actualChannel, list);
+                RspState state = ((IBelsatorComCalibExtension)this.mBelsatorCom).SetCalibrationLUT(actualChannel, list);
                 // Accepted_MustNotRevert is the only state treated as success. Every other state,
                 // even one that is not an error elsewhere, is turned into a CommunicationException
                 // whose Label is shown to the user.
@@ -441,7 +441,7 @@ namespace Belsator.Device.Views
             }
 
             this.mTarget = this.mTargets[this.cbFotemps.SelectedIndex];
-            this.mBelsaTorCom = this.mTarget.BelsatorCom;
+            this.mBelsatorCom = this.mTarget.BelsatorCom;
             this.mBelsatorHardware = this.mTarget.BelsatorHardware;
             this.mBelsatorRelease = this.mTarget.BelsatorRelease;
 
@@ -455,7 +455,7 @@ namespace Belsator.Device.Views
                 this.tbCCDPixel.Text = this.mTarget.BelsatorHardware.CCDPixel.ToString();
                 // The new target's activation is saved before a single channel is activated, so it
                 // can be put back on the next switch or on close.
-                if (this.mBelsaTorCom.GetActiveChannel(out System.Collections.BitArray channels) == RspState.Success)
+                if (this.mBelsatorCom.GetActiveChannel(out System.Collections.BitArray channels) == RspState.Success)
                 {
                     this.restoreChannelSetup = channels;
                 }
@@ -659,7 +659,7 @@ namespace Belsator.Device.Views
 
             Logger.WriteMessage(ChannelDict.ReadCalib(this.mTarget.SerialNumber, actualChannel));
 
-            RspState state = ((IBelsaTorComCalibExtension)this.mBelsaTorCom).GetCalibrationLUT(actualChannel, out this.calibPoints);
+            RspState state = ((IBelsatorComCalibExtension)this.mBelsatorCom).GetCalibrationLUT(actualChannel, out this.calibPoints);
 
             bool success = state == RspState.Success;
 

@@ -67,7 +67,7 @@ namespace Belsator.Device.Views
         private bool                    logSpec;
         private bool                    mDebugMode;
         private bool                    mDebugValue;
-        private IBelsatorCom              mBelsaTorCom;
+        private IBelsatorCom              mBelsatorCom;
         private IReleaseInformation     mBelsatorRelease;
 
         private SpecFile                                mSpectrumLogFile;
@@ -243,7 +243,7 @@ namespace Belsator.Device.Views
             {
                 // The list is indexed by ActualChannel - 1 because channels are 1-based
                 // (nudChannel.Minimum is 1). Channel 3, for example, reads result[2].
-                rsp = mBelsaTorCom.GetIntegrationTimes(out List<ushort> result);
+                rsp = mBelsatorCom.GetIntegrationTimes(out List<ushort> result);
                 if (rsp == RspState.Ok)
                 {
                     dlg = InputDialog.ShowUshort(Resources.IntegrationTime,
@@ -256,7 +256,7 @@ namespace Belsator.Device.Views
                         Logger.WriteMessage(ChannelDict.WriteIntTime(mTarget.SerialNumber,
                                                                      mTarget.ActualChannel,
                                                                      dlg.Value));
-                        rsp = mBelsaTorCom.SetIntegrationTime(mTarget.ActualChannel, dlg.Value);
+                        rsp = mBelsatorCom.SetIntegrationTime(mTarget.ActualChannel, dlg.Value);
                         // A successful write is reported as RspState.Specification, whereas a
                         // successful read is RspState.Ok; any other code becomes a
                         // CommunicationException.
@@ -403,7 +403,7 @@ namespace Belsator.Device.Views
             }
 
             mTarget          = mTargets[cbFotemps.SelectedIndex];
-            mBelsaTorCom       = mTarget.BelsatorCom;
+            mBelsatorCom       = mTarget.BelsatorCom;
             mBelsatorRelease   = mTarget.BelsatorRelease;
             mSpectrumReader  = new FormSpectrumReader(mTarget.BelsatorCom, mTarget.BelsatorHardware, mTarget.BelsatorRelease, mTarget.SerialNumber);
             if (mBelsatorRelease.CheckRelease(3, 1, 204))
@@ -598,7 +598,7 @@ namespace Belsator.Device.Views
                     return;
                 }
 
-                var r = mBelsaTorCom.GetIntegrationTimes(out var result2);
+                var r = mBelsatorCom.GetIntegrationTimes(out var result2);
 
                 if (r == RspState.Ok)
                 {
@@ -638,7 +638,7 @@ namespace Belsator.Device.Views
 
                 // The current channel mask is saved before activating channel 1 changes it, so it
                 // can be restored later.
-                if (mBelsaTorCom.GetActiveChannel(out BitArray result) == RspState.Ok)
+                if (mBelsatorCom.GetActiveChannel(out BitArray result) == RspState.Ok)
                     restoreChannelSetup = result;
                 else
                     restoreChannelSetup = null;
@@ -656,7 +656,7 @@ namespace Belsator.Device.Views
                 nudChannel.Enabled = true;
 
 
-                if (mBelsaTorCom.GetIntegrationTimes(out List<ushort> result2) == RspState.Ok)
+                if (mBelsatorCom.GetIntegrationTimes(out List<ushort> result2) == RspState.Ok)
                 {
                     tbIntTime.Text = numOpt.FormatString(result2[mTarget.ActualChannel - 1]);
                 }
@@ -669,7 +669,7 @@ namespace Belsator.Device.Views
                 // Assigning AutoIt runs WriteAutoIt, which writes the state back to the device
                 // only when it differs from the stored one. Indeterminate writes nothing and only
                 // enables the manual controls.
-                if (mBelsaTorCom.GetAutoIntegration(out bool checkOption) == RspState.Ok)
+                if (mBelsatorCom.GetAutoIntegration(out bool checkOption) == RspState.Ok)
                 {
                     if (checkOption)
                         AutoIt = CheckState.Checked;
@@ -684,7 +684,7 @@ namespace Belsator.Device.Views
                 cbIntgrTimeEnable.Enabled = true;
 
                 // Only bit 0 of the returned mask drives DebugMode.
-                if (((IBelsaTorComSpecExtension)mBelsaTorCom).GetDebugFlag(out BitArray debug) == RspState.Ok)
+                if (((IBelsatorComSpecExtension)mBelsatorCom).GetDebugFlag(out BitArray debug) == RspState.Ok)
                 {
                     if (debug[0])
                         DebugMode = true;
@@ -815,7 +815,7 @@ namespace Belsator.Device.Views
         {
             if (value == CheckState.Unchecked)
             {
-                if (mBelsaTorCom.SetAutoIntegration(false) == RspState.Specification)
+                if (mBelsatorCom.SetAutoIntegration(false) == RspState.Specification)
                 {
                     tbIntTime.Enabled  = true;
                     btnIntTime.Enabled = true;
@@ -828,7 +828,7 @@ namespace Belsator.Device.Views
             }
             else if (value == CheckState.Checked)
             {
-                if (mBelsaTorCom.SetAutoIntegration(true) == RspState.Specification)
+                if (mBelsatorCom.SetAutoIntegration(true) == RspState.Specification)
                 {
                     tbIntTime.Enabled  = false;
                     btnIntTime.Enabled = false;
@@ -851,7 +851,7 @@ namespace Belsator.Device.Views
             Logger.WriteMessage(DeviceDict.WriteDebugMode(mTarget.SerialNumber, value));
             // The flag goes over as a one-bit mask, matching the bit 0 read in
             // ReadDeviceParameterAsync.
-            if (((IBelsaTorComSpecExtension)mBelsaTorCom).SetDebugFlag(new BitArray(1, value)) == RspState.Specification)
+            if (((IBelsatorComSpecExtension)mBelsatorCom).SetDebugFlag(new BitArray(1, value)) == RspState.Specification)
                 return value;
             return !value;
         }

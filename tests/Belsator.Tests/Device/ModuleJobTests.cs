@@ -170,7 +170,7 @@ namespace Belsator.Tests.Device
                 Assert.True(item.Hardware.Modbus);
             }
             // the dialog leaves a found module's port open for the new target; close it here
-            Generator.BelsaTorComPort(port, settings).Close();
+            Generator.BelsatorComPort(port, settings).Close();
             Generator.Dispose(port);
         }
 
@@ -350,7 +350,7 @@ namespace Belsator.Tests.Device
             // J33: a channel's table (edge, temperature), written unsorted, comes back sorted by edge.
             With(protocol, com =>
             {
-                var calib = (IBelsaTorComCalibExtension)com;
+                var calib = (IBelsatorComCalibExtension)com;
                 var points = new List<ICalibPoint> { new CalibPoint(30000, 800), new CalibPoint(12000, -150), new CalibPoint(20000, 250) };
                 Assert.Equal(RspState.Ok, calib.SetCalibrationLUT(2, points));
                 Assert.Equal(RspState.Ok, calib.GetCalibrationLUT(2, out List<ICalibPoint> read));

@@ -36,17 +36,17 @@ namespace Belsator.Device.Models.Ascii
         private bool userClosed;
         private readonly object closeSync = new object();
 
-        public AsciiCom(BelsatorItem belsaTor, IComSettings settings)
+        public AsciiCom(BelsatorItem belsator, IComSettings settings)
         {
-            mSerialPort = Generator.BelsaTorComPort(belsaTor.PortName, settings);
-            teleLogger = Logger.GetTeleLogger(TeleType.Device, belsaTor.PortName, belsaTor.SerialNum);
-            BusAddr = belsaTor.BusAddress;
+            mSerialPort = Generator.BelsatorComPort(belsator.PortName, settings);
+            teleLogger = Logger.GetTeleLogger(TeleType.Device, belsator.PortName, belsator.SerialNum);
+            BusAddr = belsator.BusAddress;
             this.settings = settings;
         }
 
         public AsciiCom(string portName, IComSettings settings)
         {
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Device, portName, "");
 
             if (settings.BusAdrEnable)
@@ -74,7 +74,7 @@ namespace Belsator.Device.Models.Ascii
 
         public AsciiCom(string portName, IComSettings settings, byte number)
         {
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Device, portName, "");
             BusAddr = number;
 
@@ -83,7 +83,7 @@ namespace Belsator.Device.Models.Ascii
 
         public AsciiCom(string portName, IComSettings settings, IEnumerable<int> addr)
         {
-            mSerialPort = Generator.BelsaTorComPort(portName, settings);
+            mSerialPort = Generator.BelsatorComPort(portName, settings);
             teleLogger = Logger.GetTeleLogger(TeleType.Device, portName, "");
 
             addresses = new ConcurrentQueue<int>(addr);

@@ -20,14 +20,14 @@ using System.IO.Ports;
 
 namespace Belsator.Device.Models.Ascii
 {
-    public class BelsatorAsciiV1 : AsciiCom, IBelsatorCom, IBelsaTorComSpecExtension, IBelsaTorComCalibExtension
+    public class BelsatorAsciiV1 : AsciiCom, IBelsatorCom, IBelsatorComSpecExtension, IBelsatorComCalibExtension
     {
         /// <summary>
         /// One command set per instance, mapping V1 command enums to the read and write handlers
         /// used by ProcessRead and ProcessWrite.
         /// </summary>
         private readonly CommandSetV1 commandSet;
-        public BelsatorAsciiV1(BelsatorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsatorAsciiV1(BelsatorItem belsator, IComSettings settings) : base(belsator, settings)
         {
             commandSet = new CommandSetV1();
         }

@@ -19,7 +19,7 @@ using System.Drawing;
 
 namespace Belsator.Device.Models.Ascii
 {
-    public class BelsatorAsciiV2 : AsciiCom, IBelsatorCom, IBelsaTorComCalibExtension, IBelsaTorComSpecExtension
+    public class BelsatorAsciiV2 : AsciiCom, IBelsatorCom, IBelsatorComCalibExtension, IBelsatorComSpecExtension
     {
         /// <summary>
         /// Registry of read and write handlers for AsciiCommandV2, created once per instance and
@@ -32,7 +32,7 @@ namespace Belsator.Device.Models.Ascii
         /// The base constructor receives the device item and settings first; the command set is
         /// built straight after, before any read or write can use it.
         /// </summary>
-        public BelsatorAsciiV2(BelsatorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsatorAsciiV2(BelsatorItem belsator, IComSettings settings) : base(belsator, settings)
         {
             commandSet = new CommandSetV2();
         }

@@ -30,7 +30,7 @@ namespace Belsator.Device.Models.Assistant
 
         private readonly int endPixel;
 
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsaTorCom mBelsatorCom;
 
         private readonly Source source;
 
@@ -38,10 +38,10 @@ namespace Belsator.Device.Models.Assistant
 
         private readonly BitArray MeasureStart = new(new bool[] { true, true, false, false, false, false, false, false });
 
-        public SpectrumReader(IBelsaTorCom belsaTorCom, IHardwareConfiguration hardware, Source source)
+        public SpectrumReader(IBelsaTorCom belsatorCom, IHardwareConfiguration hardware, Source source)
         {
             this.source = source;
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
 
             endPixel = hardware.CCDPixel - pixelTick;
         }
@@ -60,7 +60,7 @@ namespace Belsator.Device.Models.Assistant
             SpectrumReaderCarrier ret = new(false);
 
             // Starte Messung
-            if (mBelsaTorCom.SetDebugFlag(MeasureStart) != RspState.OK)
+            if (mBelsatorCom.SetDebugFlag(MeasureStart) != RspState.OK)
             {
                 Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.WriteDebugModus);
                 return ret;
@@ -69,7 +69,7 @@ namespace Belsator.Device.Models.Assistant
             // Warten auf Messwertaufnahme
             while (true)
             {
-                if (mBelsaTorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
+                if (mBelsatorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
                 {
                     Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.ReadDebugModus);
                     return ret;
@@ -118,7 +118,7 @@ namespace Belsator.Device.Models.Assistant
             Logger.WriteMessage(source.Task, DeviceDict.DebugMeasureStart);
 
             // Starte Messung
-            if (mBelsaTorCom.SetDebugFlag(MeasureStart) != RspState.OK)
+            if (mBelsatorCom.SetDebugFlag(MeasureStart) != RspState.OK)
             {
                 Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.WriteDebugModus);
                 return ret;
@@ -127,7 +127,7 @@ namespace Belsator.Device.Models.Assistant
             // Warten auf Messwertaufnahme
             while (true)
             {
-                if (mBelsaTorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
+                if (mBelsatorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
                 {
                     Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.ReadDebugModus);
                     return ret;
@@ -153,7 +153,7 @@ namespace Belsator.Device.Models.Assistant
             Logger.WriteMessage(source.Task, DeviceDict.DisableDebugMode);
 
             // stop der Messung
-            if (mBelsaTorCom.SetDebugFlag(new BitArray(1, false)) != RspState.OK)
+            if (mBelsatorCom.SetDebugFlag(new BitArray(1, false)) != RspState.OK)
                 return ret;
 
             // Gives the device a second after leaving debug mode.
@@ -164,10 +164,10 @@ namespace Belsator.Device.Models.Assistant
 
         private bool TryReadChannelValues(int channel, ref CalibPoint specParam)
         {
-            if (mBelsaTorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
+            if (mBelsatorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
                 return false;
 
-            if (mBelsaTorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
+            if (mBelsatorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
                 return false;
 
             specParam = new CalibPoint(lastEdge, value.Value);
@@ -177,7 +177,7 @@ namespace Belsator.Device.Models.Assistant
 
         private bool TryReadDebugValues(ref List<int?> debugValues)
         {
-            if (mBelsaTorCom.GetDebugVariables(out debugValues) != RspState.Response)
+            if (mBelsatorCom.GetDebugVariables(out debugValues) != RspState.Response)
                 return false;
 
             return true;
@@ -189,7 +189,7 @@ namespace Belsator.Device.Models.Assistant
 
             for (int i = startPixel; i < endPixel; i += pixelTick)
             {
-                if (mBelsaTorCom.GetSpectrum(1, i, out List<Point> subSpec) != RspState.Response)
+                if (mBelsatorCom.GetSpectrum(1, i, out List<Point> subSpec) != RspState.Response)
                 {
                     success = false;
                     break;

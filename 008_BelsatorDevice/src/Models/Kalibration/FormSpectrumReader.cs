@@ -22,7 +22,7 @@ namespace Belsator.Device.Models.Kalibration
 
         private readonly IHardwareConfiguration hardware;
 
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsaTorCom mBelsatorCom;
 
         private readonly Source source;
 
@@ -34,10 +34,10 @@ namespace Belsator.Device.Models.Kalibration
 
         private readonly int waitCounter = 15;
 
-        public FormSpectrumReader(IBelsaTorCom belsaTorCom, IHardwareConfiguration configuration, Source source)
+        public FormSpectrumReader(IBelsaTorCom belsatorCom, IHardwareConfiguration configuration, Source source)
         {
             this.source = source;
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
             hardware = configuration;
 
             // A 512-pixel CCD starts reading at pixel 64 instead of 20.
@@ -59,7 +59,7 @@ namespace Belsator.Device.Models.Kalibration
             SpectrumReaderCarrier ret = new();
 
             // Starte Messung
-            if (mBelsaTorCom.SetDebugFlag(MeasureStart) != RspState.OK)
+            if (mBelsatorCom.SetDebugFlag(MeasureStart) != RspState.OK)
             {
                 Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.WriteDebugModus);
                 return ret;
@@ -68,7 +68,7 @@ namespace Belsator.Device.Models.Kalibration
             // Warten auf Messwertaufnahme
             while (true)
             {
-                if (mBelsaTorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
+                if (mBelsatorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
                 {
                     Logger.WriteError(source.Stack(MethodBase.GetCurrentMethod().Name), ErrorDict.ReadDebugModus);
                     return ret;
@@ -102,16 +102,16 @@ namespace Belsator.Device.Models.Kalibration
 
         private void ReadCCDTemp(ref byte? ccdTemp)
         {
-            if (mBelsaTorCom.GetCCDTemp(out byte ccdTempValue) == RspState.OK)
+            if (mBelsatorCom.GetCCDTemp(out byte ccdTempValue) == RspState.OK)
                 ccdTemp = ccdTempValue;
         }
 
         private void ReadChannelValues(int channel, ref CalibPoint specParam)
         {
-            if (mBelsaTorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
+            if (mBelsatorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
                 return;
 
-            if (mBelsaTorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
+            if (mBelsatorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
                 return;
 
             specParam = new CalibPoint(lastEdge, value.Value);
@@ -119,7 +119,7 @@ namespace Belsator.Device.Models.Kalibration
 
         private void ReadDebugValues(ref List<int?> debugValues)
         {
-            _ = mBelsaTorCom.GetDebugVariables(out debugValues);
+            _ = mBelsatorCom.GetDebugVariables(out debugValues);
         }
 
         private void ReadSpecValues(int derivation, int stopPixel, ref List<Point> data)
@@ -128,7 +128,7 @@ namespace Belsator.Device.Models.Kalibration
             // 412. A failed block ends the loop but keeps the earlier blocks.
             for (int i = startPixel; i < stopPixel; i += pixelTick)
             {
-                if (mBelsaTorCom.GetSpectrum(derivation, i, out List<Point> subSpec) != RspState.Response)
+                if (mBelsatorCom.GetSpectrum(derivation, i, out List<Point> subSpec) != RspState.Response)
                     break;
 
                 data.AddRange(subSpec);

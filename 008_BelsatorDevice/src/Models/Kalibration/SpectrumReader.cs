@@ -18,7 +18,7 @@ namespace Belsator.Device.Models.Kalibration
 
         private const int startPixel = 20;
 
-        private readonly IBelsaTorCom mBelsaTorCom;
+        private readonly IBelsaTorCom mBelsatorCom;
 
         private readonly ICalibSettings settings;
 
@@ -30,11 +30,11 @@ namespace Belsator.Device.Models.Kalibration
 
         private readonly int waitCounter = 15;
 
-        public SpectrumReader(IBelsaTorCom belsaTorCom, Source source, ICalibSettings settings)
+        public SpectrumReader(IBelsaTorCom belsatorCom, Source source, ICalibSettings settings)
         {
             this.settings = settings;
             this.source = source;
-            mBelsaTorCom = belsaTorCom;
+            mBelsatorCom = belsatorCom;
         }
 
         /// <summary>
@@ -51,13 +51,13 @@ namespace Belsator.Device.Models.Kalibration
                 Logger.WriteMessage(source.Task, DeviceDict.DebugMeasureStart);
 
                 // Starte Messung
-                if (mBelsaTorCom.SetDebugFlag(MeasureStart) != RspState.OK)
+                if (mBelsatorCom.SetDebugFlag(MeasureStart) != RspState.OK)
                     throw new SpectrumReadException(SpectrumRspState.warte_debug_start);
 
                 // Warten auf Messwertaufnahme
                 while (true)
                 {
-                    if (mBelsaTorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
+                    if (mBelsatorCom.GetDebugFlag(out BitArray flags) != RspState.Response)
                         throw new SpectrumReadException(SpectrumRspState.warte_debug_stop);
 
                     if (flags.And(MeasureActiv).OrAll())
@@ -93,7 +93,7 @@ namespace Belsator.Device.Models.Kalibration
 
                 // A failure here throws from the finally block, and that exception replaces the
                 // normal return value.
-                if (mBelsaTorCom.SetDebugFlag(new BitArray(1, false)) != RspState.OK)
+                if (mBelsatorCom.SetDebugFlag(new BitArray(1, false)) != RspState.OK)
                 {
                     throw new InvalidOperationException();
                 }
@@ -105,7 +105,7 @@ namespace Belsator.Device.Models.Kalibration
 
         public void WaitForAllChannel(int length, int messTime)
         {
-            if (mBelsaTorCom.SetActiveChannel(new BitArray(length, true)) == RspState.OK)
+            if (mBelsatorCom.SetActiveChannel(new BitArray(length, true)) == RspState.OK)
             {
                 Thread.Sleep(messTime);
             }
@@ -121,12 +121,12 @@ namespace Belsator.Device.Models.Kalibration
             // Throws if channel is below 1 or greater than length.
             channels.Set(channel - 1, true);
 
-            if (mBelsaTorCom.SetActiveChannel(channels) == RspState.OK)
+            if (mBelsatorCom.SetActiveChannel(channels) == RspState.OK)
             {
                 for (int m = 0; m < settings.RepeatCounter; m++)
                 {
                     Thread.Sleep(messTime);
-                    if ((mBelsaTorCom.GetActualChannel(out byte mChannnel) == RspState.Response) && (mChannnel == channel))
+                    if ((mBelsatorCom.GetActualChannel(out byte mChannnel) == RspState.Response) && (mChannnel == channel))
                     {
                         return true;
                     }
@@ -138,10 +138,10 @@ namespace Belsator.Device.Models.Kalibration
 
         private bool TryReadChannelValues(int channel, ref CalibPoint specParam)
         {
-            if (mBelsaTorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
+            if (mBelsatorCom.GetLastEdge_Old(out uint lastEdge) != RspState.Response)
                 return false;
 
-            if (mBelsaTorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
+            if (mBelsatorCom.GetAverageTemp(channel, out INewValue<short> value) != RspState.Response)
                 return false;
 
             specParam = new CalibPoint(lastEdge, value.Value);
@@ -156,7 +156,7 @@ namespace Belsator.Device.Models.Kalibration
         {
             for (int i = startPixel; i < stopPixel; i += pixelTick)
             {
-                if (mBelsaTorCom.GetSpectrum(derivation, i, out List<Point> subSpec) != RspState.Response)
+                if (mBelsatorCom.GetSpectrum(derivation, i, out List<Point> subSpec) != RspState.Response)
                 {
                     return false;
                 }

@@ -20,7 +20,7 @@ using Belsator.Utilities;
 
 namespace Belsator.Device.Models.Modbus
 {
-    public partial class BelsatorModbusV1 : ModbusCom, IBelsatorCom, IBelsaTorComCalibExtension, IBelsaTorComSpecExtension
+    public partial class BelsatorModbusV1 : ModbusCom, IBelsatorCom, IBelsatorComCalibExtension, IBelsatorComSpecExtension
     {
         /// <summary>
         /// Holds one delegate table per register kind. It is built with this instance, so its
@@ -28,7 +28,7 @@ namespace Belsator.Device.Models.Modbus
         /// </summary>
         private readonly ModbusMapV1 modbusMap;
 
-        public BelsatorModbusV1(BelsatorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsatorModbusV1(BelsatorItem belsator, IComSettings settings) : base(belsator, settings)
         {
             this.modbusMap = new ModbusMapV1(this);
         }

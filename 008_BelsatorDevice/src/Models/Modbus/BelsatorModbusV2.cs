@@ -21,7 +21,7 @@ using Belsator.Utilities;
 
 namespace Belsator.Device.Models.Modbus
 {
-    public class BelsatorModbusV2 : ModbusCom, IBelsatorCom, IBelsaTorComCalibExtension, IBelsaTorComSpecExtension
+    public class BelsatorModbusV2 : ModbusCom, IBelsatorCom, IBelsatorComCalibExtension, IBelsatorComSpecExtension
     {
         /// <summary>
         /// Holds the per-register delegate tables that every ProcessCommand overload looks up. It
@@ -30,7 +30,7 @@ namespace Belsator.Device.Models.Modbus
         /// </summary>
         private readonly ModbusMapV2 modbusMap;
 
-        public BelsatorModbusV2(BelsatorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsatorModbusV2(BelsatorItem belsator, IComSettings settings) : base(belsator, settings)
         {
             modbusMap = new ModbusMapV2(this);
         }

@@ -16,7 +16,7 @@ namespace Belsator.Device.Models.Modbus
     {
         public static void SendBroadcast(string portName, BroadcastRegister value, ushort parameter)
         {
-            var port = Generator.BelsaTorModbusPort(portName);
+            var port = Generator.BelsatorModbusPort(portName);
             var teleLogger = Logger.GetTeleLogger(Enums.TeleType.Com, portName);
 
             var cmd = SetSingleBroadcast(value, parameter);

@@ -33,7 +33,7 @@ namespace Belsator.Device.Views.Assistant
         /// This is rebuilt on every device selection from that device's firmware release.
         /// </summary>
         private Util.NumericOptions inttimeOpt;
-        private IBelsaTorCom mBelsaTorCom;
+        private IBelsaTorCom mBelsatorCom;
         private IHardwareConfiguration mBelsatorHardware;
         private IReleaseInformation mBelsatorRelease;
 
@@ -91,24 +91,24 @@ namespace Belsator.Device.Views.Assistant
                 Logger.WriteMessage(source.Task, Dict.DeviceDict.ReadDeviceParameter);
 
                 // read and setting
-                if (mBelsaTorCom.GetSpecAveraging(out var result) == RspState.Data)
+                if (mBelsatorCom.GetSpecAveraging(out var result) == RspState.Data)
                     tbSpecAvgCnt.Text = Convert.ToString(result);
                 else
                     tbSpecAvgCnt.Text = string.Empty;
 
                 // read and setting
-                if (mBelsaTorCom.GetSpecSmooth(out result) == RspState.Data)
+                if (mBelsatorCom.GetSpecSmooth(out result) == RspState.Data)
                     tbSpecSmooth.Text = Convert.ToString(result);
                 else
                     tbSpecSmooth.Text = string.Empty;
 
                 // read and setting
-                if (mBelsaTorCom.GetChannelSwitchTime(out var value) == RspState.Data)
+                if (mBelsatorCom.GetChannelSwitchTime(out var value) == RspState.Data)
                     tbChannelChangeDelay.Text = inttimeOpt.FormatString(value);
                 else
                     tbChannelChangeDelay.Text = string.Empty;
 
-                if (mBelsaTorCom.GetActiveChannel(out var bitVal) == RspState.Data)
+                if (mBelsatorCom.GetActiveChannel(out var bitVal) == RspState.Data)
                 {
                     clrChannelEnabled.SetChannelEnabled(bitVal);
                 }
@@ -118,7 +118,7 @@ namespace Belsator.Device.Views.Assistant
                 //read analog form
                 if (mBelsatorHardware.Analog != AnalogType.HWNo && mBelsatorRelease.CheckRelease(3, 1, 202))
                 {
-                    if (mBelsaTorCom.GetAnalogForm(out var analogType) == RspState.Data)
+                    if (mBelsatorCom.GetAnalogForm(out var analogType) == RspState.Data)
                         tbAnalogOut.Text = ((analogType == true ) ? AnalogOutputType.Voltage : AnalogOutputType.Current).GetDisplayDescription();
                     else
                         tbAnalogOut.Text = string.Empty;
@@ -127,7 +127,7 @@ namespace Belsator.Device.Views.Assistant
                 // read relays
                 if (mBelsatorHardware.Relay == RelayType.FourRelays)
                 {
-                    if (mBelsaTorCom.GetRelayTarget(out var resultB) == RspState.Data)
+                    if (mBelsatorCom.GetRelayTarget(out var resultB) == RspState.Data)
                     {
                         clrRelayK3.SetChannelEnabled(resultB.Item1);
                         clrRelayK4.SetChannelEnabled(resultB.Item2);
@@ -142,12 +142,12 @@ namespace Belsator.Device.Views.Assistant
                 // read date
                 if (mBelsatorHardware.Logging)
                 {
-                    if (mBelsaTorCom.GetSystemTime(out var d) == RspState.Data)
+                    if (mBelsatorCom.GetSystemTime(out var d) == RspState.Data)
                         tbDate.Text = d.ToString("dd.MM.yyyy HH:mm:ss");
                     else
                         tbDate.Text = string.Empty;
 
-                    if (mBelsaTorCom.GetLogConfig(out var tdc) == RspState.Data)
+                    if (mBelsatorCom.GetLogConfig(out var tdc) == RspState.Data)
                     {
                         // No other mode is handled, so for any other value both boxes keep their
                         // previous text. Setting Text to null clears the interval, because only
@@ -196,7 +196,7 @@ namespace Belsator.Device.Views.Assistant
         {
             foreach (var e in mTarget.ChannelList)
             {
-                var channel = new Controls.UCBindingChannel(e, mBelsaTorCom, mTarget.BelsatorHardware, inttimeOpt, settings);
+                var channel = new Controls.UCBindingChannel(e, mBelsatorCom, mTarget.BelsatorHardware, inttimeOpt, settings);
                 flowLayoutPanel1.Controls.Add(channel);
                 listTempChannel.Add(channel);
             }
@@ -223,13 +223,13 @@ namespace Belsator.Device.Views.Assistant
             // case, and it is blank after any error.
             try
             {
-                if (mBelsaTorCom.GetAnalogForm(out var analogType) == RspState.Data)
+                if (mBelsatorCom.GetAnalogForm(out var analogType) == RspState.Data)
                 {
                     result = Win.AnalogDialog.Show(Properties.Resources.AnalogOutput, analogType == true ? 1 : 0);
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteAnalogForm, ((AnalogOutputType)result.Value).GetDisplayDescription());
-                        if (mBelsaTorCom.SetAnalogForm(result.Value == 1) == RspState.OK)
+                        if (mBelsatorCom.SetAnalogForm(result.Value == 1) == RspState.OK)
                         {
                             value = ((AnalogOutputType)result.Value).GetDisplayDescription();
                         }
@@ -273,7 +273,7 @@ namespace Belsator.Device.Views.Assistant
             string value = null;
             try
             {
-                if (mBelsaTorCom.GetChannelSwitchTime(out var switchTime) == RspState.Data)
+                if (mBelsatorCom.GetChannelSwitchTime(out var switchTime) == RspState.Data)
                 {
                     // The raw ushort is turned into the dialog's decimal through inttimeOpt. The
                     // dialog returns a raw ushort again, which is what the device gets.
@@ -281,7 +281,7 @@ namespace Belsator.Device.Views.Assistant
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteChannelChangeDelay, inttimeOpt.FormatString(result.Value));
-                        if (mBelsaTorCom.SetChannelSwitchTime(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetChannelSwitchTime(result.Value) == RspState.OK)
                         {
                             value = inttimeOpt.FormatString(result.Value);
                         }
@@ -323,13 +323,13 @@ namespace Belsator.Device.Views.Assistant
         {
             try
             {
-                if (mBelsaTorCom.GetActiveChannel(out var activChannel) == RspState.Data)
+                if (mBelsatorCom.GetActiveChannel(out var activChannel) == RspState.Data)
                 {
                     var result = Win.BitArrayDialog.Show(Properties.Resources.SelectedChannel, mTarget.ChannelCnt, activChannel, true);
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteChannelEnable, result.Value.ConvertToHexadecimal());
-                        if (mBelsaTorCom.SetActiveChannel(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetActiveChannel(result.Value) == RspState.OK)
                         {
                             // On success, both the LED row and each channel model in
                             // mTarget.ChannelList get the new mask, so the per-channel display
@@ -380,7 +380,7 @@ namespace Belsator.Device.Views.Assistant
             string value = null;
             try
             {
-                if (mBelsaTorCom.GetSystemTime(out var date) == RspState.Data)
+                if (mBelsatorCom.GetSystemTime(out var date) == RspState.Data)
                 {
                     result = Win.DateTimeDialog.Show(Properties.Resources.DeviceTime, date);
                     if (result.DialogResult == DialogResult.OK)
@@ -389,7 +389,7 @@ namespace Belsator.Device.Views.Assistant
                         // same string.
                         var text = result.Value.ToString("dd.MM.yyyy HH:mm:ss");
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteDeviceTime, text);
-                        if (mBelsaTorCom.SetSystemTime(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetSystemTime(result.Value) == RspState.OK)
                         {
                             value = text;
                         }
@@ -434,13 +434,13 @@ namespace Belsator.Device.Views.Assistant
             string interval = null;
             try
             {
-                if (mBelsaTorCom.GetLogConfig(out var receive) == RspState.Data)
+                if (mBelsatorCom.GetLogConfig(out var receive) == RspState.Data)
                 {
                     result = Win.LogConfigDialog.Show(Properties.Resources.LogConfig, receive);
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteLogConf, result.Value.Modus.GetDisplayDescription());
-                        if (mBelsaTorCom.SetLogConfig(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetLogConfig(result.Value) == RspState.OK)
                         {
                             // Unlike ReadDeviceParameter, an unhandled mode leaves mode and
                             // interval null here, so the finally block clears both boxes.
@@ -523,13 +523,13 @@ namespace Belsator.Device.Views.Assistant
         {
             try
             {
-                if (mBelsaTorCom.GetRelayTarget(out var receive) == RspState.Data)
+                if (mBelsatorCom.GetRelayTarget(out var receive) == RspState.Data)
                 {
                     var result = Win.BitArrayDialog.Show(Properties.Resources.SelectedChannel, mTarget.ChannelCnt, receive.Item1, false);
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteRelay3Conf, result.Value.ConvertToHexadecimal());
-                        if (mBelsaTorCom.SetRelay3Target(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetRelay3Target(result.Value) == RspState.OK)
                         { clrRelayK3.SetChannelEnabled(result.Value); }
                         else
                             throw new InvalidOperationException(Dict.ErrorDict.WriteRelay3Conf);
@@ -564,13 +564,13 @@ namespace Belsator.Device.Views.Assistant
         {
             try
             {
-                if (mBelsaTorCom.GetRelayTarget(out var receive) == RspState.Data)
+                if (mBelsatorCom.GetRelayTarget(out var receive) == RspState.Data)
                 {
                     var result = Win.BitArrayDialog.Show(Properties.Resources.SelectedChannel, mTarget.ChannelCnt, receive.Item2, false);
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteRelay4Conf, result.Value.ConvertToHexadecimal());
-                        if (mBelsaTorCom.SetRelay4Target(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetRelay4Target(result.Value) == RspState.OK)
                         { clrRelayK4.SetChannelEnabled(result.Value); }
                         else
                             throw new InvalidOperationException(Dict.ErrorDict.WriteRelay4Conf);
@@ -615,7 +615,7 @@ namespace Belsator.Device.Views.Assistant
 
             try
             {
-                if (mBelsaTorCom.GetSpecAveraging(out var receive) == RspState.Data)
+                if (mBelsatorCom.GetSpecAveraging(out var receive) == RspState.Data)
                 {
                     // The dialog limits spectral averaging to 1 through 10.
                     var options = new Util.NumericOptions(1, 10, false);
@@ -623,7 +623,7 @@ namespace Belsator.Device.Views.Assistant
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteSpecAvg, Convert.ToString(result.Value));
-                        if (mBelsaTorCom.SetSpecAveraging(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetSpecAveraging(result.Value) == RspState.OK)
                         {
                             value = Convert.ToString(result.Value);
                         }
@@ -668,7 +668,7 @@ namespace Belsator.Device.Views.Assistant
 
             try
             {
-                if (mBelsaTorCom.GetSpecSmooth(out var receive) == RspState.Data)
+                if (mBelsatorCom.GetSpecSmooth(out var receive) == RspState.Data)
                 {
                     // Smoothing uses the same 1 to 10 limit as averaging.
                     var options = new Util.NumericOptions(1, 10, false);
@@ -676,7 +676,7 @@ namespace Belsator.Device.Views.Assistant
                     if (result.DialogResult == DialogResult.OK)
                     {
                         Logger.WriteMessage(source.Task, Dict.DeviceDict.WriteSpecSmooth, Convert.ToString(result.Value));
-                        if (mBelsaTorCom.SetSpecSmooth(result.Value) == RspState.OK)
+                        if (mBelsatorCom.SetSpecSmooth(result.Value) == RspState.OK)
                         {
                             value = Convert.ToString(result.Value);
                         }
@@ -734,7 +734,7 @@ namespace Belsator.Device.Views.Assistant
             // This runs outside the try and expects a valid index. DropDownList style keeps the
             // user from clearing the selection.
             mTarget = mTargets[cbFotemps.SelectedIndex];
-            mBelsaTorCom = mTarget.BelsaTorCom;
+            mBelsatorCom = mTarget.BelsaTorCom;
             mBelsatorHardware = mTarget.BelsatorHardware;
             mBelsatorRelease = mTarget.BelsatorRelease;
 
@@ -885,7 +885,7 @@ namespace Belsator.Device.Views.Assistant
             {
                 Logger.WriteMessage(source.Task, Dict.DeviceDict.ReadAllChannel);
 
-                if (mBelsaTorCom.GetActiveChannel(out var result) == RspState.Data)
+                if (mBelsatorCom.GetActiveChannel(out var result) == RspState.Data)
                 {
                     clrChannelEnabled.SetChannelEnabled(result);
                     foreach (var e in mTarget.ChannelList)
@@ -897,7 +897,7 @@ namespace Belsator.Device.Views.Assistant
                     clrChannelEnabled.SetError();
 
                 // The integration times are read once and handed to every channel control.
-                var state = mBelsaTorCom.GetIntegrationTimes(out var value);
+                var state = mBelsatorCom.GetIntegrationTimes(out var value);
                 if (state == RspState.Data)
                 {
                     foreach (var e in listTempChannel)

@@ -234,7 +234,7 @@ namespace Belsator.Device.Views.Assistant
         private async Task<BelsaTorItem> TestNewDevice(PortDeviceBase portDevice, ComType comType, byte addr, IProgress<int> progress)
         {
             BelsaTorItem device = null;
-            IBelsaTorComFinder belsaTorComFinder = null;
+            IBelsaTorComFinder belsatorComFinder = null;
             bool completed = false;
             try
             {
@@ -248,13 +248,13 @@ namespace Belsator.Device.Views.Assistant
                 {
                     // The address is logged as two hex digits, e.g. 10 gives "A0A".
                     Logger.WriteMessage(source.Task, DeviceDict.ReadAt, $"A{addr:X2}");
-                    belsaTorComFinder = new BelsaTorAsciiFinder(portDevice.SerialPort, settings, addr);
+                    belsatorComFinder = new BelsaTorAsciiFinder(portDevice.SerialPort, settings, addr);
                 }
 
                 else
                 {
                     Logger.WriteMessage(source.Task, DeviceDict.ReadAt, $"Modbus ID {addr:X2}");
-                    belsaTorComFinder = new BelsaTorModbusFinder(portDevice.SerialPort, settings, addr);
+                    belsatorComFinder = new BelsaTorModbusFinder(portDevice.SerialPort, settings, addr);
                 }
 
                 // Only a free port is opened here, followed by a 100 ms pause before the first
@@ -262,7 +262,7 @@ namespace Belsator.Device.Views.Assistant
                 if (portDevice.Type == PortUsingType.Blank)
                 {
                     Logger.WriteMessage(source.Task, PortDict.OpenPort, portDevice.SerialPort);
-                    belsaTorComFinder.Open();
+                    belsatorComFinder.Open();
                     System.Threading.Thread.Sleep(100);
                 }
 
@@ -270,23 +270,23 @@ namespace Belsator.Device.Views.Assistant
                 // Only the model name decides whether a device answered. Every later read falls
                 // back to a default: empty serial, release "1.000", 16 cleared bits or zero
                 // channels.
-                if (belsaTorComFinder.GetModelName(out string rxtext) == RspState.Ok)
+                if (belsatorComFinder.GetModelName(out string rxtext) == RspState.Ok)
                 {
                     device.Name = rxtext;
                     progress.Report(1);
-                    if (belsaTorComFinder.GetSerialNumber(out rxtext) == RspState.Ok)
+                    if (belsatorComFinder.GetSerialNumber(out rxtext) == RspState.Ok)
                         device.SerialNum = rxtext;
                     else
                         device.SerialNum = "";
 
                     progress.Report(2);
-                    if (belsaTorComFinder.GetFirmwareRelease(out rxtext) == RspState.Ok)
+                    if (belsatorComFinder.GetFirmwareRelease(out rxtext) == RspState.Ok)
                         device.Release.SetFWRelease(rxtext);
                     else
                         device.Release.SetFWRelease("1.000");
 
                     progress.Report(3);
-                    if (belsaTorComFinder.GetLibraryRelease(out rxtext) == RspState.Ok)
+                    if (belsatorComFinder.GetLibraryRelease(out rxtext) == RspState.Ok)
                         device.Release.SetFWLibRelease(rxtext);
                     else
                         device.Release.SetFWLibRelease("1.000");
@@ -294,13 +294,13 @@ namespace Belsator.Device.Views.Assistant
                     progress.Report(4);
                     // The hardware setup is read against the releases, so both releases must be
                     // set before this call.
-                    if (belsaTorComFinder.GetHardwareConfiguration(out System.Collections.BitArray rxBits) == RspState.Ok)
+                    if (belsatorComFinder.GetHardwareConfiguration(out System.Collections.BitArray rxBits) == RspState.Ok)
                         device.Hardware.SetHardwareConfiguration(rxBits, device.Release);
                     else
                         device.Hardware.SetHardwareConfiguration(new System.Collections.BitArray(16, false), device.Release);
 
                     progress.Report(5);
-                    if (belsaTorComFinder.GetChannelNumber(out byte u) == RspState.Ok)
+                    if (belsatorComFinder.GetChannelNumber(out byte u) == RspState.Ok)
                         device.ChannelCnt = u;
                     else
                         device.ChannelCnt = 0;
@@ -318,8 +318,8 @@ namespace Belsator.Device.Views.Assistant
                     if (portDevice.Type == PortUsingType.Blank)
                     {
                         Logger.WriteMessage(source.Task, PortDict.ClosePort, portDevice.SerialPort);
-                        belsaTorComFinder.Close();
-                        belsaTorComFinder.Dispose();
+                        belsatorComFinder.Close();
+                        belsatorComFinder.Dispose();
                     }
                 }
                 completed = true;
@@ -344,11 +344,11 @@ namespace Belsator.Device.Views.Assistant
             if (!completed)
             {
                 device = null;
-                if (belsaTorComFinder != null && portDevice.Type == PortUsingType.Blank)
+                if (belsatorComFinder != null && portDevice.Type == PortUsingType.Blank)
                 {
                     Logger.WriteMessage(source.Task, PortDict.ClosePort, portDevice.SerialPort);
-                    belsaTorComFinder.Close();
-                    belsaTorComFinder.Dispose();
+                    belsatorComFinder.Close();
+                    belsatorComFinder.Dispose();
                 }
             }
 

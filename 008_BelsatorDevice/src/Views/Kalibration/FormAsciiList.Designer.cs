@@ -245,8 +245,8 @@ namespace Belsator.Device.Views.Kalibration
             this.Name = "FormAsciiList";
             this.ShowIcon = false;
             this.Text = "BELSATOR Search";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormBelsaTorList_FormClosing);
-            this.Load += new System.EventHandler(this.FormBelsaTorList_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormBelsatorList_FormClosing);
+            this.Load += new System.EventHandler(this.FormBelsatorList_Load);
             this.statusStripFind.ResumeLayout(false);
             this.statusStripFind.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudBusAddrMax)).EndInit();

@@ -150,7 +150,7 @@ namespace Belsator.Device.Views.Kalibration
             }
         }
 
-        private void FormBelsaTorList_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormBelsatorList_FormClosing(object sender, FormClosingEventArgs e)
         {
             BackgroundFinderBase.PathsChanged -= this.BackgroundFinderBase_PathsChanged; // remove event on close
             foreach (var key in this.listScanPorts.Keys)
@@ -170,7 +170,7 @@ namespace Belsator.Device.Views.Kalibration
             BackgroundFinderBase.TotalPaths.Clear();
         }
 
-        private void FormBelsaTorList_Load(object sender, EventArgs e)
+        private void FormBelsatorList_Load(object sender, EventArgs e)
         {
             // Bus Address Enable
             this.nudBusAddrMax.DataBindings.Add("Value", this.settings, "MaxAsciiAdr", false, DataSourceUpdateMode.OnPropertyChanged);

@@ -166,7 +166,7 @@ namespace Belsator.Device.Views.Kalibration
             }
         }
 
-        private void FormBelsaTorList_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormBelsatorList_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The static event would otherwise still hold this form and call into it after
             // closing.
@@ -185,7 +185,7 @@ namespace Belsator.Device.Views.Kalibration
             BackgroundFinderBase.TotalPaths.Clear();
         }
 
-        private void FormBelsaTorList_Load(object sender, EventArgs e)
+        private void FormBelsatorList_Load(object sender, EventArgs e)
         {
             // OnPropertyChanged writes every change straight back into settings; loading the bound
             // values may also fire the range handlers below.
@@ -480,8 +480,8 @@ namespace Belsator.Device.Views.Kalibration
             this.Name = "FormModbusList";
             this.ShowIcon = false;
             this.Text = "BELSATOR Search";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormBelsaTorList_FormClosing);
-            this.Load += new System.EventHandler(this.FormBelsaTorList_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormBelsatorList_FormClosing);
+            this.Load += new System.EventHandler(this.FormBelsatorList_Load);
             this.statusStripFind.ResumeLayout(false);
             this.statusStripFind.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudBusAddrMax)).EndInit();

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Belsator.Interfaces
 {
-    public interface IBelsaTorComCalibExtension
+    public interface IBelsatorComCalibExtension
     {
         RspState GetCalibrationLUT(int channel, out List<ICalibPoint> values);
         RspState SetCalibrationLUT(int channel, List<ICalibPoint> values);

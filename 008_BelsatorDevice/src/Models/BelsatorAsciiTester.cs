@@ -3,11 +3,11 @@ using Belsator.Interfaces;
 
 namespace Belsator.Device.Models
 {
-    public class BelsaTorAsciiTester : AsciiCom
+    public class BelsatorAsciiTester : AsciiCom
     {
         #region Constructors
-        public BelsaTorAsciiTester(BelsaTorItem belsaTor, IComSettings settings) :
-            base(belsaTor, settings)
+        public BelsatorAsciiTester(BelsaTorItem belsator, IComSettings settings) :
+            base(belsator, settings)
         { }
         #endregion
 

@@ -6,11 +6,11 @@ using Belsator.Interfaces;
 
 namespace Belsator.Device.Models.Ascii
 {
-    public class BelsaTorAsciiTester : AsciiCom
+    public class BelsatorAsciiTester : AsciiCom
     {
         #region Constructor
 
-        public BelsaTorAsciiTester(BelsatorItem belsaTor, IComSettings settings) : base(belsaTor, settings)
+        public BelsatorAsciiTester(BelsatorItem belsator, IComSettings settings) : base(belsator, settings)
         {
         }
 

@@ -6,7 +6,7 @@ using System.Collections;
 
 namespace Belsator.Interfaces
 {
-    public interface IBelsaTorComSpecExtension
+    public interface IBelsatorComSpecExtension
     {
         RspState GetDebugFlag(out BitArray value);
         RspState SetDebugFlag(BitArray value);

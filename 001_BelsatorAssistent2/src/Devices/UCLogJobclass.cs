@@ -7,7 +7,7 @@
  * without pauses. StopLog stops the timers, cancels the consumer and lets it drain what is left in
  * the queue.
  */
-using Belsator.Assistant2.IO;
+using Belsator.Assistent2.IO;
 using Belsator.Assistent2.Assistent;
 using Belsator.Assistent2.Properties;
 using Belsator.Assistent2.Utilities;

@@ -9,7 +9,7 @@ using Belsator.Interfaces;
 using Belsator.IO.Export;
 using System.Collections.Generic;
 
-namespace Belsator.Assistant2.IO
+namespace Belsator.Assistent2.IO
 {
     public class Writer
     {

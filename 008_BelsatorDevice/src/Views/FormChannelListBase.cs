@@ -6,7 +6,7 @@
  */
 using Belsator.Device.Controls;
 using Belsator.Device.Properties;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Dictionaries;
 using Belsator.Interfaces;
 using Belsator.Logging;

@@ -12,7 +12,6 @@ using Belsator.Device.Models.Ascii.CommandSets;
 using Belsator.Device.Models.Modbus;
 using Belsator.Device.Records;
 using Belsator.Device.Utilities;
-using Belsator.Devices.Utilities;
 using Belsator.Enums;
 using Belsator.Enums.Communication;
 using Belsator.Interfaces;

@@ -10,7 +10,7 @@ using Belsator.Assistent2.Controls;
 using Belsator.Assistent2.Devices;
 using Belsator.Assistent2.Utilities;
 using Belsator.Assistent2.Views;
-using Belsator.Assistant2.IO;
+using Belsator.Assistent2.IO;
 using Belsator.Device.Controls;
 using Belsator.Device.Utilities;
 using Belsator.Enums;

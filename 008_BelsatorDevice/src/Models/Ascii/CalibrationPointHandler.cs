@@ -5,7 +5,7 @@
  * element logs a warning and returns false with command null.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Interfaces;
 using Belsator.Logging;
 using Belsator.Utilities;

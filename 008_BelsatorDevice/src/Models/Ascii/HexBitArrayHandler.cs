@@ -4,7 +4,7 @@
  * an array that is empty or longer than 8 bits, logs a warning and leaves command null.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Logging;
 using System.Collections;
 

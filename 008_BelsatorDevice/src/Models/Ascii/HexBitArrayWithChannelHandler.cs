@@ -5,7 +5,7 @@
  * with command null.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Logging;
 using System.Collections;
 

@@ -5,7 +5,7 @@
  * empty or longer than 8 bits, logs a warning and returns false.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Interfaces;
 using Belsator.Logging;
 using Belsator.Utilities;

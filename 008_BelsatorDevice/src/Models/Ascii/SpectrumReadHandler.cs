@@ -90,7 +90,7 @@ namespace Belsator.Device.Models.Ascii
                     // leaves the earlier position in place.
                     _position = position;
 
-                    command = Belsator.Devices.Utilities.AsciiCommandToString.GetString(cmd, addr, defDerivation, position);
+                    command = Belsator.Device.Utilities.AsciiCommandToString.GetString(cmd, addr, defDerivation, position);
                     return true;
                 }
             }

@@ -8,7 +8,7 @@
  */
 using Belsator.Device.Models.Ascii.CommandSets;
 using Belsator.Device.Records;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Logging;
 using System;

@@ -7,7 +7,7 @@
  * A reply that does not fit gives DataErr with result left at its default.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Interfaces;
 using Belsator.Logging;

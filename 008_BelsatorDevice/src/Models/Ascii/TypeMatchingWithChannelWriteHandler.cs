@@ -5,7 +5,7 @@
  * argument count or a null value returns false with command left null.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Interfaces;
 using Belsator.Logging;

@@ -6,7 +6,7 @@
  * with command left null.
  */
 using Belsator.Device.Models.Ascii.CommandSets;
-using Belsator.Devices.Utilities;
+using Belsator.Device.Utilities;
 using Belsator.Enums;
 using Belsator.Logging;
 using Belsator.Utilities;

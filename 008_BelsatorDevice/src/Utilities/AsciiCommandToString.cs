@@ -8,7 +8,7 @@
 using Belsator.Enums;
 using System;
 
-namespace Belsator.Devices.Utilities
+namespace Belsator.Device.Utilities
 {
     public static class AsciiCommandToString
     {

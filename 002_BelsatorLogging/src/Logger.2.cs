@@ -9,7 +9,7 @@ namespace Belsator.Logging
     using System.Windows.Forms;
 
     /// <summary>
-    /// Static front end for logging. Initialization must run before any Write call, because il is
+    /// Static front end for logging. Initialization must run before any Write call, because backend is
     /// null until then.
     /// </summary>
     public static partial class Logger
@@ -33,15 +33,15 @@ namespace Belsator.Logging
                     // The same database as Init opens, so the tele loggers and every Write of both
                     // APIs find their tables.
                     InternalDataBase2.Initialization(LongSessionId, logSettings.AppLogPath);
-                    il = new DatabaseLogger2();
+                    backend = new DatabaseLogger2();
                     break;
 
                 case LoggingType.File:
-                    il = new FileLogger(logSettings);
+                    backend = new FileLogger(logSettings);
                     break;
 
                 default:
-                    il = new FileLogger(logSettings);
+                    backend = new FileLogger(logSettings);
                     break;
             }
         }
@@ -50,53 +50,53 @@ namespace Belsator.Logging
         {
             // The error is logged before the dialog, which shows the label and keeps the message
             // in its details.
-            il.WriteError(source, errorMessage);
+            backend.WriteError(source, errorMessage);
             ErrorBox.ShowError(errorLabel, Application.ProductName, errorMessage);
 
         }
 
         public static void WriteError(ISource source, string error)
         {
-            il.WriteError(source, error);
+            backend.WriteError(source, error);
         }
 
         public static void WriteError(ISource source, string error, string parameter)
         {
-            il.WriteError(source, error, parameter);
+            backend.WriteError(source, error, parameter);
         }
 
         public static void WriteMessage(string task, string msg)
         {
-            il.WriteMessage(task, msg);
+            backend.WriteMessage(task, msg);
         }
 
         public static void WriteMessage(string task, string msg, string parameter)
         {
-            il.WriteMessage(task, msg, parameter);
+            backend.WriteMessage(task, msg, parameter);
         }
 
         public static void WriteAddIn(string addIn, string msg, string parameter)
         {
-            il.WriteAddIn(addIn, msg, parameter);
+            backend.WriteAddIn(addIn, msg, parameter);
         }
 
         public static void WriteWarning(string task, string error, string parameter)
         {
-            il.WriteWarning(task, error, parameter);
+            backend.WriteWarning(task, error, parameter);
         }
 
         public static void WriteWarning(string task, string error)
         {
-            il.WriteWarning(task, error);
+            backend.WriteWarning(task, error);
         }
         public static void WriteDebug(string task, string error, string parameter)
         {
-            il.WriteDebug(task, error, parameter);
+            backend.WriteDebug(task, error, parameter);
         }
 
         public static void WriteDebug(string task, string error)
         {
-            il.WriteDebug(task, error);
+            backend.WriteDebug(task, error);
         }
         #endregion Public Methods
     }

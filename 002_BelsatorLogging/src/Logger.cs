@@ -25,7 +25,7 @@ namespace Belsator.Logging
         /// <summary>
         /// Backend chosen by Init; every Write and ShowError call goes through it.
         /// </summary>
-        private static ILogger il;
+        private static ILogger backend;
         private static ILogSettings logSettings;
         /// <summary>
         /// Also read by GetTeleLogger, so tele loggers follow the same backend.
@@ -66,15 +66,15 @@ namespace Belsator.Logging
                         // The database singleton is set up first, because the DatabaseLogger2
                         // constructor takes InternalDataBase2.Instance.
                         InternalDataBase2.Initialization(LongSessionId, settings.AppLogPath);
-                        il = new DatabaseLogger2();
+                        backend = new DatabaseLogger2();
                         break;
 
                     case LogTarget.File:
-                        il = new FileLogger(ShortSessionId, settings.AppLogPath);
+                        backend = new FileLogger(ShortSessionId, settings.AppLogPath);
                         break;
 
                     default:
-                        il = new FileLogger(ShortSessionId, settings.AppLogPath);
+                        backend = new FileLogger(ShortSessionId, settings.AppLogPath);
                         break;
                 }
                 _initialized = true;
@@ -112,27 +112,27 @@ namespace Belsator.Logging
             log += string.Format("\n  at Line: {0}", sourceLineNumber);
             log += "\n  in File: " + sourceFilePath;
 
-            il.Write(LogLevel.Error, log);
+            backend.Write(LogLevel.Error, log);
             ErrorBox.ShowError(errorDescription, Application.ProductName, log);
         }
 
         public static void ShowError(IComResult comResult)
         {
-            il.Write(LogLevel.Error, comResult.LogMessage);
+            backend.Write(LogLevel.Error, comResult.LogMessage);
             ErrorBox.ShowError(comResult.ShowMessage, Application.ProductName, comResult.LogMessage);
         }
 
         public static void ShowError(string errorLabel, Exception ex)
         {
-            il.Write(LogLevel.Error, ex.FormatString());
+            backend.Write(LogLevel.Error, ex.FormatString());
             ErrorBox.ShowError(errorLabel, Application.ProductName, ex.FormatString());
         }
 
-        public static void WriteDebug(string msg) => il.Write(LogLevel.Debug, msg);
+        public static void WriteDebug(string msg) => backend.Write(LogLevel.Debug, msg);
 
-        public static void WriteWarning(string msg) => il.Write(LogLevel.Warning, msg);
+        public static void WriteWarning(string msg) => backend.Write(LogLevel.Warning, msg);
 
-        public static void WriteMessage(string msg) => il.Write(LogLevel.Info, msg);
+        public static void WriteMessage(string msg) => backend.Write(LogLevel.Info, msg);
 
         /// <summary>
         /// Builds the same text as ShowError and logs it at Error level, without a dialog.
@@ -149,10 +149,10 @@ namespace Belsator.Logging
             log += string.Format("\n  at Line: {0}", sourceLineNumber);
             log += "\n  in File: " + sourceFilePath;
 
-            il.Write(LogLevel.Error, log);
+            backend.Write(LogLevel.Error, log);
         }
 
-        public static void WriteError(Exception ex) => il.Write(LogLevel.Error, ex.FormatString());
+        public static void WriteError(Exception ex) => backend.Write(LogLevel.Error, ex.FormatString());
 
         /// <summary>
         /// Joins the source, message, target method, stack trace and each Data entry on indented

@@ -95,11 +95,11 @@ public partial class InternalDataBase2 : IDisposable
         {
             string threshold;
             // The threshold is taken in UTC, one month before now.
-            var th = DateTime.UtcNow;
-            th = th.AddMonths(-1);
+            var thresholdDate = DateTime.UtcNow;
+            thresholdDate = thresholdDate.AddMonths(-1);
             // The fixed-width digits, with the date before the time, make text order match time
             // order, because FreeDBEntries compares this string against logsession as text.
-            threshold = th.ToString("yyyyMMdd_HHmmss");
+            threshold = thresholdDate.ToString("yyyyMMdd_HHmmss");
 
             // Cleanup runs before the queue and the writer task exist, so no queued write from
             // this instance can run during it.

@@ -366,7 +366,7 @@ namespace Belsator.Device.Controls
         /// Shared by the three relay check boxes; it swaps their background image to match the
         /// checked state, and it runs for programmatic changes made by TryUpdateConfig too.
         /// </summary>
-        private void CbRelayConf_ChekedChanged(object sender, EventArgs e)
+        private void CbRelayConf_CheckedChanged(object sender, EventArgs e)
         {
             var cb = sender as CheckBox;
 
@@ -963,7 +963,7 @@ namespace Belsator.Device.Controls
             this.cbRelayInvert.FlatAppearance.BorderSize = 0;
             this.cbRelayInvert.Name = "cbRelayInvert";
             this.cbRelayInvert.UseVisualStyleBackColor = true;
-            this.cbRelayInvert.CheckedChanged += new EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayInvert.CheckedChanged += new EventHandler(this.CbRelayConf_CheckedChanged);
             //
             // cbRelayLow
             //
@@ -972,7 +972,7 @@ namespace Belsator.Device.Controls
             this.cbRelayLow.FlatAppearance.BorderSize = 0;
             this.cbRelayLow.Name = "cbRelayLow";
             this.cbRelayLow.UseVisualStyleBackColor = true;
-            this.cbRelayLow.CheckedChanged += new EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayLow.CheckedChanged += new EventHandler(this.CbRelayConf_CheckedChanged);
             //
             // nudRelayTempMax
             //
@@ -1043,7 +1043,7 @@ namespace Belsator.Device.Controls
             this.cbRelayHigh.FlatAppearance.BorderSize = 0;
             this.cbRelayHigh.Name = "cbRelayHigh";
             this.cbRelayHigh.UseVisualStyleBackColor = true;
-            this.cbRelayHigh.CheckedChanged += new EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayHigh.CheckedChanged += new EventHandler(this.CbRelayConf_CheckedChanged);
             //
             // grpAnalog
             //

@@ -398,7 +398,7 @@ namespace Belsator.Device.Controls
         /// Shared by all three relay check boxes, which use Button appearance with a box image. The
         /// image swaps with Checked, including when TryUpdateConfig sets Checked from code.
         /// </summary>
-        private void CbRelayConf_ChekedChanged(object sender, EventArgs e)
+        private void CbRelayConf_CheckedChanged(object sender, EventArgs e)
         {
             var chb = sender as CheckBox;
 
@@ -896,7 +896,7 @@ namespace Belsator.Device.Controls
             this.cbRelayInvert.TabIndex = 26;
             this.cbRelayInvert.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.cbRelayInvert.UseVisualStyleBackColor = true;
-            this.cbRelayInvert.CheckedChanged += new System.EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayInvert.CheckedChanged += new System.EventHandler(this.CbRelayConf_CheckedChanged);
             // 
             // cbRelayLow
             // 
@@ -912,7 +912,7 @@ namespace Belsator.Device.Controls
             this.cbRelayLow.TabIndex = 25;
             this.cbRelayLow.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.cbRelayLow.UseVisualStyleBackColor = true;
-            this.cbRelayLow.CheckedChanged += new System.EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayLow.CheckedChanged += new System.EventHandler(this.CbRelayConf_CheckedChanged);
             // 
             // nudRelayTempMax
             // 
@@ -1054,7 +1054,7 @@ namespace Belsator.Device.Controls
             this.cbRelayHigh.TabIndex = 24;
             this.cbRelayHigh.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.cbRelayHigh.UseVisualStyleBackColor = true;
-            this.cbRelayHigh.CheckedChanged += new System.EventHandler(this.CbRelayConf_ChekedChanged);
+            this.cbRelayHigh.CheckedChanged += new System.EventHandler(this.CbRelayConf_CheckedChanged);
             // 
             // grpAnalog
             // 

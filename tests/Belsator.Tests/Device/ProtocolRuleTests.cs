@@ -1,5 +1,5 @@
 /*
- * The rules the module jobs rest on, without a port: the Modbus CRC and frames (Crc, MC,
+ * The rules the module jobs rest on, without a port: the Modbus CRC and frames (Crc, ModbusCommand,
  * ModbusBroadcast), the ASCII request lines (AsciiCommandToString) and the ASCII reply parsing of
  * the read handlers the command sets hold, with their error paths.
  */
@@ -44,14 +44,14 @@ namespace Belsator.Tests.Device
 
         public static IEnumerable<object[]> Frames()
         {
-            yield return new object[] { MC.ReadAnalogInputRegistersCommand(1, 40, 0, 1), "01 04 00 28 00 01 B1 C2" };
-            yield return new object[] { MC.ReadAnalogInputRegistersCommand(1, 16, 0, 4), "01 04 00 10 00 04 F0 0C" };
-            yield return new object[] { MC.ReadAnalogOutputRegistersCommand(1, 16, 0, 1), "01 03 00 10 00 01 85 CF" };
-            yield return new object[] { MC.ReadDiscreteOutputCoilsCommand(1, 0, 0, 4), "01 01 00 00 00 04 3D C9" };
-            yield return new object[] { MC.ReadDeviceIdentificationCommand(1, 4, 4), "01 2B 0E 04 04 72 E4" };
-            yield return new object[] { MC.WriteSingleDiscreteOutputCoilCommand(1, 56, 0, true), "01 05 00 38 FF 00 0D F7" };
-            yield return new object[] { MC.WriteSingleAnalogOutputRegistersCommand(1, 0, 0, -25), "01 06 00 00 FF E7 88 70" };
-            yield return new object[] { MC.WriteMulitpleDiscreteOutputCoilsCommand(1, 0, 0, new BitArray(4, true)), "01 0F 00 00 00 04 01 0F 7E 92" };
+            yield return new object[] { ModbusCommand.ReadAnalogInputRegistersCommand(1, 40, 0, 1), "01 04 00 28 00 01 B1 C2" };
+            yield return new object[] { ModbusCommand.ReadAnalogInputRegistersCommand(1, 16, 0, 4), "01 04 00 10 00 04 F0 0C" };
+            yield return new object[] { ModbusCommand.ReadAnalogOutputRegistersCommand(1, 16, 0, 1), "01 03 00 10 00 01 85 CF" };
+            yield return new object[] { ModbusCommand.ReadDiscreteOutputCoilsCommand(1, 0, 0, 4), "01 01 00 00 00 04 3D C9" };
+            yield return new object[] { ModbusCommand.ReadDeviceIdentificationCommand(1, 4, 4), "01 2B 0E 04 04 72 E4" };
+            yield return new object[] { ModbusCommand.WriteSingleDiscreteOutputCoilCommand(1, 56, 0, true), "01 05 00 38 FF 00 0D F7" };
+            yield return new object[] { ModbusCommand.WriteSingleAnalogOutputRegistersCommand(1, 0, 0, -25), "01 06 00 00 FF E7 88 70" };
+            yield return new object[] { ModbusCommand.WriteMultipleDiscreteOutputCoilsCommand(1, 0, 0, new BitArray(4, true)), "01 0F 00 00 00 04 01 0F 7E 92" };
             yield return new object[] { ModbusBroadcast.SetSingleBroadcast(BroadcastRegister.Intercom, 1), "00 06 00 05 00 01 59 DA" };
             yield return new object[] { ModbusBroadcast.SetSingleBroadcast(BroadcastRegister.Intercom, 0), "00 06 00 05 00 00 98 1A" };
         }

@@ -33,9 +33,9 @@ namespace Belsator.Device.Models.Assistant
                     // missingDev is a deferred query, so each enumeration, including the finder's,
                     // reads the device list as it is at that moment.
                     var pathToMeasure = new BitArray(settings.MaxModbusAdr + 1, true);
-                    foreach (var niq in missingDev)
+                    foreach (var address in missingDev)
                     {
-                        pathToMeasure[niq] = false;
+                        pathToMeasure[address] = false;
                     }
 
                     this.SetBelsatorCom(new ModbusFinder(pDev.SerialPort, settings, missingDev));

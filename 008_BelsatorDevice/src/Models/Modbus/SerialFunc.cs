@@ -1,5 +1,5 @@
 /*
- * Modbus function codes of the frames built outside MC.
+ * Modbus function codes of the frames built outside ModbusCommand.
  */
 namespace Belsator.Device.Models.Modbus
 {

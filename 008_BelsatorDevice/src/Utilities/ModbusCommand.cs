@@ -13,7 +13,7 @@ using System.Collections.Generic;
 
 namespace Belsator.Device.Utilities
 {
-    public static class MC
+    public static class ModbusCommand
     {
         /// <summary>
         /// Function 0x04 reads input registers. The quantity goes out as a zero high byte plus the
@@ -137,7 +137,7 @@ namespace Belsator.Device.Utilities
         /// most 16 values: 7 header bytes, 2 bytes per value and 2 for the CRC. A 17th value runs
         /// past the array and throws IndexOutOfRangeException.
         /// </summary>
-        public static byte[] WriteMulitpleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, List<short> entries)
+        public static byte[] WriteMultipleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, List<short> entries)
         {
             byte[] message = new byte[41];
 
@@ -175,7 +175,7 @@ namespace Belsator.Device.Utilities
         /// Builds the same frame as the short overload, for unsigned values, writing each value
         /// high byte first.
         /// </summary>
-        public static byte[] WriteMulitpleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, List<ushort> entries)
+        public static byte[] WriteMultipleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, List<ushort> entries)
         {
             byte[] message = new byte[41];
 
@@ -211,7 +211,7 @@ namespace Belsator.Device.Utilities
         /// year minus 2000, month, day of week with Sunday as 0, day, hour, minute, second, then a
         /// fixed register of 1.
         /// </summary>
-        public static byte[] WriteMulitpleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, DateTime timestamp)
+        public static byte[] WriteMultipleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, DateTime timestamp)
         {
             byte[] message = new byte[25];
 
@@ -254,7 +254,7 @@ namespace Belsator.Device.Utilities
         /// Writes a 64-bit value across 4 registers, most significant byte first, so
         /// 0x0102030405060708 goes out as bytes 01 through 08.
         /// </summary>
-        public static byte[] WriteMulitpleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, ulong value)
+        public static byte[] WriteMultipleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, ulong value)
         {
             byte[] message = new byte[17];
 
@@ -287,7 +287,7 @@ namespace Belsator.Device.Utilities
         /// <summary>
         /// Writes a 32-bit value across 2 registers, most significant byte first.
         /// </summary>
-        public static byte[] WriteMulitpleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, uint value)
+        public static byte[] WriteMultipleAnalogOutputRegistersCommand(byte slaveAddr, int dataAddr, int offset, uint value)
         {
             byte[] message = new byte[13];
 
@@ -318,7 +318,7 @@ namespace Belsator.Device.Utilities
         /// 0 to 5, IsAnd in bit 6 and Inverted in bit 7. The second byte is the first byte of the
         /// converted channel bits.
         /// </summary>
-        public static byte[] WriteMulitpleDiscreteOutputCoilsCommand(byte slaveAddr, int dataAddr, int offset, IRelayLogic entry)
+        public static byte[] WriteMultipleDiscreteOutputCoilsCommand(byte slaveAddr, int dataAddr, int offset, IRelayLogic entry)
         {
             byte[] message = new byte[11];
 
@@ -354,7 +354,7 @@ namespace Belsator.Device.Utilities
         /// The coil count comes from the BitArray length, but the byte count is fixed at 1. So only
         /// the first byte returned by ConvertToByteArray is sent, covering up to 8 coils.
         /// </summary>
-        public static byte[] WriteMulitpleDiscreteOutputCoilsCommand(byte slaveAddr, int dataAddr, int offset, BitArray entry)
+        public static byte[] WriteMultipleDiscreteOutputCoilsCommand(byte slaveAddr, int dataAddr, int offset, BitArray entry)
         {
             byte[] message = new byte[10];
 

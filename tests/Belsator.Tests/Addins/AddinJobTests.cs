@@ -1,6 +1,6 @@
 /*
  * The add-in menu's jobs as the main window opens them, against a module stand-in of their own:
- * the calibration list (J33) and the spectrum list (J34) on modules found by the program's finders
+ * the calibration list and the spectrum list on modules found by the program's finders
  * and joined by AssistentTarget; the rules the calibration list keeps for tables from .cal files;
  * and where the spectrum reader's block loop ends on each protocol class.
  */
@@ -138,7 +138,7 @@ namespace Belsator.Tests.Addins
         [Fact]
         public void CalibrationList_TableReadEditedWrittenAndReadBack()
         {
-            // J33: pick the module -> channel 1 alone active, its table in grid and chart; a row
+            // pick the module -> channel 1 alone active, its table in grid and chart; a row
             // removed, one added and edited; written back; read again; closing restores the mask.
             using var standIn = new ModuleStandIn(AsciiPort + ":ascii:1");
             var target = Target(AsciiPort, false);
@@ -182,9 +182,9 @@ namespace Belsator.Tests.Addins
         [Fact]
         public void SpectrumList_SpectraReadAndLoggedForTheSpectrumView()
         {
-            // J34: the Modbus module is listed as not supported and refused; the ASCII module's
+            // the Modbus module is listed as not supported and refused; the ASCII module's
             // spectrum is read and charted; auto integration off, integration time and debug mode
-            // written; a logged spectrum is the .spt the spectrum view imports (J32).
+            // written; a logged spectrum is the .spt the spectrum view imports.
             using var standIn = new ModuleStandIn(AsciiPort + ":ascii:1", ModbusPort + ":modbus:1");
             var ascii = Target(AsciiPort, false);
             var modbus = Target(ModbusPort, true);

@@ -47,7 +47,7 @@ namespace Belsator.Tests.Charts
         }
 
         /// <summary>
-        /// J32: a spectrum log written as the spectrum list logs it (SpecFile), loaded as the spectrum
+        /// a spectrum log written as the spectrum list logs it (SpecFile), loaded as the spectrum
         /// view's "load" command does (file -> AppSpecCsvImport -> SetNewData), saved as its image export does.
         /// </summary>
         [Fact]

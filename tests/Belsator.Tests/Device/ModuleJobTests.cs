@@ -64,7 +64,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void AsciiSearchFindsTheModuleWithItsIdentity()
         {
-            // J3: a free port (as ObservableDictionary makes it) scanned by the ASCII finder.
+            // a free port (as ObservableDictionary makes it) scanned by the ASCII finder.
             var found = Search(() => new AssistantAscii(new PortDeviceBase(ModuleStandIn.AsciiPort), settings));
 
             var item = Assert.Single(found);
@@ -81,7 +81,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void ModbusSearchFindsTheModuleAndMarksEveryAddressTried()
         {
-            // J4: slaves MinModbusAdr..MaxModbusAdr are asked; the module answers as slave 1.
+            // slaves MinModbusAdr..MaxModbusAdr are asked; the module answers as slave 1.
             var found = Search(() => new AssistantModbus(new PortDeviceBase(ModuleStandIn.ModbusPort), settings));
 
             var item = Assert.Single(found);
@@ -95,7 +95,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void BusAddressesAreProbedFromMinToMax()
         {
-            // J3 with bus addressing: A01..A03 are asked; the module answers at 1, the other
+            // the ASCII search with bus addressing: A01..A03 are asked; the module answers at 1, the other
             // addresses refuse (*FF), and every address asked is marked for the progress bar.
             var bus = new TestComSettings { BusAdrEnable = true, MinAsciiAdr = 1, MaxAsciiAdr = 3 };
             var found = Search(() => new AssistantAscii(new PortDeviceBase(ModuleStandIn.AsciiPort), bus));
@@ -132,7 +132,7 @@ namespace Belsator.Tests.Device
         [InlineData("modbus")]
         public void OlderFirmwareIsAskedForAnalogRelayAndLogging(string protocol)
         {
-            // J3/J4 below release 3.1.202: the hardware word is not read; the finder probes the
+            // the search below release 3.1.202: the hardware word is not read; the finder probes the
             // analog limits, relay limits and logger instead.
             IBelsatorComFinder finder = protocol == "ascii"
                 ? (IBelsatorComFinder)new AsciiFinder(ModuleStandIn.AsciiPort, settings, 1)
@@ -157,7 +157,7 @@ namespace Belsator.Tests.Device
         public void TheSingleModuleDialogIdentifiesTheModuleAtOneAddress(ComType protocol)
         {
             string port = protocol == ComType.Ascii ? ModuleStandIn.AsciiPort : ModuleStandIn.ModbusPort;
-            // J6: FormSingleDevice's search (TestNewDevice, run by its search button) on a free port.
+            // FormSingleDevice's search (TestNewDevice, run by its search button) on a free port.
             using (var dialog = new FormSingleDevice(new List<PortDeviceBase> { new PortDeviceBase(port) }, settings))
             {
                 var test = typeof(FormSingleDevice).GetMethod("TestNewDevice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -177,7 +177,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void TheSingleModuleDialogFindsNothingOnAPortThatDoesNotOpen()
         {
-            // J6 on a port that is listed but gone (unplugged): the open fails, no module is found.
+            // the single-port search on a port that is listed but gone (unplugged): the open fails, no module is found.
             string port = "/dev/ttyUSB99999";
             using (var dialog = new FormSingleDevice(new List<PortDeviceBase> { new PortDeviceBase(port) }, settings))
             {
@@ -236,7 +236,7 @@ namespace Belsator.Tests.Device
         [MemberData(nameof(Protocols))]
         public void LiveValuesFollowTheModule(string protocol)
         {
-            // J7: what AssistentTarget reads every poll: the active channels and one value per channel.
+            // what AssistentTarget reads every poll: the active channels and one value per channel.
             With(protocol, com =>
             {
             Assert.Equal(RspState.Ok, com.GetActiveChannel(out BitArray active));
@@ -252,7 +252,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void TheDisplayedValueCanBeLiveTemperatureOrSignal()
         {
-            // J8 on a V2 module: the other read types AssistentTarget polls, one value per channel.
+            // on a V2 module: the other read types AssistentTarget polls, one value per channel.
             With("AsciiV2", com =>
             {
                 Assert.Equal(RspState.Ok, com.GetActualTemps(out List<short?> temps));
@@ -266,7 +266,7 @@ namespace Belsator.Tests.Device
         [MemberData(nameof(Protocols))]
         public void ChannelSettingsWrittenAreReadBack(string protocol)
         {
-            // J17: per-channel averaging, offset and relay limits; J16: spectrum averaging.
+            // per-channel averaging, offset and relay limits; spectrum averaging.
             With(protocol, com =>
             {
             Assert.Equal(RspState.Ok, com.SetTempAveraging(2, 7));
@@ -289,7 +289,7 @@ namespace Belsator.Tests.Device
         [MemberData(nameof(Protocols))]
         public void LoggerAndClockWrittenAreReadBack(string protocol)
         {
-            // J19: the device's data logger (timer mode with interval) and its clock.
+            // the device's data logger (timer mode with interval) and its clock.
             With(protocol, com =>
             {
                 Assert.Equal(RspState.Ok, com.SetLogConfig(new LogConfig((ushort)DeviceLogMode.Timer, 60)));
@@ -306,7 +306,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void RelayStateLogicAndModbusIdWrittenAreReadBack()
         {
-            // J15 relay by hand, J18 logical relay, J20 Modbus ID over ASCII: operations of the V2
+            // relay by hand, logical relay, Modbus ID over ASCII: operations of the V2
             // ASCII class only.
             With("AsciiV2", com =>
             {
@@ -332,7 +332,7 @@ namespace Belsator.Tests.Device
         [InlineData("ModbusV1")]
         public void RelayTargetsWrittenAreReadBack(string protocol)
         {
-            // J18 on V1 modules: the channels relays K3 and K4 follow.
+            // relay targets on V1 modules: the channels relays K3 and K4 follow.
             With(protocol, com =>
             {
                 Assert.Equal(RspState.Ok, com.SetRelay3Target(new BitArray(new[] { false, false, true, false })));
@@ -347,7 +347,7 @@ namespace Belsator.Tests.Device
         [MemberData(nameof(Protocols))]
         public void ACalibrationTableWrittenIsReadBackSorted(string protocol)
         {
-            // J33: a channel's table (edge, temperature), written unsorted, comes back sorted by edge.
+            // a channel's table (edge, temperature), written unsorted, comes back sorted by edge.
             With(protocol, com =>
             {
                 var calib = (IBelsatorComCalibExtension)com;
@@ -363,7 +363,7 @@ namespace Belsator.Tests.Device
         [InlineData("AsciiV2", 7 * 68)]
         public void ASpectrumIsReadInBlocksWithTheChannelValues(string protocol, int points)
         {
-            // J34 through FormSpectrumReader: measurement started by debug flag, blocks of 56 hex
+            // through FormSpectrumReader: measurement started by debug flag, blocks of 56 hex
             // (V1) or 68 base64 samples (V2) over the 512-pixel CCD, edge and temperature of the
             // channel, debug values.
             With(protocol, (com, item) =>
@@ -382,7 +382,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void BroadcastsReachTheModule()
         {
-            // J23 intercom on/off from the menu; J24 master and slave id as FormSingleModbusBroadcast
+            // intercom on/off from the menu; master and slave id as FormSingleModbusBroadcast
             // sends them. Broadcasts go to slave 0 and get no reply.
             ModbusBroadcast.SendBroadcast(ModuleStandIn.ModbusPort, BroadcastRegister.Intercom, 1);
             Thread.Sleep(300);
@@ -404,7 +404,7 @@ namespace Belsator.Tests.Device
         [Fact]
         public void AnOperationTheProtocolLacksAnswersWithoutSending()
         {
-            // J15/J20 on a Modbus module: the code's own "not supported" path.
+            // relay and Modbus ID on a Modbus module: the code's own "not supported" path.
             With("ModbusV2", com =>
             {
                 Assert.Equal(RspState.UnSupportedCommand, com.GetRelayState(out BitArray state));

@@ -221,7 +221,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void SaveProfile_WritesTheFileAndMakesItTheCurrentProfile()
         {
-            // J21: channel 1 renamed; Device > Profile > Save, name "Labor" -> <SysPath>/Labor.profile
+            // channel 1 renamed; Device > Profile > Save, name "Labor" -> <SysPath>/Labor.profile
             // with the module's serial number, visibility and channel names; it loads against the
             // profile schema; the load menu lists it and the status strip shows it.
             StartWithModule();
@@ -251,7 +251,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void LoadProfile_RestoresNamesAndVisibility_NoProfileResets()
         {
-            // J22: a saved profile ("Ofen" on channel 1, module shown); channel renamed and the
+            // a saved profile ("Ofen" on channel 1, module shown); channel renamed and the
             // module hidden; Profile > Load > Werk restores both; "(kein Profil)" gives the default
             // names back and the status strip says so.
             StartWithModule();
@@ -288,7 +288,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void NewDiagram_PreviewFillsWithTheChannelsValues()
         {
-            // J25: Diagrams > New diagram, channels 1 and 3, interval 1 s -> a preview in the main
+            // Diagrams > New diagram, channels 1 and 3, interval 1 s -> a preview in the main
             // window whose lines carry the channels' names and take the readings (tenths as
             // degrees) the module sends; a menu entry of the diagram's name.
             StartWithModule();
@@ -311,7 +311,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void FullDiagram_CalculatedSeriesAddedAndRemoved_AxesScaled()
         {
-            // J26: the full diagram of a preview; New series "Channel 1 - channel 2 + 2.5" built in
+            // the full diagram of a preview; New series "Channel 1 - channel 2 + 2.5" built in
             // NewSeries (the constant undone and redone) -> a line of that difference; Y axis fixed
             // to 0..50; the series removed again through its legend entry.
             StartWithModule();
@@ -370,7 +370,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void DiagramExport_CsvExcelPngHoldTheValuesShown()
         {
-            // J27: the full diagram's CSV, Excel and PNG exports: one row per time stamp with each
+            // the full diagram's CSV, Excel and PNG exports: one row per time stamp with each
             // line's value, the same in the workbook, and the chart with its legend as image.
             StartWithModule();
             var diagram = Field<Diagram>(NewDiagram(0, 1), "diagram");
@@ -421,7 +421,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void CloseDiagram_PreviewAndMenuEntryGone_ChannelsUnlocked_NameFree()
         {
-            // J28: the preview's delete button, confirmed -> no preview, no menu entry, the module's
+            // the preview's delete button, confirmed -> no preview, no menu entry, the module's
             // read type can be switched again and "Diagramm 1" is free.
             StartWithModule();
             var preview = NewDiagram(0);
@@ -440,7 +440,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void NewLogJob_WritesTimestampedValuesAtTheIntervalAndStopsAfterTheDuration()
         {
-            // J29: Log jobs > New log job, all channels, every 1 s for 3 s -> <data folder>/Lauf.csv,
+            // Log jobs > New log job, all channels, every 1 s for 3 s -> <data folder>/Lauf.csv,
             // header with the channel names, one row a second with the readings; the job ends by
             // itself ("Fertig!").
             StartWithModule();
@@ -459,7 +459,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void TimedLogJob_ProgressFollowsTheRunningTime()
         {
-            // J29: every 2 s for 20 s -> the bar counts the 10 rows; after 4.5 s it stands at 1-2
+            // every 2 s for 20 s -> the bar counts the 10 rows; after 4.5 s it stands at 1-2
             // of them (a step every second would show 4).
             StartWithModule();
             var job = NewLogJob("Balken", TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(20));
@@ -473,7 +473,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void LogJob_PausedResumedFolderOpenedRemoved()
         {
-            // J30: an endless job paused (no rows while paused) and resumed (rows again); "open
+            // an endless job paused (no rows while paused) and resumed (rows again); "open
             // folder" starts explorer.exe (the stand-in in stubs/explorer, on PATH as the start
             // command puts it) on the log's folder; removed after confirming -> panel gone, name
             // free, file kept.
@@ -517,7 +517,7 @@ namespace Belsator.Tests.Diagrams
         [Fact]
         public void DataView_ChartsALogJobFile_AndExportsIt()
         {
-            // J31: Diagrams > Load diagram > program's series: a file as a log job's Writer writes it
+            // Diagrams > Load diagram > program's series: a file as a log job's Writer writes it
             // (two channels, one reading missing) -> one line per channel with the logged values;
             // exported again as CSV (the same rows, the missing reading empty), Excel and PNG.
             var writer = new Writer((IExportSettings)Settings, ReadType.Temperature);

@@ -122,7 +122,7 @@ namespace Belsator.Tests.ModJobs
         [Fact]
         public void PortPanel_PollsItsModulesOnceActive_AndSortsThemByAddress()
         {
-            // J7/J11: after Activate both modules read their channels; sort descending puts A02 first
+            // after Activate both modules read their channels; sort descending puts A02 first
             // and checks the item in both panels, ascending puts A01 first again.
             var panel = PortWithModules();
             WaitFor(() => targets.All(t => t.ChannelList.All(c => c.Value != null)));
@@ -139,7 +139,7 @@ namespace Belsator.Tests.ModJobs
         [Fact]
         public void HiddenModule_ComesBackFromTheVisibleModulesMenu()
         {
-            // J12: module menu > hide hides the panel and lists it under Device > Visible modules;
+            // module menu > hide hides the panel and lists it under Device > Visible modules;
             // its entry there shows the panel again and leaves the menu empty.
             var panel = PortWithModules();
             var menu = new HidingToolStripMenuItem();
@@ -157,7 +157,7 @@ namespace Belsator.Tests.ModJobs
         [Fact]
         public void CloseModule_RefusedWhileAJobUsesIt_TheLastClosesThePortAndItsPanel()
         {
-            // J13: with a diagram's measuring time listed, close shows an error and keeps the panel;
+            // with a diagram's measuring time listed, close shows an error and keeps the panel;
             // without it the first module goes and the port stays open for the second; closing the
             // second closes the port and raises the panel's Close (FormMain then drops the port);
             // closed modules stay idle.
@@ -193,7 +193,7 @@ namespace Belsator.Tests.ModJobs
         [Fact]
         public void ModbusIdDialog_EnablesTheIdsOfTheChosenMode_AndTheModuleTakesThem()
         {
-            // J24: Device > Extended > Set Modbus ID on a free port: "master and slave" enables both
+            // Device > Extended > Set Modbus ID on a free port: "master and slave" enables both
             // inputs (master only: the slave input is off); Set sends them, the modules take both.
             using (var dialog = new FormSingleModbusBroadcast(new List<PortDeviceBase> { new PortDeviceBase(Port) }))
             {

@@ -41,7 +41,7 @@ namespace Belsator.Logging.Database
             }
         }
 
-        // The task-based writes of Logger.2.cs go into the same rows as "task:msg", the text the
+        // The task-based writes of Logger.Tasks.cs go into the same rows as "task:msg", the text the
         // file logger writes for them.
         public void WriteAddIn(string addIn, string msg, string parameter) => Write(LogLevel.AddIn, addIn + ":" + msg + " " + parameter);
 

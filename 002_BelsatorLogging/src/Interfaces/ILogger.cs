@@ -15,7 +15,7 @@ public interface ILogger
     /// <param name="msg">message</param>
     void Write(LogLevel logLevel, string msg);
 
-    // the task-based writes of the other API generation (Logger.2.cs)
+    // the task-based writes of the other API generation (Logger.Tasks.cs)
     void WriteAddIn(string addIn, string msg, string parameter);
     void WriteDebug(string task, string msg);
     void WriteDebug(string task, string msg, string parameter);

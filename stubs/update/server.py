@@ -2,7 +2,7 @@
 """Update server stand-in for Belsator Assistent 2 (Help > Search update, FormUpdate).
 
 The real update service is outside the code. FormUpdate asks the address in
-001_BelsatorAssistent2/src/Properties/Connection.resx (SoftwareUrl, http://localhost:8765/) for the
+Belsator.Assistent2/src/Properties/Connection.resx (SoftwareUrl, http://localhost:8765/) for the
 newest version of the program and compares it with its own version. This stand-in answers every
 GET with that newest version as plain text.
 

@@ -156,7 +156,7 @@ namespace Belsator.Device.Utilities
 
             foreach (short b in entries)
             {
-                message[k++] = (byte)((int)b >> 8);
+                message[k++] = (byte)(b >> 8);
                 message[k++] = (byte)b;
             }
 
@@ -193,7 +193,7 @@ namespace Belsator.Device.Utilities
 
             foreach (ushort b in entries)
             {
-                message[k++] = (byte)((int)b >> 8);
+                message[k++] = (byte)(b >> 8);
                 message[k++] = (byte)b;
             }
 

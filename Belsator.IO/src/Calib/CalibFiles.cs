@@ -85,7 +85,7 @@ namespace Belsator.IO.Calib
 				// suffix below is added to the names of all channels.
 				foreach (CalibFileType calibFileType in Enum.GetValues(typeof(CalibFileType)))
 				{
-					if (File.Exists(Path.Combine(settings.GetOrUpdateCalibrationDataPath(), string.Concat(fileName, ((Enum)calibFileType).Description()))))
+					if (File.Exists(Path.Combine(settings.GetOrUpdateCalibrationDataPath(), string.Concat(fileName, calibFileType.Description()))))
 					{
 						flag = true;
 					}
@@ -117,7 +117,7 @@ namespace Belsator.IO.Calib
 			{
 				using (var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.CalFile).Description()),
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.CalFile.Description()),
 						   true
 					   ))
 				{
@@ -149,7 +149,7 @@ namespace Belsator.IO.Calib
 				// Without the append flag the file is truncated, so its earlier points are lost.
 				using (var streamWriter =
 					   new StreamWriter(
-						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + ((Enum)CalibFileType.CalFile).Description())
+						   Path.Combine(settings.GetOrUpdateCalibrationDataPath(), mCalibFileNames[channel - 1] + CalibFileType.CalFile.Description())
 					   ))
 				{
 					foreach (var calibPoint in calibPoints)

@@ -36,7 +36,7 @@ namespace Belsator.Device.Models.Modbus
         public RspState GetActiveChannel(out BitArray value)
         {
             // Reads one coil per channel, starting at the first channel.
-            return this.ProcessCommand(DiscreteOutputCoilV1.CurrentMux, 0, (int) ChannelLength, out value);
+            return this.ProcessCommand(DiscreteOutputCoilV1.CurrentMux, 0, ChannelLength, out value);
         }
 
         public RspState GetActualChannel(out byte value)
@@ -46,7 +46,7 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetActualTemps(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV1.ActualTemp, 0, (int) ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV1.ActualTemp, 0, ChannelLength, out values);
         }
 
         public RspState GetAnalogForm(out AnalogOutputType value)
@@ -106,7 +106,7 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetAverageTemps(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV1.AverageTemp, 0, (int) ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV1.AverageTemp, 0, ChannelLength, out values);
         }
 
         public RspState GetCalibrationLUT(int channel, out List<ICalibPoint> values)
@@ -189,12 +189,12 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetEdges(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV1.Edge, 0, (int) ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV1.Edge, 0, ChannelLength, out values);
         }
 
         public RspState GetIntegrationTimes(out List<ushort> values)
         {
-            return ProcessCommand(AnalogOutputRegisterV1.IntegrationTime, 0, (int) ChannelLength, out values);
+            return ProcessCommand(AnalogOutputRegisterV1.IntegrationTime, 0, ChannelLength, out values);
         }
 
         public RspState GetLogConfig(out ILogConfig value)
@@ -211,7 +211,7 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetOffsets(int channel, out List<short> value)
         {
-            return this.ProcessCommand(AnalogOutputRegisterV1.TempOffset, 0, (int) ChannelLength, out value);
+            return this.ProcessCommand(AnalogOutputRegisterV1.TempOffset, 0, ChannelLength, out value);
         }
 
         public RspState GetRelayConfig(int channel, out BitArray value)
@@ -265,13 +265,13 @@ namespace Belsator.Device.Models.Modbus
         {
             // Item1 holds the CurrentsRelay coils, written by SetRelay3Target. Item2 holds the
             // SynRelay coils, written by SetRelay4Target. Each has one bit per channel.
-            var rsp = this.ProcessCommand(DiscreteOutputCoilV1.CurrentsRelay, 0, (int) ChannelLength, out BitArray current);
+            var rsp = this.ProcessCommand(DiscreteOutputCoilV1.CurrentsRelay, 0, ChannelLength, out BitArray current);
             if (rsp != RspState.Valid)
             {
                 values = null;
                 return rsp;
             }
-            var rsp2 = this.ProcessCommand(DiscreteOutputCoilV1.SynRelay, 0, (int) ChannelLength, out BitArray syn);
+            var rsp2 = this.ProcessCommand(DiscreteOutputCoilV1.SynRelay, 0, ChannelLength, out BitArray syn);
             if (rsp2 != RspState.Valid)
             {
                 values = null;
@@ -310,7 +310,7 @@ namespace Belsator.Device.Models.Modbus
             // added as false, so exactly one coil per channel is written.
             if (value.Length != ChannelLength)
             {
-                value.Length = (int) ChannelLength;
+                value.Length = ChannelLength;
             }
             return this.ProcessCommand(DiscreteOutputCoilV1.CurrentMux, 0, value);
         }

@@ -39,7 +39,7 @@ namespace Belsator.Device.Models.Modbus
         {
             // Reads one coil per channel, ChannelLength bits in all, starting at the first
             // channel.
-            return ProcessCommand(DiscreteOutputCoilV2.ActiveChannel, 0, (int)ChannelLength, out value);
+            return ProcessCommand(DiscreteOutputCoilV2.ActiveChannel, 0, ChannelLength, out value);
         }
 
         public RspState GetActualChannel(out byte value)
@@ -49,7 +49,7 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetActualTemps(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV2.ActualTemps, 0, (int)ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV2.ActualTemps, 0, ChannelLength, out values);
         }
 
         public RspState GetAnalogForm(out AnalogOutputType value)
@@ -111,7 +111,7 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetAverageTemps(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV2.AverageTemps, 0, (int)ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV2.AverageTemps, 0, ChannelLength, out values);
         }
 
         public RspState GetCalibrationLUT(int channel, out List<ICalibPoint> values)
@@ -189,12 +189,12 @@ namespace Belsator.Device.Models.Modbus
 
         public RspState GetEdges(out List<short?> values)
         {
-            return ProcessCommand(AnalogInputRegisterV2.ActualEdges, 0, (int)ChannelLength, out values);
+            return ProcessCommand(AnalogInputRegisterV2.ActualEdges, 0, ChannelLength, out values);
         }
 
         public RspState GetIntegrationTimes(out List<ushort> values)
         {
-            return ProcessCommand(AnalogOutputRegisterV2.IntegrationTimes, 0, (int)ChannelLength, out values);
+            return ProcessCommand(AnalogOutputRegisterV2.IntegrationTimes, 0, ChannelLength, out values);
         }
 
         public RspState GetLogConfig(out ILogConfig value)
@@ -211,7 +211,7 @@ namespace Belsator.Device.Models.Modbus
         {
             // Reads the offsets of all channels, starting at offset 0, whatever channel is passed
             // in.
-            return ProcessCommand(AnalogOutputRegisterV2.TempOffsets, 0, (int)ChannelLength, out value);
+            return ProcessCommand(AnalogOutputRegisterV2.TempOffsets, 0, ChannelLength, out value);
         }
 
         public RspState GetRelayConfig(int channel, out BitArray value)
@@ -295,7 +295,7 @@ namespace Belsator.Device.Models.Modbus
             // are added as false.
             if (value.Length != ChannelLength)
             {
-                value.Length = (int)ChannelLength;
+                value.Length = ChannelLength;
             }
             return ProcessCommand(DiscreteOutputCoilV2.ActiveChannel, 0, value);
         }

@@ -85,7 +85,7 @@ namespace Belsator.Device.Views.Kalibration
             {
                 // The static event can fire off the UI thread; Invoke reruns this handler on the
                 // UI thread before touching the progress bar.
-                this.Invoke(new EventHandler<EventArgs>(BackgroundFinderBase_PathsChanged), (object)sender, (object)e);
+                this.Invoke(new EventHandler<EventArgs>(BackgroundFinderBase_PathsChanged), sender, e);
             }
             else
             {

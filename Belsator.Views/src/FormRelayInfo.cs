@@ -211,7 +211,7 @@ namespace Belsator.Views
                 Logger.ShowError(ex.Label, ex);
                 // 9999 is the ErrorValue set for nudRelay in the designer, so a failed read shows
                 // the selector in its error value.
-                this.nudRelay.Value = new decimal(9999);
+                this.nudRelay.Value = new decimal(BelsatorErrorValues.IntError);
             }
             catch (Exception ex)
             {

@@ -523,7 +523,7 @@ namespace Belsator.Device.Controls
                                 break;
 
                             default:
-                                if (value != 9999)
+                                if (value != BelsatorErrorValues.IntError)
                                     e.Value = string.Format(currentCulture, "{0:F1}\u00B0C", value / 10d);
                                 else
                                     e.Value = "ERROR";
@@ -650,12 +650,12 @@ namespace Belsator.Device.Controls
             catch (CommunicationException cEx)
             {
                 Logger.ShowError(cEx.Label, cEx);
-                limits = new Limits<short>(9999, 9999);
+                limits = new Limits<short>(BelsatorErrorValues.ShortError, BelsatorErrorValues.ShortError);
             }
             catch (Exception ex)
             {
                 Logger.ShowError(Device.Properties.Resources.UnknownError, ex);
-                limits = new Limits<short>(9999, 9999);
+                limits = new Limits<short>(BelsatorErrorValues.ShortError, BelsatorErrorValues.ShortError);
             }
             finally
             {
@@ -687,12 +687,12 @@ namespace Belsator.Device.Controls
             catch (CommunicationException cEx)
             {
                 Logger.ShowError(cEx.Label, cEx);
-                value = 9999;
+                value = BelsatorErrorValues.IntError;
             }
             catch (Exception ex)
             {
                 Logger.ShowError(Device.Properties.Resources.UnknownError, ex);
-                value = 9999;
+                value = BelsatorErrorValues.IntError;
             }
             finally
             {

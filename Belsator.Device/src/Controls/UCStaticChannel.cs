@@ -220,7 +220,7 @@ namespace Belsator.Device.Controls
             {
                 var temperature = temp.Value;
 
-                if (temperature == 9999)
+                if (temperature == Belsator.Utilities.BelsatorErrorValues.IntError)
                     this.tbTemperature.Text = "ERROR";
                 else
                     this.tbTemperature.Text = $"{temperature / 10d:F1}°C";
@@ -575,12 +575,12 @@ namespace Belsator.Device.Controls
             catch (Belsator.Utilities.CommunicationException ex)
             {
                 Belsator.Logging.Logger.ShowError(ex.Label, ex);
-                limits = new Belsator.Utilities.Limits<short>(9999, 9999);
+                limits = new Belsator.Utilities.Limits<short>(Belsator.Utilities.BelsatorErrorValues.ShortError, Belsator.Utilities.BelsatorErrorValues.ShortError);
             }
             catch (Exception ex)
             {
                 Belsator.Logging.Logger.ShowError(Properties.Resources.UnknownError, ex);
-                limits = new Belsator.Utilities.Limits<short>(9999, 9999);
+                limits = new Belsator.Utilities.Limits<short>(Belsator.Utilities.BelsatorErrorValues.ShortError, Belsator.Utilities.BelsatorErrorValues.ShortError);
             }
             finally
             {
@@ -612,12 +612,12 @@ namespace Belsator.Device.Controls
             catch (Belsator.Utilities.CommunicationException ex)
             {
                 Belsator.Logging.Logger.ShowError(ex.Label, ex);
-                value = 9999;
+                value = Belsator.Utilities.BelsatorErrorValues.IntError;
             }
             catch (Exception ex)
             {
                 Belsator.Logging.Logger.ShowError(Properties.Resources.UnknownError, ex);
-                value = 9999;
+                value = Belsator.Utilities.BelsatorErrorValues.IntError;
             }
             finally
             {
@@ -655,7 +655,7 @@ namespace Belsator.Device.Controls
             // Scales degrees to tenths, so 2.5 becomes 25. The control's range of -200 to 300
             // gives -2000 to 3000, which fits in a short, and its single decimal place makes the
             // product whole.
-            short value = Convert.ToInt16(this.nudTempOffs.Value * (decimal)10);
+            short value = Convert.ToInt16(this.nudTempOffs.Value * 10);
             Belsator.Logging.Logger.WriteMessage(Belsator.Dictionaries.ChannelDict.WriteTempOffset(this.serialNumber, channelParam, (value / 10d).ToString("F1")));
 
             var rsp = this.belsatorCom.SetTempOffset(channelParam, value);

@@ -475,7 +475,7 @@ namespace Belsator.Device.Views
                 else
                 {
                     // 9999 is the same value that the designer sets as nudChannel's ErrorValue.
-                    this.nudChannel.Value = 9999;
+                    this.nudChannel.Value = BelsatorErrorValues.IntError;
                     Logger.ShowError(result);
                 }
 
@@ -631,7 +631,7 @@ namespace Belsator.Device.Views
                 }
                 else
                 {
-                    this.nudChannel.Value = 9999;
+                    this.nudChannel.Value = BelsatorErrorValues.IntError;
                     Logger.ShowError(result);
                 }
             }

@@ -54,11 +54,11 @@ namespace Belsator.Device.Views
             nudYAxisMaximum.Maximum = ushort.MaxValue;
             nudYAxisMaximum.Minimum = 1;
             nudYAxisMinimum.Maximum = ushort.MaxValue - 1;
-            nudYAxisMinimum.Minimum = 0;
-            nudXAxisMaximum.Maximum = 512;
+            nudYAxisMinimum.Minimum = lowerLimit;
+            nudXAxisMaximum.Maximum = upperLineLimit;
             nudXAxisMaximum.Minimum = 1;
             nudXAxisMinimum.Maximum = 511; 
-            nudXAxisMinimum.Minimum = 0;
+            nudXAxisMinimum.Minimum = lowerLimit;
         }
 
         #region events

@@ -129,13 +129,13 @@ namespace Belsator.Device.Views
             // is valid when it is assigned, since NumericUpDown throws on an out-of-range Value.
             // These assignments fire the ValueChanged handlers, which pin the chart axis to fixed
             // limits.
-            nudYAxisMaximum.Maximum = 5000M;
+            nudYAxisMaximum.Maximum = upper256Limit;
             nudYAxisMaximum.Value   = 2500M;
             nudYAxisMaximum.Minimum = 500M;
 
             nudYAxisMinimum.Maximum = 4500M;
             nudYAxisMinimum.Value   = 500M;
-            nudYAxisMinimum.Minimum = 0M;
+            nudYAxisMinimum.Minimum = lowerLimit;
             // NaN undoes the fixed limits the handlers above just set, so the chart starts
             // autoscaled to match rbYAxisAuto, which the designer checks.
             chartSpectrum.ChartAreas[0].AxisY.Minimum = double.NaN;
@@ -427,24 +427,24 @@ namespace Belsator.Device.Views
                 // limits.
                 if (mTarget.BelsatorHardware.CCDPixel == 256)
                 {
-                    nudYAxisMinimum.Minimum = 0M;
+                    nudYAxisMinimum.Minimum = lowerLimit;
                     nudYAxisMinimum.Value   = 500M;
                     nudYAxisMinimum.Maximum = 4500M;
 
 
                     nudYAxisMaximum.Minimum = 500M;
                     nudYAxisMaximum.Value   = 2500M;
-                    nudYAxisMaximum.Maximum = 5000M;
+                    nudYAxisMaximum.Maximum = upper256Limit;
                 }
                 else
                 {
-                    nudYAxisMaximum.Maximum = 60000M;
+                    nudYAxisMaximum.Maximum = upper512Limit;
                     nudYAxisMaximum.Value   = 50000M;
                     nudYAxisMaximum.Minimum = 5000M;
 
                     nudYAxisMinimum.Maximum = 55000M;
                     nudYAxisMinimum.Value   = 5000M;
-                    nudYAxisMinimum.Minimum = 0M;
+                    nudYAxisMinimum.Minimum = lowerLimit;
                 }
                 // The handlers above pinned the axis; the chosen mode (auto or fixed) applies again.
                 RbYAxis_CheckedChanged(rbYAxisAuto, EventArgs.Empty);
@@ -593,7 +593,7 @@ namespace Belsator.Device.Views
                 {
                     // 9999 is the ErrorValue configured for nudChannel in the designer. The
                     // finally still runs after this return and puts it into the control.
-                    channelResult = 9999;
+                    channelResult = BelsatorErrorValues.IntError;
                     Logger.ShowError(result);
                     return;
                 }
@@ -616,7 +616,7 @@ namespace Belsator.Device.Views
             {
                 Logger.ShowError(Resources.UnknownError, error);
                 intTimeResult   = string.Empty;
-                channelResult = 9999;
+                channelResult = BelsatorErrorValues.IntError;
             }
             finally
             {
@@ -650,7 +650,7 @@ namespace Belsator.Device.Views
                 }
                 else
                 {
-                    nudChannel.Value = 9999;
+                    nudChannel.Value = BelsatorErrorValues.IntError;
                     Logger.ShowError(resultActive);
                 }
                 nudChannel.Enabled = true;

@@ -71,8 +71,8 @@ namespace Belsator.Assistent2.Controls
 
         private void PflName_Format(object sender, ConvertEventArgs e)
         {
-            // An empty profile name shows the EmptyProfile resource after the prefix.
-            if (string.IsNullOrEmpty(e.Value.ToString()))
+            // A null or empty profile name shows the EmptyProfile resource after the prefix.
+            if (string.IsNullOrEmpty(e.Value?.ToString()))
                 e.Value = (Resources.ProfileString + Resources.EmptyProfile);
             else
                 e.Value = (Resources.ProfileString + e.Value?.ToString());

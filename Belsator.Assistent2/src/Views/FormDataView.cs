@@ -237,10 +237,10 @@ namespace Belsator.Assistent2.Views
 
 				this.progressIndicator1.Visible = true;
 				this.progressIndicator1.Start();
-				// Contains is case-sensitive, so only an extension containing lower-case "csv"
-				// picks the CSV importer. Every other extension, including those allowed by the
-				// all-files filter, picks the Excel importer.
-				Type importType = Path.GetExtension(filePath).Contains("csv") ? typeof(AppTempCsvImport) : typeof(AppTempExcelImport);
+				// An extension containing "csv" in any case picks the CSV importer. Every other
+				// extension, including those allowed by the all-files filter, picks the Excel
+				// importer.
+				Type importType = Path.GetExtension(filePath).ToLowerInvariant().Contains("csv") ? typeof(AppTempCsvImport) : typeof(AppTempExcelImport);
 				// Reading runs on a worker task so the UI and the progress indicator keep running;
 				// after the await, SetNewData runs back on the UI thread.
 				ApplicationTempData newData = await Task.Run(() => LoadAppData(filePath, importType));
@@ -353,7 +353,7 @@ namespace Belsator.Assistent2.Views
 
 				this.progressIndicator1.Visible = true;
 				this.progressIndicator1.Start();
-				Type importType = Path.GetExtension(filePath).Contains("csv") ? typeof(AppTempCsvImport) : typeof(AppTempExcelImport);
+				Type importType = Path.GetExtension(filePath).ToLowerInvariant().Contains("csv") ? typeof(AppTempCsvImport) : typeof(AppTempExcelImport);
 				ApplicationTempData newData = await Task.Run(() => LoadAppData(filePath, importType));
 
 				await Task.Delay(2000);

@@ -253,7 +253,7 @@ namespace Belsator.Tests.Diagrams
         {
             // a saved profile ("Ofen" on channel 1, module shown); channel renamed and the
             // module hidden; Profile > Load > Werk restores both; "(kein Profil)" gives the default
-            // names back and the status strip says so.
+            // names back and the status strip says so, as it does for no profile setting at all.
             StartWithModule();
             var channel = (AssistentChannel)target.ChannelList[0];
             string defaultName = channel.Name;
@@ -276,6 +276,8 @@ namespace Belsator.Tests.Diagrams
 
             Call(main, "LoadProfileTSMI_DropDownItemClicked", load, new ToolStripItemClickedEventArgs(Entry("(kein Profil)")));
             Assert.Equal(defaultName, channel.Name);
+            Assert.Equal("Profil: (kein Profil)", Field<PortDeviceStatusStrip>(main, "statusStrip").Items["tsslProfile"].Text);
+            Settings["ActualProfile"] = null;
             Assert.Equal("Profil: (kein Profil)", Field<PortDeviceStatusStrip>(main, "statusStrip").Items["tsslProfile"].Text);
         }
 
@@ -560,12 +562,13 @@ namespace Belsator.Tests.Diagrams
         /// <summary>
         /// The data view's other loaders: the module's own temperature log (raw tenths, 9999 for no
         /// reading, channels K1.. unless named) and an edge log (the program's CSV, edge range on the
-        /// Y axis).
+        /// Y axis; the extension in any case).
         /// </summary>
         [Theory]
         [InlineData("TsmiLoadTempLogHW_Click", "hw.csv", "18.12.2026 10:00:00;235;9999\n18.12.2026 10:00:10;236;240\n", "K1:23.5,23.6|K2:24", 350)]
         [InlineData("TsmiLoadTempLogHW_Click", "hw.csv", "Datum;Ofen;Kessel\n18.12.2026 10:00:00;235;240\n18.12.2026 10:00:10;-12;241\n", "Ofen:23.5,-1.2|Kessel:24,24.1", 350)]
         [InlineData("TsmiLoadEdgeLog_Click", "edge.csv", "Datum;Kante\n18.12.2026 10:00:00.00;1234.0\n18.12.2026 10:00:01.00;1240.5\n", "Kante:1234,1240.5", 65535)]
+        [InlineData("TsmiLoadEdgeLog_Click", "EDGE.CSV", "Datum;Kante\n18.12.2026 10:00:00.00;1234.0\n18.12.2026 10:00:01.00;1240.5\n", "Kante:1234,1240.5", 65535)]
         public void DataView_LoadsTheLogKindsItOffers(string handler, string name, string content, string expected, int yMaximum)
         {
             string file = Path.Combine(dir, name);

@@ -111,12 +111,13 @@ namespace Belsator.Assistent2.Plugins
 
                     if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        // Clears first, so a loaded file replaces the table instead of appending
-                        // to it.
-                        ReleaseCalibPoints();
-
                         using (var sr = new StreamReader(openFileDialog.FileName))
                         {
+                            // Clears once the file is open, so a loaded file replaces the table
+                            // instead of appending to it, and a file that cannot be opened leaves
+                            // the table bound.
+                            ReleaseCalibPoints();
+
                             try
                             {
                                 string line;
@@ -290,9 +291,6 @@ namespace Belsator.Assistent2.Plugins
                 tbFWRelease.Text = mBelsatorRelease.FWRelease;
                 tbFWLibRel.Text = mBelsatorRelease.FWLibRelease;
 
-                // Channels are numbered from 1, the designer minimum, up to ChannelCnt.
-                nudChannel.Maximum = mTarget.ChannelCnt;
-
                 tbCCDName.Text = mTarget.BelsatorHardware.CCDName;
                 tbCCDPixel.Text = mTarget.BelsatorHardware.CCDPixel.ToString();
 
@@ -306,6 +304,11 @@ namespace Belsator.Assistent2.Plugins
                 {
                     restoreChannelSetup = null;
                 }
+
+                // Channels are numbered from 1, the designer minimum, up to ChannelCnt. A lower
+                // maximum moves the value down and runs NudChannel_ValueChanged, so it is set only
+                // after the mask is saved.
+                nudChannel.Maximum = mTarget.ChannelCnt;
 
                 if (mTarget.ActivateOneChannel(1, source.Task))
                 {

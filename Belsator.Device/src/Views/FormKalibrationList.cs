@@ -152,12 +152,13 @@ namespace Belsator.Device.Views
                         // for the next file dialog.
                         this.settings.CustomDataPath = Path.GetDirectoryName(openFileDialog.FileName);
 
-                        // Passing false unbinds the views but keeps the current points, so the
-                        // file's lines are added after them.
-                        this.ReleaseCalibPoints(false);
-
                         using (var sr = new StreamReader(openFileDialog.FileName))
                         {
+                            // Passing false unbinds the views but keeps the current points, so the
+                            // file's lines are added after them. Unbinding waits for the file to
+                            // open, so a file that cannot be opened leaves the table bound.
+                            this.ReleaseCalibPoints(false);
+
                             try
                             {
                                 string line;
@@ -231,12 +232,13 @@ namespace Belsator.Device.Views
                     {
                         this.settings.CustomDataPath = Path.GetDirectoryName(openFileDialog.FileName);
 
-                        // The default argument clears calibPoints, so the file replaces the table
-                        // instead of extending it.
-                        this.ReleaseCalibPoints();
-
                         using (var sr = new StreamReader(openFileDialog.FileName))
                         {
+                            // The default argument clears calibPoints, so the file replaces the
+                            // table instead of extending it; a file that cannot be opened leaves
+                            // the table as it was.
+                            this.ReleaseCalibPoints();
+
                             try
                             {
                                 string line;

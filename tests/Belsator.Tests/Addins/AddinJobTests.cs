@@ -289,6 +289,24 @@ namespace Belsator.Tests.Addins
                 Assert.Equal(16, table.Count);
             }
         }
+
+        [Fact]
+        public void CalibrationList_FileThatCannotBeOpened_LeavesTheTableBound()
+        {
+            // a file another program holds open is refused on append; a row added afterwards
+            // still goes into the table.
+            string dir = LoggingTests.NewFolder(), load = Path.Combine(dir, "load.cal"), held = Path.Combine(dir, "held.cal");
+            File.WriteAllLines(load, new[] { "9000 300", "5000 100" });
+            File.WriteAllLines(held, new[] { "7000 200" });
+            using var form = new FormKalibrationList(new List<ITarget>(), new ExportSettings { CustomDataPath = dir });
+            form.Show();
+            Answering(() => Click(form, "BtnFileLoad_Click"), d => ChooseFile(d, load));
+            using (new FileStream(held, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.Contains("FormErrorBox", Answering(() => Click(form, "BtnFileAppend_Click"), d => d.GetType().Name == "DialogForm" ? ChooseFile(d, held) : DialogResult.OK));
+
+            Click(form, "BtnAddRow_Click");
+            Assert.Equal(3, Field<List<ICalibPoint>>(form, "calibPoints").Count);
+        }
     }
 
     [Collection(ModuleStandIn.Collection)]

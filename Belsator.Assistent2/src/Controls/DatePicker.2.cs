@@ -25,7 +25,7 @@ namespace Belsator.Assistent2.Controls
         /// </summary>
         private DateUnit lastSelection;
 
-        private int hours, minutes, seconds, days, months, years, rest;
+        private int hours, minutes, seconds, days = 1, months = 1, years = 1, rest;
         /// <summary>
         /// Set for any key outside 0-9 so that TextChanged rewrites the text, discarding what the
         /// key inserted.
@@ -119,7 +119,7 @@ namespace Belsator.Assistent2.Controls
         public DateTime Value
         {
             // DateTime throws ArgumentOutOfRangeException unless years, months and days form a
-            // valid date, and all three start at zero until Value is assigned.
+            // valid date; until Value is assigned they hold 1.1.0001.
             get { return new DateTime(Years, Months, Days, Hours, Minutes, Seconds); }
             set
             {

@@ -21,9 +21,10 @@ namespace Belsator.Assistent2.Controls
         private int minutes;
         private int seconds;
         private int hours;
-        private int months;
-        private int days;
-        private int years;
+        // Until Value is assigned, the date parts hold 1.1.0001, so Value can be read.
+        private int months = 1;
+        private int days = 1;
+        private int years = 1;
         /// <summary>
         /// Holds years % 4; it is set only by the Years setter.
         /// </summary>

@@ -11,10 +11,11 @@ namespace Belsator.Logging.Utilities
         public static string TableToCSV(this DataView table)
         {
             StringBuilder bld = new StringBuilder();
+            // The export works on a copy, so the view's own table keeps its hidden columns.
+            table = new DataView(table.Table.Copy());
 
             // Runs backwards so that removing a column does not shift the indexes still to be
-            // visited. The hidden columns are removed from the underlying table itself, not just
-            // left out of the output.
+            // visited.
             for (int i = table.Table.Columns.Count - 1; i >= 0; i--)
             {
                 if (table.Table.Columns[i].ColumnMapping == MappingType.Hidden)

@@ -12,12 +12,13 @@ namespace Belsator.Logging.Utilities
         public static string TableToCSV(this DataView table)
         {
             var result = new StringBuilder();
+            // The export works on a copy, so the view's own table keeps its hidden columns.
+            table = new DataView(table.Table.Copy());
 
             // remove hidden columns
             for (int i = table.Table.Columns.Count - 1; i >= 0; i--)
             {
-                // Walks backwards because RemoveAt shifts the later columns down. The hidden
-                // columns are removed from the DataTable itself, not just left out of this export.
+                // Walks backwards because RemoveAt shifts the later columns down.
                 if (table.Table.Columns[i].ColumnMapping == MappingType.Hidden)
                     table.Table.Columns.RemoveAt(i);
             }
